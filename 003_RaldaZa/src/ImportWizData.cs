@@ -1,0 +1,13 @@
+using System.Data.OleDb;
+
+namespace RaldaZa
+{
+    /// <summary>
+    /// Value type, so assigning it copies both fields together.
+    /// </summary>
+    public struct ImportWizData
+    {
+        public ZenviNex.lanbeTix LastImportHead;
+        public string LastImportGroupName;
+    }
+}

@@ -1,0 +1,44 @@
+using System.Data;
+using ZenviNex;
+using ZenviNexAccess;
+using ZEDeviceAccess;
+
+namespace DordaVik
+{
+    /// <summary>
+    /// Holds the current measuring head and its measurement record; both start null and are
+    /// replaced only through the setters.
+    /// </summary>
+    public class lorsaTecMeasurement
+    {
+        private ZenviNex.lanbeTix mobjCurrentHead;
+        private DataRow mobjConstistentMeasurementData;
+
+        public ZenviNex.lanbeTix CurrentHead
+        {
+            get
+            {
+                return mobjCurrentHead;
+            }
+            set
+            {
+                mobjCurrentHead = value;
+            }
+        }
+        public DataRow ConsistentMeasurementData
+        {
+            get
+            {
+                return mobjConstistentMeasurementData;
+            }
+            set
+            {
+                mobjConstistentMeasurementData = value;
+            }
+        }
+
+
+
+       
+    }
+}
