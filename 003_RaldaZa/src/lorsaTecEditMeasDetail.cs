@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DordaVik;
 using System.Data;
 using Infragistics.Win.UltraWinGrid;
-using DallaLio.Sub;
 
 namespace RaldaZa
 {

@@ -10,7 +10,6 @@ using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.UltraChart.Shared.Events;
 using CustomControl;
 using CustomControl.OrientAbleTextControls;
-using Infragistics.Win.UltraWinChart;
 
 
 namespace DallaLio
@@ -360,9 +359,9 @@ namespace DallaLio
                 // Critical and non-critical exceptions pass different codes and a different last
                 // argument. Both are reported silently.
                 if (mobjExceptionHandler.IsCriticalException(exc) == false)
-                    mobjExceptionHandler.ReportTheException(exc, ClassCode, "100020", "100020", "000000", "000000", lorsaTecExceptionHandler.ReportMode.Silent, false);
+                    mobjExceptionHandler.ReportTheException(exc, ClassCode, "100020", "100020", "000000", "000000", lorsaTecExceptionHandler.ReportMode.WriteLog, false);
                 else
-                    mobjExceptionHandler.ReportTheException(exc, ClassCode, "101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.Silent, true);
+                    mobjExceptionHandler.ReportTheException(exc, ClassCode, "101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.WriteLog, true);
             }
         }
 
