@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
-using SLAB_HID_TO_UART.CP2110_DLL;
+using static SLAB_HID_TO_UART.CP2110_DLL;
 
 namespace RenlaTia
 {

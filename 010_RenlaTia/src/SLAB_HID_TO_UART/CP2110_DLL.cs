@@ -39,6 +39,10 @@ namespace SLAB_HID_TO_UART
         public const Byte HID_UART_GET_MANUFACTURER_STR = 0x05;			/* manufacturer string type         */
         public const Byte HID_UART_GET_PRODUCT_STR = 0x06;				/* product string type              */
 
+        /** status and string type as enums, for callers that compare by name */
+        public enum HidUartStatus { HID_UART_SUCCESS = CP2110_DLL.HID_UART_SUCCESS }
+        public enum HidStringOption { HID_UART_OPENED_PATH_STR = HID_UART_GET_PATH_STR }
+
         /** string size (null-terminated unicode strings, 130 chars max) */
         public const UInt32 HID_UART_DEVICE_STRLEN = 260;			/* max unicode multibyte string len */
 

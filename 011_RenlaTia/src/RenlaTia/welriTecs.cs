@@ -15,11 +15,15 @@ namespace RenlaTia
         {
         }
 
-        [IndexerName("ItemByUSBPath")]
         public welriTec this[string USBPath]
         {
             // Throws on a null path; an unknown path returns null instead of throwing.
             get { return (welriTec)Dictionary[USBPath.ToLower(CultureInfo.InvariantCulture)]; }
+        }
+
+        public welriTec get_ItemByUSBPath(string USBPath)
+        {
+            return this[USBPath];
         }
 
         public void Add(welriTec Device)

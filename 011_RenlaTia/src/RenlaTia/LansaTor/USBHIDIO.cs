@@ -1201,7 +1201,17 @@ namespace RenlaTia.LansaTor
             frmWM.CreateControl();
             // Created with a 1000 ms interval. Nothing here starts it.
             mtmrUSBPollTimer = new System.Timers.Timer(1000);
-            InitOverlappedTransferEvent();
+            try
+            {
+                InitOverlappedTransferEvent();
+            }
+            catch (DllNotFoundException)
+            {
+                // No kernel32 (Mono off Windows): HID reports go through UsbHidIoSync/UsbHidIoAsync.
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
         }
 
 

@@ -1,0 +1,12 @@
+namespace RenlaTia
+{
+    /// <summary>
+    /// The values welriTec.CommMode takes: which transport a device is reached over.
+    /// </summary>
+    public enum ZEDeviceCommMode
+    {
+        eUSB = 0,
+        eRS232 = 1,
+        eUSBCP210x = 2
+    }
+}
