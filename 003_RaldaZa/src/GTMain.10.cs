@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using DallaLio;
 using ZenviNex;
 using DordaVik;
-using LansaTor;
-using LansaTorV2;
 using Infragistics.Win.UltraWinGrid;
 
 namespace RaldaZa

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using ZenviNex;
 using DordaVik;
 using DallaLio;
-using GlossTools;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
 
@@ -236,7 +235,7 @@ namespace RaldaZa
                         mobjExceptionHandler.ReportTheException(null, GTMain.ClassCode,
                             "100200", "100200",
                             "100200", "100200",
-                            lorsaTecExceptionHandler.ReportMode.Message, false);
+                            lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
                     }
                     else if (measureCount > this.mobjAppSettings.UBound.MaxMeasures + 1)
                     {
@@ -245,7 +244,7 @@ namespace RaldaZa
                         mobjExceptionHandler.ReportTheException(null, GTMain.ClassCode,
                             "100200", "100200",
                             "100200", "100200",
-                            lorsaTecExceptionHandler.ReportMode.Message, true);
+                            lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 
                         unLimited = true;
                     }
@@ -260,7 +259,7 @@ namespace RaldaZa
                         mobjExceptionHandler.ReportTheException(null, GTMain.ClassCode,
                             "100201", "100201",
                             "100201", "100201",
-                            lorsaTecExceptionHandler.ReportMode.Message, false);
+                            lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
                     }
                     // This is a separate if, not an else-if, but the two conditions cannot both be
                     // true for the same count.
@@ -271,7 +270,7 @@ namespace RaldaZa
                         mobjExceptionHandler.ReportTheException(null, GTMain.ClassCode,
                             "100201", "100201",
                             "100201", "100201",
-                            lorsaTecExceptionHandler.ReportMode.Message, true);
+                            lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 
                         unLimited = true;
                     }
@@ -659,12 +658,12 @@ namespace RaldaZa
 
             foreach (lorsaTecStatus volStatus in StatusCollection.Values)
             {
-                if (volStatus.Severity == lorsaTecStatus.lorsaTecSeverity.Error)
+                if (volStatus.Severity == 2)
                 {
                     errorCount++;
                     messagesExist = true;
                 }
-                else if (volStatus.Severity == lorsaTecStatus.lorsaTecSeverity.Warning)
+                else if (volStatus.Severity == 1)
                 {
                     barCount++;
                     messagesExist = true;

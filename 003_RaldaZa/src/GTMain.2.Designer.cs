@@ -1,18 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ZEAddOnSystem.Korrosivitaet;
-using ZECommunicationLayer.Messages;
-using ZEEnums;
-using RaldaZa.GTClasses;
-using ZEHIDv2;
-using DordaVik.Config;
-using DordaVik.FormulaCalculation;
-using DordaVik.ObjectModel;
-using DordaVik.ObjectModel.Overview;
-using DordaVik.ObjectModel.TreeContainer;
-using ZERoutines;
-using ZEUsbHid.Messages.Messages;
 namespace RaldaZa
 {
     public partial class GTMain : System.Windows.Forms.Form

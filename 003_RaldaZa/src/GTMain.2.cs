@@ -32,8 +32,6 @@ using Microsoft.VisualBasic;
 using System.Security.Cryptography;
 
 using DallaLio;
-using ZECSharpIO;
-using ZEHIDUSBv2;
 
 using System.Runtime.InteropServices;
 

@@ -12,11 +12,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
-using DalriRex;
-using JalmeTor;
-using GarnoZo;
-using LansaTor;
-using LansaTorV2;
 
 namespace RaldaZa {
 	public partial class GTMain : System.Windows.Forms.Form	{

@@ -636,11 +636,11 @@ namespace RaldaZa
 				//neues Exceptionhandling
 				if (!mobjExceptionHandler.IsCriticalException(Exc))
 				{
-					mobjExceptionHandler.ReportTheException(Exc,ClassCode,"100020","100020","000000","000000",DordaVik.lorsaTecExceptionHandler.ReportMode.FullStop,true);
+					mobjExceptionHandler.ReportTheException(Exc,ClassCode,"100020","100020","000000","000000",DordaVik.lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage,true);
 				}
 				else 
 				{
-					mobjExceptionHandler.ReportTheException(Exc,ClassCode,"101010","101010","101010","101010",DordaVik.lorsaTecExceptionHandler.ReportMode.FullStop,true);
+					mobjExceptionHandler.ReportTheException(Exc,ClassCode,"101010","101010","101010","101010",DordaVik.lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage,true);
 				}
 			}
 			finally

@@ -13,7 +13,6 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinStatusBar;
 
 using DordaVik;
-using DordaVik.XMLFileHandling;
 using DallaLio;
 using System.IO;
 
@@ -31,96 +30,96 @@ namespace RaldaZa
 		{
             //------------------------------------------------------------------------------
             // Buttons
-            ultraToolbarsManager1.Tools["File"].SharedProps.Caption = mobjCulture.GetText("mnu_200001");            // File
-            ultraToolbarsManager1.Tools["Import Data"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_1");		// Import Data
-            ultraToolbarsManager1.Tools["Excel Export"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_2");		// Excel Export
+            ultraToolbarsManager1.Tools["File"].SharedProps.Caption = mobjCulture.GetText("mnu_200001", "");            // File
+            ultraToolbarsManager1.Tools["Import Data"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_1", "");		// Import Data
+            ultraToolbarsManager1.Tools["Excel Export"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_2", "");		// Excel Export
             ultraToolbarsManager1.Tools["XML Export"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_4", "XML Export");   //XML Export
-            ultraToolbarsManager1.Tools["Quit"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_3");              // Quit
-            ultraToolbarsManager1.Tools["OpenProject"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_5");       // Open Project
-            ultraToolbarsManager1.Tools["NewProject"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_6");        // New Project
-            ultraToolbarsManager1.Tools["CloseProject"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_7");      // Close Project
-            ultraToolbarsManager1.Tools["OpenRecent"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_8");        //Open recent
-            ultraToolbarsManager1.Tools["ClearMRUList"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_9");      //Clear recent list
-			ultraToolbarsManager1.Tools["Edit"].SharedProps.Caption = mobjCulture.GetText("mnu_200002");                // Edit
-			ultraToolbarsManager1.Tools["Delete Group"].SharedProps.Caption = mobjCulture.GetText("mnu_200002_1");       // delete Group
-			ultraToolbarsManager1.Tools["View"].SharedProps.Caption = mobjCulture.GetText("mnu_200003");                // View
-			ultraToolbarsManager1.Tools["Method"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_2");            // Method
-			ultraToolbarsManager1.Tools["Columns"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_3");           // Columns
-			ultraToolbarsManager1.Tools["Full Screen"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_4");       // Full Screen
-			ultraToolbarsManager1.Tools["Reset Windows"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_5");     // Reset Windows
-            ultraToolbarsManager1.Tools["Toolbars"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_6");          // Toolbars
-			ultraToolbarsManager1.Tools["HeadsRefresh"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_7");      // Heads refresh
-			ultraToolbarsManager1.Tools["Data"].SharedProps.Caption = mobjCulture.GetText("mnu_200004");                // Data
-			ultraToolbarsManager1.Tools["Statistics"].SharedProps.Caption = mobjCulture.GetText("mnu_200004_1");        // Statistics
-			ultraToolbarsManager1.Tools["Search Measurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200004_2");// Search Measurement
-			ultraToolbarsManager1.Tools["DataImportWizard"].SharedProps.Caption = mobjCulture.GetText("mnu_200004_3");  // Data import Wizard
-			ultraToolbarsManager1.Tools["Action"].SharedProps.Caption = mobjCulture.GetText("mnu_200005");              // Action
-			ultraToolbarsManager1.Tools["Measurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_1");       // Measurement
-            ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_2");         // Calibration
-            ultraToolbarsManager1.Tools["Report"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_3");            // Report
-			ultraToolbarsManager1.Tools["Tools"].SharedProps.Caption = mobjCulture.GetText("mnu_200006");               // Tools
-			ultraToolbarsManager1.Tools["Profiles"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_1");          // Profiles
-			ultraToolbarsManager1.Tools["Options"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_2");           // Options
-			ultraToolbarsManager1.Tools["ManageReferences"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_3");  // Manage References
-			ultraToolbarsManager1.Tools["UserRoles"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_4");			// role management
+            ultraToolbarsManager1.Tools["Quit"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_3", "");              // Quit
+            ultraToolbarsManager1.Tools["OpenProject"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_5", "");       // Open Project
+            ultraToolbarsManager1.Tools["NewProject"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_6", "");        // New Project
+            ultraToolbarsManager1.Tools["CloseProject"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_7", "");      // Close Project
+            ultraToolbarsManager1.Tools["OpenRecent"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_8", "");        //Open recent
+            ultraToolbarsManager1.Tools["ClearMRUList"].SharedProps.Caption = mobjCulture.GetText("mnu_200001_9", "");      //Clear recent list
+			ultraToolbarsManager1.Tools["Edit"].SharedProps.Caption = mobjCulture.GetText("mnu_200002", "");                // Edit
+			ultraToolbarsManager1.Tools["Delete Group"].SharedProps.Caption = mobjCulture.GetText("mnu_200002_1", "");       // delete Group
+			ultraToolbarsManager1.Tools["View"].SharedProps.Caption = mobjCulture.GetText("mnu_200003", "");                // View
+			ultraToolbarsManager1.Tools["Method"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_2", "");            // Method
+			ultraToolbarsManager1.Tools["Columns"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_3", "");           // Columns
+			ultraToolbarsManager1.Tools["Full Screen"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_4", "");       // Full Screen
+			ultraToolbarsManager1.Tools["Reset Windows"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_5", "");     // Reset Windows
+            ultraToolbarsManager1.Tools["Toolbars"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_6", "");          // Toolbars
+			ultraToolbarsManager1.Tools["HeadsRefresh"].SharedProps.Caption = mobjCulture.GetText("mnu_200003_7", "");      // Heads refresh
+			ultraToolbarsManager1.Tools["Data"].SharedProps.Caption = mobjCulture.GetText("mnu_200004", "");                // Data
+			ultraToolbarsManager1.Tools["Statistics"].SharedProps.Caption = mobjCulture.GetText("mnu_200004_1", "");        // Statistics
+			ultraToolbarsManager1.Tools["Search Measurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200004_2", "");// Search Measurement
+			ultraToolbarsManager1.Tools["DataImportWizard"].SharedProps.Caption = mobjCulture.GetText("mnu_200004_3", "");  // Data import Wizard
+			ultraToolbarsManager1.Tools["Action"].SharedProps.Caption = mobjCulture.GetText("mnu_200005", "");              // Action
+			ultraToolbarsManager1.Tools["Measurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_1", "");       // Measurement
+            ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_2", "");         // Calibration
+            ultraToolbarsManager1.Tools["Report"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_3", "");            // Report
+			ultraToolbarsManager1.Tools["Tools"].SharedProps.Caption = mobjCulture.GetText("mnu_200006", "");               // Tools
+			ultraToolbarsManager1.Tools["Profiles"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_1", "");          // Profiles
+			ultraToolbarsManager1.Tools["Options"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_2", "");           // Options
+			ultraToolbarsManager1.Tools["ManageReferences"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_3", "");  // Manage References
+			ultraToolbarsManager1.Tools["UserRoles"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_4", "");			// role management
             // The lock caption is picked here from mblnSoftwareGUILocked at call time. It keeps
             // that text until SetLanguage runs again, so a change of the lock state has to be
             // followed by a call that refreshes this caption.
             if (mblnSoftwareGUILocked)
-                ultraToolbarsManager1.Tools["LockSoftware"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_6");	// lock software
+                ultraToolbarsManager1.Tools["LockSoftware"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_6", "");	// lock software
             else
-                ultraToolbarsManager1.Tools["LockSoftware"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_5");	// unlock software
-			ultraToolbarsManager1.Tools["Administration"].SharedProps.Caption = mobjCulture.GetText("mnu_200008");      // Administration
-			ultraToolbarsManager1.Tools["FactoryCalibration"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_4");//  Factory Calibration
-			ultraToolbarsManager1.Tools["FactoryInitialisation"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_5");//  Factory Initisalisation
-			ultraToolbarsManager1.Tools["FactoryDirectLink"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_6");
-			ultraToolbarsManager1.Tools["FactorySetIDs"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_7");     // Factory Set IDs
-			ultraToolbarsManager1.Tools["Help"].SharedProps.Caption = mobjCulture.GetText("mnu_200007");                // Help
-			ultraToolbarsManager1.Tools["Manuals"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_3");           // Manuals
-			ultraToolbarsManager1.Tools["HelpGlossToolsManual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_4");
-            ultraToolbarsManager1.Tools["HelpBELVALIX1110Manual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_5");
-            ultraToolbarsManager1.Tools["HelpBELVALIX1120Manual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_6");
-            ultraToolbarsManager1.Tools["HelpBELVALIX1130Manual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_7");
-            ultraToolbarsManager1.Tools["Contact"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_2");        // Contact
+                ultraToolbarsManager1.Tools["LockSoftware"].SharedProps.Caption = mobjCulture.GetText("mnu_200006_5", "");	// unlock software
+			ultraToolbarsManager1.Tools["Administration"].SharedProps.Caption = mobjCulture.GetText("mnu_200008", "");      // Administration
+			ultraToolbarsManager1.Tools["FactoryCalibration"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_4", "");//  Factory Calibration
+			ultraToolbarsManager1.Tools["FactoryInitialisation"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_5", "");//  Factory Initisalisation
+			ultraToolbarsManager1.Tools["FactoryDirectLink"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_6", "");
+			ultraToolbarsManager1.Tools["FactorySetIDs"].SharedProps.Caption = mobjCulture.GetText("mnu_200005_7", "");     // Factory Set IDs
+			ultraToolbarsManager1.Tools["Help"].SharedProps.Caption = mobjCulture.GetText("mnu_200007", "");                // Help
+			ultraToolbarsManager1.Tools["Manuals"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_3", "");           // Manuals
+			ultraToolbarsManager1.Tools["HelpGlossToolsManual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_4", "");
+            ultraToolbarsManager1.Tools["HelpBELVALIX1110Manual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_5", "");
+            ultraToolbarsManager1.Tools["HelpBELVALIX1120Manual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_6", "");
+            ultraToolbarsManager1.Tools["HelpBELVALIX1130Manual"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_7", "");
+            ultraToolbarsManager1.Tools["Contact"].SharedProps.Caption = mobjCulture.GetText("mnu_200007_2", "");        // Contact
 
-            ultraToolbarsManager1.Tools["GridDeleteMeasurements"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_1");    // Delete Measurements(Grid)
-            ultraToolbarsManager1.Tools["GridShowMeasurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_2");       // Show Measurement(Grid)
+            ultraToolbarsManager1.Tools["GridDeleteMeasurements"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_1", "");    // Delete Measurements(Grid)
+            ultraToolbarsManager1.Tools["GridShowMeasurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_2", "");       // Show Measurement(Grid)
             // This is not a caption. It keeps the question text for deleting measurements from the
             // grid, so it follows the language as well.
-            mstrDeleteMeasurementsQuestionText = mobjCulture.GetText("mnu_200008_3");
-            ultraToolbarsManager1.Tools["GridEditMeasurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_4");       // Edit Measurement(Grid)
-			ultraToolbarsManager1.Tools["GridStoreMeasurementInDB"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_5");  // store in database(Grid)
-			ultraToolbarsManager1.Tools["GridDontStoreMeasurementInDB"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_6");// don't store in database(Grid)
+            mstrDeleteMeasurementsQuestionText = mobjCulture.GetText("mnu_200008_3", "");
+            ultraToolbarsManager1.Tools["GridEditMeasurement"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_4", "");       // Edit Measurement(Grid)
+			ultraToolbarsManager1.Tools["GridStoreMeasurementInDB"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_5", "");  // store in database(Grid)
+			ultraToolbarsManager1.Tools["GridDontStoreMeasurementInDB"].SharedProps.Caption = mobjCulture.GetText("mnu_200008_6", "");// don't store in database(Grid)
 
 			// Dock panes and tabs are addressed by index, not by key. Reordering panes or tabs in
 			// the designer moves these captions to other panes without any error.
 			this.ultraDockManager1.ControlPanes[0].Text = mobjCulture.GetText("lbl_200001", "Heads");            // Heads
-			this.ultraDockManager1.ControlPanes[1].Text = mobjCulture.GetText("lbl_200002");            // Measurements
+			this.ultraDockManager1.ControlPanes[1].Text = mobjCulture.GetText("lbl_200002", "");            // Measurements
 
             areGeometrie.Text = mobjCulture.GetText("lbl_200002_1", "Geometrie");                                    // Geometrie
             areMesureMode.Text = mobjCulture.GetText("lbl_200002_2", "Measure mode");                                   // Messmodes
             btnSingle.Text = mobjCulture.GetText("lbl_200002_3", "Single");                                       // single
             btnContinous.Text = mobjCulture.GetText("lbl_200002_4", "Continous");                                    // continouos
             lblIntervall.Text = mobjCulture.GetText("lbl_200002_5", "Intervall");                                    // Intervall
-            chkGroupIncrement.Text = mobjCulture.GetText("lbl_200040");                                 // Groupincrement
+            chkGroupIncrement.Text = mobjCulture.GetText("lbl_200040", "");                                 // Groupincrement
             // Both sequence increment labels use a second string besides the key, in the same way
             // as the other calls that pass one.
             lblSequenceIncrement1.Text = mobjCulture.GetText("lbl_200041", "Intervall");
             lblSequenceIncrement2.Text = mobjCulture.GetText("lbl_200042", "Intervall");
-			lblGroupname.Text = mobjCulture.GetText("lbl_200044");                                      // Groupname
-			lblSampleName.Text = mobjCulture.GetText("lbl_200045");                                     // Samplename
-			lblRemark.Text = mobjCulture.GetText("lbl_200046");                                         // Remark
-            lblSelectGeometry.Text = mobjCulture.GetText("lbl_200080");
-            btnSequenceShow.Text = mobjCulture.GetText("lbl_200081");
+			lblGroupname.Text = mobjCulture.GetText("lbl_200044", "");                                      // Groupname
+			lblSampleName.Text = mobjCulture.GetText("lbl_200045", "");                                     // Samplename
+			lblRemark.Text = mobjCulture.GetText("lbl_200046", "");                                         // Remark
+            lblSelectGeometry.Text = mobjCulture.GetText("lbl_200080", "");
+            btnSequenceShow.Text = mobjCulture.GetText("lbl_200081", "");
 
-			btnDisplayEntireGroup.Text = mobjCulture.GetText("lbl_200047"); // Display entire group
-			btnDisplaySingleSeq.Text = mobjCulture.GetText("lbl_200048");   // Display single seq
-			btnManageGroups.Text = mobjCulture.GetText("lbl_200049");		// Manage Groups
-			btnReferenceManage.Text = mobjCulture.GetText("lbl_200060");	// Manage References
-			lblReferenceSelect.Text = mobjCulture.GetText("lbl_200061");	// Select Reference
-			lblSequenceTitle.Text = mobjCulture.GetText("lbl_200039");		// Sequence
-            lblSequenceName.Text = mobjCulture.GetText("Sequence"); //Sequence
-            lblGroupsTitle.Text = mobjCulture.GetText("lbl_200038");		// Group
+			btnDisplayEntireGroup.Text = mobjCulture.GetText("lbl_200047", ""); // Display entire group
+			btnDisplaySingleSeq.Text = mobjCulture.GetText("lbl_200048", "");   // Display single seq
+			btnManageGroups.Text = mobjCulture.GetText("lbl_200049", "");		// Manage Groups
+			btnReferenceManage.Text = mobjCulture.GetText("lbl_200060", "");	// Manage References
+			lblReferenceSelect.Text = mobjCulture.GetText("lbl_200061", "");	// Select Reference
+			lblSequenceTitle.Text = mobjCulture.GetText("lbl_200039", "");		// Sequence
+            lblSequenceName.Text = mobjCulture.GetText("Sequence", ""); //Sequence
+            lblGroupsTitle.Text = mobjCulture.GetText("lbl_200038", "");		// Group
 
 			btnMeassurements.Text = mobjCulture.GetText("lbl_200002_8", "Measurements");     // Measurements
 			lblNumber.Text = mobjCulture.GetText("lbl_200002_9", "No.");            // Number
@@ -174,10 +173,10 @@ namespace RaldaZa
             // before the head pane texts.
             UpdateReferenceDisplay();
 			// current head
-			this.ultraDockManager1.ControlPanes[3].Text = mobjCulture.GetText("lbl_200003");			//"Current Head"
+			this.ultraDockManager1.ControlPanes[3].Text = mobjCulture.GetText("lbl_200003", "");			//"Current Head"
 			// Pane 2 gets its text from lbl_200004 and pane 3 from lbl_200003. The lines are in
 			// reverse index order, which has no effect on the result.
-			this.ultraDockManager1.ControlPanes[2].Text = mobjCulture.GetText("lbl_200004");
+			this.ultraDockManager1.ControlPanes[2].Text = mobjCulture.GetText("lbl_200004", "");
             areCurrHead.Text = mobjCulture.GetText("lbl_200003_1", "Current Head");            //"Current Head"
             lblName.Text = mobjCulture.GetText("lbl_200003_2", "Name");                   //"Name"
             lblAngles.Text = mobjCulture.GetText("lbl_200003_3", "Angles");                   //"Angles"
@@ -200,10 +199,10 @@ namespace RaldaZa
 
             // The tabs are also indexed by position: index 0 and 1 of each tab control get the
             // texts noted at the end of each line.
-            ultraTabControl1.Tabs[0].Text = mobjCulture.GetText("lbl_200005");            // Current Head
-			ultraTabControl1.Tabs[1].Text = mobjCulture.GetText("lbl_200006");            // Tabpage Messages
+            ultraTabControl1.Tabs[0].Text = mobjCulture.GetText("lbl_200005", "");            // Current Head
+			ultraTabControl1.Tabs[1].Text = mobjCulture.GetText("lbl_200006", "");            // Tabpage Messages
 
-            ultraTabControl2.Tabs[0].Text = mobjCulture.GetText("lbl_200050");            // Tabpage Heads
+            ultraTabControl2.Tabs[0].Text = mobjCulture.GetText("lbl_200050", "");            // Tabpage Heads
             ultraTabControl2.Tabs[1].Text = mobjCulture.GetText("lbl_200051", "Status messages");            // Tabpage Statusbar
             lblStatusTitle.Text = mobjCulture.GetText("lbl_200051", "Status messages");                      // Resultstriangle Titletext
 

@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 using ZenviNex;
-using ZECSharpIO;
-using ZEUsbHid;
-using ZEUsbHidV2;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
@@ -118,11 +115,11 @@ namespace RaldaZa
                 {
                     // Only masks 1 (A1) and 3 (A1+A2) get a smaller size. Every other mask,
                     // including 0, gets the full 450.
-                    if (mobjActiveHead.AnglesBin == (int)KeyValues.ActiveAngles.ModeA1)
+                    if (mobjActiveHead.AnglesBin == Codes.AngleBinary.A1)
                     {
                         msize = 150;
                     }
-                    else if (mobjActiveHead.AnglesBin == (int)KeyValues.ActiveAngles.ModeA1 + (int)KeyValues.ActiveAngles.ModeA2)
+                    else if (mobjActiveHead.AnglesBin == Codes.AngleBinary.A1 + Codes.AngleBinary.A2)
                     {
                         msize = 300;
                     }

@@ -15,7 +15,6 @@ using Infragistics.Win.UltraWinGrid.ExcelExport;
 
 using Infragistics.Excel;
 
-using Microsoft.VisualBasic.Compatibility.VB6;
 
 
 using System.Timers;
@@ -26,14 +25,11 @@ using Microsoft.VisualBasic;
 
 
 
-using ZEUsbHid.HidClient;
 
 
 using DordaVik;
 
-using ZEUtility.Interfaces;
 
-using GlossTools.Code_Base;
 
 using DallaLio;
 
@@ -276,11 +272,11 @@ namespace RaldaZa
                 // reported with the fixed 101010 codes and the final flag set to true.
                 if (!this.mobjExceptionHandler.IsCriticalException(ex)) {
                     mobjExceptionHandler.ReportTheException(ex, ClassCode, "100020", "100020", "000000", "000000",
-                        DordaVik.lorsaTecExceptionHandler.ReportMode.SaveAndShowReport, false);
+                        DordaVik.lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage, false);
                 }
                 else {
                     mobjExceptionHandler.ReportTheException(ex, ClassCode, "101010", "101010", "101010", "101010",
-                        DordaVik.lorsaTecExceptionHandler.ReportMode.SaveAndShowReport, true);
+                        DordaVik.lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage, true);
                 }
             }
         }

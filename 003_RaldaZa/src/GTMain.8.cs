@@ -17,20 +17,11 @@ using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.Misc;
 
 
-using ZEDefinitions;
-using ZEUtilities;
 using DallaLio;
 using ZenviNex;
 using DordaVik;
-using ZEComm;
-using ZEServices;
-using ZEHelpSystem;
-using ZEExportData;
-using ZEReports;
 
-using ZECSharpIO;
 
-using ZEUsbHidV2;   // Version based on ZEUSBCommInterfaceV2.dll
 
 using CrystalDecisions;
 using CrystalDecisions.CrystalReports;

@@ -6,12 +6,10 @@ using System.Windows.Forms;
 using System.Text;
 using System.Diagnostics;
 using Ionic;
-using ZECSharpIO;
 using DallaLio;
 using ZenviNex;
 using RaldaZa;
 using DordaVik;
-using ZEUsbHid;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
 using Infragistics.Shared;
@@ -473,19 +471,19 @@ namespace RaldaZa
 					break;				
 				case "HelpGlossToolsManual" :
                     ManualLogic logic = new ManualLogic();
-                    logic.Load(ManualLogic.ManualType.HelpTypeGlossTools, mobjCulture.Culture);
+                    logic.Load(ManualLogic.ManualType.GlossTools, mobjCulture.Culture);
 					break;
 				case "HelpBELVALIX1110Manual" :
                     logic = new ManualLogic();
-                    logic.Load(ManualLogic.ManualType.HelpTypeBELVALIX1110, mobjCulture.Culture);
+                    logic.Load(ManualLogic.ManualType.BELVALIX1110, mobjCulture.Culture);
 					break;
 				case "HelpBELVALIX1120Manual" :
                     logic = new ManualLogic();
-                    logic.Load(ManualLogic.ManualType.HelpTypeBELVALIX1120, mobjCulture.Culture);
+                    logic.Load(ManualLogic.ManualType.BELVALIX1120, mobjCulture.Culture);
 					break;
 				case "HelpBELVALIX1130Manual" :
                     logic = new ManualLogic();
-                    logic.Load(ManualLogic.ManualType.HelpTypeBELVALIX1130, mobjCulture.Culture);
+                    logic.Load(ManualLogic.ManualType.BELVALIX1130, mobjCulture.Culture);
 					break;
 				case "Quit" :
 					Close();
@@ -515,12 +513,12 @@ namespace RaldaZa
 								{
                                     mobjExceptionHandler.ReportTheException(ex, ClassCode, 
                                         "100020", "100020", "000000", "000000",
-                                        DordaVik.lorsaTecExceptionHandler.ReportMode.Messagebox, false);
+                                        DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
 									return;
 								}
 								mobjExceptionHandler.ReportTheException(ex, ClassCode,
                                     "101010", "101010", "101010", "101010",
-                                    DordaVik.lorsaTecExceptionHandler.ReportMode.Messagebox, false);
+                                    DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
 								return;
 							}
 						}
@@ -572,13 +570,13 @@ namespace RaldaZa
 								{
                                     mobjExceptionHandler.ReportTheException(ex,  ClassCode,
                                     "100020", "100020", "000000", "000000",
-                                    DordaVik.lorsaTecExceptionHandler.ReportMode.Messagebox, false);
+                                    DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
 								}
 								else
 								{
                                     mobjExceptionHandler.ReportTheException(ex, ClassCode,
                                         "101010", "101010", "101010", "101010",
-                                        DordaVik.lorsaTecExceptionHandler.ReportMode.Messagebox, true);
+                                        DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 								}
 							}
 						}

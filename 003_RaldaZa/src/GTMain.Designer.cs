@@ -7,7 +7,6 @@ namespace RaldaZa {
     using DordaVik;
     using ZenviNex;
     using DallaLio;
-    using ZECSharpIO;
     
     
     using Microsoft.VisualBasic;
@@ -265,6 +264,18 @@ namespace RaldaZa {
                     mobjUSBComm.GenericIO.UsbHidIoV2.Release();
                 }
             }
+        }
+
+        [STAThread]
+        static void Main(string[] args) {
+            GTMain mainForm = new GTMain(args);
+            int retCode = mainForm.mobjBase.CheckAssemblyLoaded();
+            if (retCode != 0) {
+                MessageBox.Show(mainForm.GetStringFromAssemblyCheck(retCode));
+            } else {
+                Application.Run(mainForm);
+            }
+            mainForm.CleanUp();
         }
 
         private static bool PrevInstance() {

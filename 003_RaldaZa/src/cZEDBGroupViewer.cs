@@ -473,9 +473,8 @@ public class cZEDBGroupViewer : System.Windows.Forms.Form
 		// selection, and this check guards that case.
 		if(mcolGroupsCollection.Count == 1)
 		{
-			lorsaTecInputBox tmpBox = new lorsaTecInputBox();
 			string s;
-            s = tmpBox.InputBox(mobjCulture.GetText("lbl_205011", ""), mobjCulture.GetText("lbl_205010", ""), "");
+            s = Microsoft.VisualBasic.Interaction.InputBox(mobjCulture.GetText("lbl_205011", ""), mobjCulture.GetText("lbl_205010", ""), "");
 			
 			// A null or empty input means the user cancelled, so no rows are changed.
 			if(s != null && s != "")

@@ -277,14 +277,14 @@ namespace RaldaZa
 			catch(Exception ex) 
 			{
 				// Non-critical failures to open the link only show the localised message. Critical
-				// exceptions are passed to the global handler in ThrowException mode.
+				// exceptions are logged and shown by the global handler.
 				if(!DordaVik.ZEUtility.GlobalExceptionHandler.IsCriticalException(ex)) 
 				{
 					MessageBox.Show(this.mstrLinkError);
 				}
 				else 
 				{
-					DordaVik.ZEUtility.GlobalExceptionHandler.ReportTheException(ex, ClassCode , "101010","101010","101010","101010",(lorsaTecExceptionHandler.ReportMode)lorsaTecExceptionHandler.ReportMode.ThrowException, false);
+					DordaVik.ZEUtility.GlobalExceptionHandler.ReportTheException(ex, ClassCode , "101010","101010","101010","101010",(lorsaTecExceptionHandler.ReportMode)lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage, false);
 						
 				}
 				

@@ -213,13 +213,13 @@ namespace RaldaZa
 				{
 					ZEUtility.GlobalExceptionHandler.ReportTheException(Ex, this.ClassCode, "100020",
 																		"100020", "000000", "000000",
-																		lorsaTecExceptionHandler.ReportMode.MsgBox, false);
+																		lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
 				}
 				else
 				{
 					ZEUtility.GlobalExceptionHandler.ReportTheException(Ex, this.ClassCode, "101010",
 						"101010", "101010", "101010", 
-						lorsaTecExceptionHandler.ReportMode.MsgBox, true);
+						lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 				}
 			}
 		}
@@ -287,13 +287,13 @@ namespace RaldaZa
 							{
 								ZEUtility.GlobalExceptionHandler.ReportTheException(Ex, this.ClassCode, "100020",
 									"100020", "000000", "000000",
-									lorsaTecExceptionHandler.ReportMode.MsgBox, false);
+									lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
 							}
 							else
 							{
 								ZEUtility.GlobalExceptionHandler.ReportTheException(Ex, this.ClassCode, "101010",
 									"101010", "101010", "101010", 
-									lorsaTecExceptionHandler.ReportMode.MsgBox, true);
+									lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 							}
 						}
 					}

@@ -305,11 +305,11 @@ namespace RaldaZa
         if (!ZEUtility.GlobalExceptionHandler.IsCriticalException(ex))
         {
           ZEUtility.GlobalExceptionHandler.ReportTheException(ex, ClassCode, "100020", "100020", "000000", "000000", 
-            lorsaTecExceptionHandler.ReportMode.eMsgBox, false);}
+            lorsaTecExceptionHandler.ReportMode.ShowMessage, false);}
         else
         {
           ZEUtility.GlobalExceptionHandler.ReportTheException(ex, ClassCode, "101010", "101010", "101010", "101010", 
-            lorsaTecExceptionHandler.ReportMode.eMsgBox, true);
+            lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
         }
       }
     }
@@ -341,12 +341,12 @@ namespace RaldaZa
         if (!ZEUtility.GlobalExceptionHandler.IsCriticalException(ex))
         {
           ZEUtility.GlobalExceptionHandler.ReportTheException(ex, ClassCode, "100020", "100020", "000000", "000000",
-            lorsaTecExceptionHandler.ReportMode.eMsgBox, false);
+            lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
         }
         else
         {
           ZEUtility.GlobalExceptionHandler.ReportTheException(ex, ClassCode, "101010", "101010", "101010", "101010",
-            lorsaTecExceptionHandler.ReportMode.eMsgBox, true);
+            lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
         }
       }
     }

@@ -62,9 +62,9 @@ namespace RaldaZa
 		public lorsaTecExportExcel()
 		{
 			InitializeComponent();
-			mobjCulture = DordaVik.DordaTra.GlobalCulture; 
-			mobjDB = DordaVik.DordaTra.GlobalDataBase;
-			mobjActiveHead = DordaVik.DordaTra.GlobalHeads.ActiveHead;
+			mobjCulture = DordaVik.ZEUtility.GlobalCulture; 
+			mobjDB = DordaVik.ZEUtility.GlobalDataBase;
+			mobjActiveHead = DordaVik.ZEUtility.GlobalHeads.ActiveHead;
 		}
 		protected override void Dispose( bool disposing )
 		{
@@ -630,15 +630,15 @@ namespace RaldaZa
 					}
 					catch (Exception myEx)
 					{
-						if(DordaVik.DordaTra.GlobalExceptionHandler.IsCriticalException(myEx) == false)
+						if(DordaVik.ZEUtility.GlobalExceptionHandler.IsCriticalException(myEx) == false)
 						{
-							DordaVik.DordaTra.GlobalExceptionHandler.ReportTheException 
-								(myEx,ClassCode,"100020","100020","000000","000000",DordaVik.lorsaTecExceptionHandler.ReportMode.MessageBox,false);
+							DordaVik.ZEUtility.GlobalExceptionHandler.ReportTheException 
+								(myEx,ClassCode,"100020","100020","000000","000000",DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage,false);
 						}
 						else
 						{
-							DordaVik.DordaTra.GlobalExceptionHandler.ReportTheException 
-								(myEx,ClassCode,"101010","101010","101010","101010",DordaVik.lorsaTecExceptionHandler.ReportMode.MessageBox,true);
+							DordaVik.ZEUtility.GlobalExceptionHandler.ReportTheException 
+								(myEx,ClassCode,"101010","101010","101010","101010",DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage,true);
 						}
 					}
 				}
@@ -668,15 +668,15 @@ namespace RaldaZa
 			}
 			catch (Exception myEx) 
 			{
-				if(DordaVik.DordaTra.GlobalExceptionHandler.IsCriticalException(myEx) == false)
+				if(DordaVik.ZEUtility.GlobalExceptionHandler.IsCriticalException(myEx) == false)
 				{
-					DordaVik.DordaTra.GlobalExceptionHandler.ReportTheException 
-						(myEx,ClassCode,"100020","100020","000000","000000",DordaVik.lorsaTecExceptionHandler.ReportMode.MessageBox,true);
+					DordaVik.ZEUtility.GlobalExceptionHandler.ReportTheException 
+						(myEx,ClassCode,"100020","100020","000000","000000",DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage,true);
 				}
 				else
 				{
-					DordaVik.DordaTra.GlobalExceptionHandler.ReportTheException 
-						(myEx,ClassCode,"101010","101010","101010","101010",DordaVik.lorsaTecExceptionHandler.ReportMode.MessageBox,true);
+					DordaVik.ZEUtility.GlobalExceptionHandler.ReportTheException 
+						(myEx,ClassCode,"101010","101010","101010","101010",DordaVik.lorsaTecExceptionHandler.ReportMode.ShowMessage,true);
 				}
 			}
 			finally 
@@ -696,7 +696,7 @@ namespace RaldaZa
 				FillGroupSelectionCombo();
 			}
 
-			txtFileName.Text = DordaVik.DordaTra.GlobalProject.General.Path + "\\Export.xls";
+			txtFileName.Text = DordaVik.ZEUtility.GlobalProject.General.Path + "\\Export.xls";
 			System.Windows.Forms.Application.DoEvents();
 
 			// Load always starts on a single group with sequences hidden. Setting rdoSeqHide fires

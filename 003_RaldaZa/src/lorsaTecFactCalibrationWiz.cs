@@ -356,7 +356,7 @@ namespace RaldaZa
 			catch(lorsaTecException obsException)
 			{
 				mobjExceptionHandler.ReportTheException(obsException, ClassCode,
-                    obsException.ID.ToString(), obsException.ID.ToString(), obsException.DetailID.ToString(), obsException.HelpInfo.ToString(), lorsaTecExceptionHandler.ReportMode.MsgBox, false, "");
+                    obsException.ID.ToString(), obsException.ID.ToString(), obsException.DetailID.ToString(), obsException.HelpInfo.ToString(), lorsaTecExceptionHandler.ReportMode.ShowMessage, false, "");
                 
                 Close();
 			}
@@ -365,14 +365,14 @@ namespace RaldaZa
 				if (mobjExceptionHandler.IsCriticalException(objException) == false)
 				{
 					mobjExceptionHandler.ReportTheException(objException, ClassCode, 
-						"100050", "100050", "000000", "000000", lorsaTecExceptionHandler.ReportMode.MsgBox, true);
+						"100050", "100050", "000000", "000000", lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
                     
                     Close();
                 }
                 else
                 {
                     mobjExceptionHandler.ReportTheException(objException, ClassCode,
-                        "101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.MsgBox, true);
+                        "101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 
                     Close();
                 }
@@ -412,7 +412,7 @@ namespace RaldaZa
 			catch(lorsaTecException obsException)
 			{
 				mobjExceptionHandler.ReportTheException(obsException, ClassCode,
-                    obsException.ID.ToString(), obsException.ID.ToString(), obsException.DetailID.ToString(), obsException.HelpInfo.ToString(), lorsaTecExceptionHandler.ReportMode.MsgBox, false, "");
+                    obsException.ID.ToString(), obsException.ID.ToString(), obsException.DetailID.ToString(), obsException.HelpInfo.ToString(), lorsaTecExceptionHandler.ReportMode.ShowMessage, false, "");
                 
                 Close();
             }
@@ -421,14 +421,14 @@ namespace RaldaZa
 				if (mobjExceptionHandler.IsCriticalException(objException) == false)
 				{
 					mobjExceptionHandler.ReportTheException(objException, ClassCode, 
-						"100050", "100050", "000000", "000000", lorsaTecExceptionHandler.ReportMode.MsgBox, true);
+						"100050", "100050", "000000", "000000", lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
                     
                     Close();
                 }
                 else
                 {
                     mobjExceptionHandler.ReportTheException(objException, ClassCode,
-                        "101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.MsgBox, true);
+                        "101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 
                     Close();
                 }
@@ -546,12 +546,12 @@ namespace RaldaZa
 						if (!(ZEUtility.GlobalExceptionHandler.IsCriticalException(objException)))
 						{
 								ZEUtility.GlobalExceptionHandler.ReportTheException(objException, ClassCode, 
-									"100020", "100020", "000000", "000000", lorsaTecExceptionHandler.ReportMode.MsgBox, false);
+									"100020", "100020", "000000", "000000", lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
 							}
 						else
 							{
 								ZEUtility.GlobalExceptionHandler.ReportTheException(objException, ClassCode,
-									"101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.MsgBox, true);
+									"101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
 							}
 
 						}
@@ -956,7 +956,7 @@ namespace RaldaZa
 				{
 					m_cCalMng.RestoreCalFactData(angle, m_cBackupHead);
 					mobjExceptionHandler.ReportTheException(null, ClassCode,
-						"100210", "100210", "100210", "100210", lorsaTecExceptionHandler.ReportMode.MsgBox, false);
+						"100210", "100210", "100210", "100210", lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
                     
                     throw new lorsaTecExitException();
 				}

@@ -493,7 +493,7 @@ namespace RaldaZa {
 			SetLanguage();
 			// Only the Model1110 with firmware 1.03 or later is supported. Any other device closes
 			// the dialog.
-			if(mobjActiveHead != null && mobjActiveHead.Attached && mobjUSBComm.CurrentDevice.VersionID == (int)ZEDevice.cZEWTFuSB.BELVALIXProductVersionIDs.Model1110)
+			if(mobjActiveHead != null && mobjActiveHead.Attached && mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1110)
 			{
 				// check device firmware version compatibility with language manager
 				double dblFWVersion = System.Convert.ToDouble(mstrFirmwareVersion, System.Globalization.CultureInfo.InvariantCulture);
@@ -769,7 +769,7 @@ namespace RaldaZa {
 			Int32 intNumBytes = LANGUAGEBLOCKSIZE;
 			string sInputData = "\0";
 			
-			if(mobjActiveHead != null && mobjActiveHead.Attached && mobjUSBComm.CurrentDevice.VersionID == (int)ZEDevice.cZEWTFuSB.BELVALIXProductVersionIDs.Model1110)
+			if(mobjActiveHead != null && mobjActiveHead.Attached && mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1110)
 			{
 				if (MessageBox.Show(mstrOverwriteLanguageSecurityCheck,
 					mstrWarning, MessageBoxButtons.OKCancel) == DialogResult.Cancel) {

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DordaVik;
-using DordaVik.Codes;
+using static DordaVik.Codes;
 
 namespace RaldaZa {
 	/// <summary>

@@ -6,8 +6,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using DordaVik.Codes;
-using DordaVik.ZEUtility;
+using static DordaVik.Codes;
+using static DordaVik.ZEUtility;
 
 namespace RaldaZa
 {
