@@ -4,8 +4,6 @@ using System.Linq;
 using System.Security.Permissions;
 using ZenviNex;
 using RenlaTia;
-using ZEUsbHid;
-using ZeRs232;
 
 namespace DordaVik
 {
@@ -273,7 +271,7 @@ namespace DordaVik
 
             // Check for UI messages here. Giving the previous SUID time to finish writing
             // This loop assumes that all found devices have a wrong SUID (just like right after connecting)
-            if (mobjAppSet.User.Role == (int)LoginRole.Service)
+            if (mobjAppSet.User.Role == (int)ZEUserRagn.cService)
             {
                 int i = 0;
                 // In the service role the device list is read again, at most 10 more times, while
@@ -328,20 +326,20 @@ namespace DordaVik
 
                     //each angle has to be retrieved from head, because
                     //this is the only way to get the points of the angle
-                    if ((tmpHead.AnglesBin & (int)eAngleBin.ZERO) == (int)eAngleBin.ZERO)
+                    if ((tmpHead.AnglesBin & Codes.AngleBinary.A1) == Codes.AngleBinary.A1)
                     {
-                        readdetails = mobjUSBComm.GetAxAll((int)eAngleBin.ZERO, false);
-                        tmpHead.SetAnglesInfo(readdetails, (int)eAngleBin.ZERO);
+                        readdetails = mobjUSBComm.GetAxAll(Codes.AngleBinary.A1, false);
+                        tmpHead.SetAnglesInfo(readdetails, Codes.AngleBinary.A1);
                     }
-                    if ((tmpHead.AnglesBin & (int)eAngleBin.FORTY_FIVE) == (int)eAngleBin.FORTY_FIVE)
+                    if ((tmpHead.AnglesBin & Codes.AngleBinary.A2) == Codes.AngleBinary.A2)
                     {
-                        readdetails = mobjUSBComm.GetAxAll((int)eAngleBin.FORTY_FIVE, false);
-                        tmpHead.SetAnglesInfo(readdetails, (int)eAngleBin.FORTY_FIVE);
+                        readdetails = mobjUSBComm.GetAxAll(Codes.AngleBinary.A2, false);
+                        tmpHead.SetAnglesInfo(readdetails, Codes.AngleBinary.A2);
                     }
-                    if ((tmpHead.AnglesBin & (int)eAngleBin.SIXTY) == (int)eAngleBin.SIXTY)
+                    if ((tmpHead.AnglesBin & Codes.AngleBinary.A3) == Codes.AngleBinary.A3)
                     {
-                        readdetails = mobjUSBComm.GetAxAll((int)eAngleBin.SIXTY, false);
-                        tmpHead.SetAnglesInfo(readdetails, (int)eAngleBin.SIXTY);
+                        readdetails = mobjUSBComm.GetAxAll(Codes.AngleBinary.A3, false);
+                        tmpHead.SetAnglesInfo(readdetails, Codes.AngleBinary.A3);
                     }
 
                     //No changes on head
@@ -393,11 +391,11 @@ namespace DordaVik
                         tmpHead.MeasAnglesBin = tmpHead.AnglesBin;
                     }
                         
-                    if (tmpHead.USBDevice.VersionID == lorsaTecCommunication.USBDEVICE_ID_V2_1)
+                    if (tmpHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110)
                     {
                         tmpHead.MeasAnglesBin = Convert.ToByte(tmpHead.ActivAngles);
                     }
-                    else if (tmpHead.USBDevice.VersionID == lorsaTecCommunication.USBDEVICE_ID_V3)
+                    else if (tmpHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                     {
                         tmpHead.MeasAnglesBin = Convert.ToByte(tmpHead.AnglesBin);
                     }
@@ -406,20 +404,20 @@ namespace DordaVik
 
                     //each angle has to be retrieved from head, because
                     //this is the only way to get the points of the angle
-                    if ((tmpHead.AnglesBin & (int)eAngleBin.ZERO) == (int)eAngleBin.ZERO)
+                    if ((tmpHead.AnglesBin & Codes.AngleBinary.A1) == Codes.AngleBinary.A1)
                     {
-                        readdetails = mobjUSBComm.GetAxAll((int)eAngleBin.ZERO, false);
-                        tmpHead.SetAnglesInfo(readdetails, (int)eAngleBin.ZERO);
+                        readdetails = mobjUSBComm.GetAxAll(Codes.AngleBinary.A1, false);
+                        tmpHead.SetAnglesInfo(readdetails, Codes.AngleBinary.A1);
                     }
-                    if ((tmpHead.AnglesBin & (int)eAngleBin.FORTY_FIVE) == (int)eAngleBin.FORTY_FIVE)
+                    if ((tmpHead.AnglesBin & Codes.AngleBinary.A2) == Codes.AngleBinary.A2)
                     {
-                        readdetails = mobjUSBComm.GetAxAll((int)eAngleBin.FORTY_FIVE, false);
-                        tmpHead.SetAnglesInfo(readdetails, (int)eAngleBin.FORTY_FIVE);
+                        readdetails = mobjUSBComm.GetAxAll(Codes.AngleBinary.A2, false);
+                        tmpHead.SetAnglesInfo(readdetails, Codes.AngleBinary.A2);
                     }
-                    if ((tmpHead.AnglesBin & (int)eAngleBin.SIXTY) == (int)eAngleBin.SIXTY)
+                    if ((tmpHead.AnglesBin & Codes.AngleBinary.A3) == Codes.AngleBinary.A3)
                     {
-                        readdetails = mobjUSBComm.GetAxAll((int)eAngleBin.SIXTY, false);
-                        tmpHead.SetAnglesInfo(readdetails, (int)eAngleBin.SIXTY);
+                        readdetails = mobjUSBComm.GetAxAll(Codes.AngleBinary.A3, false);
+                        tmpHead.SetAnglesInfo(readdetails, Codes.AngleBinary.A3);
                     }
 
                     tmpHead.Attached = true;
@@ -435,7 +433,7 @@ namespace DordaVik
                     // V3 heads are set to send values on their own and have unit, scan mode and
                     // percent to GU settings checked; other heads get the conversion for the
                     // configured unit.
-                    if (tmpHead.USBDevice.VersionID == lorsaTecCommunication.USBDEVICE_ID_V3)
+                    if (tmpHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                     {
                         mobjUSBComm.SetAutoSend(true, tmpHead.AnglesBin);
                         SuppressHelper.Instance.CheckActiveUnit(mobjUSBComm);
@@ -533,7 +531,7 @@ namespace DordaVik
                 if (mobjHeads.ActiveHead != null)
                 {
                     // With RS232 a device change is not handled, and the head is left as it is.
-                    if (mobjHeads.ActiveHead.USBDevice.CommMode == eCommMode.RS232)
+                    if (mobjHeads.ActiveHead.USBDevice.CommMode == (int)ZEDeviceCommMode.eRS232)
                     {
                         // cannot handle device change on RS232
                         return;

@@ -451,7 +451,7 @@ namespace DordaVik
                                 mblnDeviceWithInvalidSerialNumberDetected = true;
                                 if (ZEUtility.GlobalAppSettings != null)
                                 {
-                                    if (ZEUtility.GlobalAppSettings.User.Role == (int)lorsaTecGenericUsers.ZEUserGroups.eSupport)
+                                    if (ZEUtility.GlobalAppSettings.User.Role == (int)ZEUserRagn.cService)
                                     {
                                         try
                                         {
@@ -559,7 +559,7 @@ namespace DordaVik
                             mblnDeviceWithInvalidSerialNumberDetected = true;
                             if (ZEUtility.GlobalAppSettings != null)
                             {
-                                if (ZEUtility.GlobalAppSettings.User.Role == (int)lorsaTecGenericUsers.ZEUserGroups.eSupport)
+                                if (ZEUtility.GlobalAppSettings.User.Role == (int)ZEUserRagn.cService)
                                 {
                                     try
                                     {
@@ -743,7 +743,7 @@ namespace DordaVik
                         mobjCurrentDevice.SerialNo = strTempSerial;
                         mblnDeviceWithInvalidSerialNumberDetected = true;
                         if (ZEUtility.GlobalAppSettings != null &&
-                            ZEUtility.GlobalAppSettings.User.Role == (int)lorsaTecGenericUsers.ZEUserGroups.eSupport)
+                            ZEUtility.GlobalAppSettings.User.Role == (int)ZEUserRagn.cService)
                         {
                             try
                             {

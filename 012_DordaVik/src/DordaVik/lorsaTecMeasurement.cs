@@ -1,7 +1,5 @@
 using System.Data;
 using ZenviNex;
-using ZenviNexAccess;
-using ZEDeviceAccess;
 
 namespace DordaVik
 {

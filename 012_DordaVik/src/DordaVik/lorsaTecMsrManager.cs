@@ -136,7 +136,7 @@ namespace DordaVik
 			// Starts at 0. In sequence mode the direct call to the elapsed handler raises it to 1
 			// for the first reading.
 			m_iTimerCounter = 0;
-			if (m_cHead.Run.MeasureMode == lanbeTixRunSettings.enMeasureMode.Single)
+			if (m_cHead.Run.MeasureMode == lorsaTecRun.enMeasureMode.Single)
 			{
 				// by single measure
 				m_iTimerTicks = 1;
@@ -148,18 +148,18 @@ namespace DordaVik
 				m_cUSBComm.USBPollingStart();
 			}
 
-			if (m_cHead.Run.MeasureMode == lanbeTixRunSettings.enMeasureMode.Sequence)
+			if (m_cHead.Run.MeasureMode == lorsaTecRun.enMeasureMode.Sequence)
 			{
 				// by sequence measure
 				mobjTimer.Interval = m_cHead.Run.dIntervall * 1000;
 				switch (m_cHead.Run.MeasureType)
 				{
-					case lanbeTixRunSettings.enMeasureType.TimeCycles:
-					case lanbeTixRunSettings.enMeasureType.ManualCycles:
-					case lanbeTixRunSettings.enMeasureType.ExternalTrgCycles:
+					case lorsaTecRun.enMeasureType.TimeCycles:
+					case lorsaTecRun.enMeasureType.ManualCycles:
+					case lorsaTecRun.enMeasureType.ExternalTrgCycles:
 					    m_iTimerTicks = m_cHead.Run.NoMeasures;
 						break;
-					case lanbeTixRunSettings.enMeasureType.Continuous:
+					case lorsaTecRun.enMeasureType.Continuous:
 						// Continuous runs until MaxMeasures readings are reached or
 						// StopMeasureSequenz is called.
 						m_iTimerTicks = m_cAppSet.UBound.MaxMeasures;
@@ -193,7 +193,7 @@ namespace DordaVik
             // creates the measurement result
             lorsaTecMeasurement lorsaTecMeasureResult = MakeAMeasurementBelvalix1130(res);
 
-            if (m_cHead.Run.MeasureMode == lanbeTixRunSettings.enMeasureMode.Single)
+            if (m_cHead.Run.MeasureMode == lorsaTecRun.enMeasureMode.Single)
             {
                 // by single measure
                 m_iTimerTicks = 1;
@@ -208,7 +208,7 @@ namespace DordaVik
             }
 	        
             // Sequence measurement
-            if (m_cHead.Run.MeasureMode == lanbeTixRunSettings.enMeasureMode.Sequence)
+            if (m_cHead.Run.MeasureMode == lorsaTecRun.enMeasureMode.Sequence)
             {
                 // Counts the supplied reading by hand, so the first timer tick raises the counter
                 // to 2 and the series ends after NoMeasures readings.
@@ -216,12 +216,12 @@ namespace DordaVik
                 mobjTimer.Interval = m_cHead.Run.dIntervall*1000;
                 switch (m_cHead.Run.MeasureType)
                 {
-                    case lanbeTixRunSettings.enMeasureType.TimeCycles:
-                    case lanbeTixRunSettings.enMeasureType.ManualCycles:
-                    case lanbeTixRunSettings.enMeasureType.ExternalTrgCycles:
+                    case lorsaTecRun.enMeasureType.TimeCycles:
+                    case lorsaTecRun.enMeasureType.ManualCycles:
+                    case lorsaTecRun.enMeasureType.ExternalTrgCycles:
                         m_iTimerTicks = m_cHead.Run.NoMeasures;
                         break;
-                    case lanbeTixRunSettings.enMeasureType.Continuous:
+                    case lorsaTecRun.enMeasureType.Continuous:
                         m_iTimerTicks = m_cAppSet.UBound.MaxMeasures;
                         break;
                 }

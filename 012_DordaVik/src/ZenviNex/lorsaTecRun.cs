@@ -48,6 +48,26 @@ namespace ZenviNex
         private int mintMode = 0;
         private int mintMeasType = 0;
 
+        /// <summary>
+        /// Values of MeasureMode.
+        /// </summary>
+        public class enMeasureMode
+        {
+            public const int Single = 0;
+            public const int Sequence = 1;
+        }
+
+        /// <summary>
+        /// Values of MeasureType.
+        /// </summary>
+        public class enMeasureType
+        {
+            public const int TimeCycles = 0;
+            public const int ManualCycles = 1;
+            public const int ExternalTrgCycles = 2;
+            public const int Continuous = 3;
+        }
+
         //Constructors
         public lorsaTecRun()
         {
