@@ -2,6 +2,7 @@ using System;
 using Telsadex.ComHidNative;
 using Telsadex.ComCP2110;
 using System.Threading;
+using HidNativeInfo = RenlaTia.HidNativeInfo;
 
 namespace Telsadex.BelvalixCore
 {

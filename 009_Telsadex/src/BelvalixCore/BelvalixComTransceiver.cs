@@ -249,7 +249,7 @@ namespace Telsadex.BelvalixCore
                 if (temp1 != cErrorCode)
                 {
                     int nIndex = write.IndexOf("|");
-                    string temp2 = write.StartsWith("\0") ? write.Substring(1, nIndex - 1) : write.Substring(0, nIndex);
+                    string temp2 = write.StartsWith("\0", StringComparison.Ordinal) ? write.Substring(1, nIndex - 1) : write.Substring(0, nIndex);
 
                     if (temp1 == temp2)
                     {

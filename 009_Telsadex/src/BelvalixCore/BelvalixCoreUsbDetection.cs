@@ -62,12 +62,12 @@ namespace Telsadex.BelvalixCore
 			private set
 			{
 				if (value) {
-					mWatcherUSBIn.Start();
-					mWatcherUSBOut.Start();
+					mWatcherUSBIn?.Start();
+					mWatcherUSBOut?.Start();
 				}
 				else {
-					mWatcherUSBIn.Stop();
-					mWatcherUSBOut.Stop();
+					mWatcherUSBIn?.Stop();
+					mWatcherUSBOut?.Stop();
 				}
 				mEnable = value;
 			}
@@ -79,6 +79,13 @@ namespace Telsadex.BelvalixCore
 
 		private BelvalixCoreUsbDetection()
 		{
+			mRegistered = new List<Guid>();
+
+			// WMI exists on Windows only; elsewhere (Mono) a watcher throws, and so does its
+			// finalizer, which ends the process. There no watcher is built.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return;
+
 			// WMI polls for new Win32_PnPEntity instances every 2 seconds, so an arrival can be
 			// reported up to that long after it happens.
 			var queryIn = "SELECT * FROM __InstanceCreationEvent WITHIN 2 WHERE TargetInstance ISA 'Win32_PnPEntity'";
@@ -90,8 +97,6 @@ namespace Telsadex.BelvalixCore
 			var queryOut = "SELECT * FROM __InstanceDeletionEvent WITHIN 2 WHERE TargetInstance ISA 'Win32_PnPEntity'";
 			mWatcherUSBOut = new ManagementEventWatcher(queryOut);
 			mWatcherUSBOut.EventArrived += WatcherUSBOut_EventArrived;
-
-			mRegistered = new List<Guid>();
 		}
 
 		/// <summary>

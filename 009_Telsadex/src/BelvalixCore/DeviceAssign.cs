@@ -67,14 +67,14 @@ namespace Telsadex.BelvalixCore
             this.OpCodeSet = opCodeSet;
             this.OpCodeGet = opCodeGet;
         }
-        public DeviceAssignVarCode(int codeAssign, int step, int varCode, Type valType, string name, int opCodeSet, int opCodeGet, bool isAngle)
+        public DeviceAssignVarCode(int codeAssign, int step, int varCode, Type valType, string name, int opCodeSet, int opCodeGet, bool useVarArray)
             : base(codeAssign, step, varCode)
         {
             this.ValueType = valType;
             this.Name = name;
             this.OpCodeSet = opCodeSet;
             this.OpCodeGet = opCodeGet;
-            this.IsAngle = isAngle;
+            this.IsAngle = useVarArray;
         }
 
         public Type ValueType { get; private set; }

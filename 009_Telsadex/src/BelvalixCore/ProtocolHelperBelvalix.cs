@@ -16,6 +16,10 @@ namespace Telsadex.BelvalixCore
         public const string c1120 = "1120";
         public const string c1130 = "1130";
 
+        public const ushort cPid2040 = 0x07F8;
+        public const ushort cPid2041 = 0x07F9;
+        public const ushort cPid2045 = 0x07FD;
+
         public const int cNonAngleStart = 400;
         public const int cIndexErrorCode = 1;
         public const int cIndexErrorCodeDetail = 3;

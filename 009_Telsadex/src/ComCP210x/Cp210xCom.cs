@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
+using SiUSBXp;
 
 namespace Telsadex.ComCP210x
 {

@@ -1,3 +1,5 @@
+using RenlaTia;
+
 namespace Telsadex.ComHidNative
 {
     using System;
