@@ -10,7 +10,8 @@ Xvfb "$display" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
 xvfb=$!
 trap 'kill $xvfb 2>/dev/null' EXIT
 sleep 1
-DISPLAY=$display mono "$out/xunit.console.exe" "$out/Program.Tests.dll" -noshadow -xml "$out/results.xml" "$@"
+# LD_PRELOAD: lets Mono's SerialPort open the head stand-in's pty (StandInHead, rs232)
+LD_PRELOAD=$PWD/$out/libptyioctl.so DISPLAY=$display mono "$out/xunit.console.exe" "$out/Program.Tests.dll" -noshadow -xml "$out/results.xml" "$@"
 rc=$?
 if [ -f "$out/results.xml" ]; then
     python3 - "$out/results.xml" <<'PY'

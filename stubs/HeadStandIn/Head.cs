@@ -1,0 +1,429 @@
+// Stand-in for the measuring head itself (models 1110, 1120, 1130): its flash variables, its
+// readings and the answers it gives to the text protocol "op| SERIAL|TID|args..." that the suite
+// sends (012 lorsaTecCommunication, 009 BelvalixComTransceiver*). No real head can be attached here.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace HeadStandIn
+{
+	public class Head
+	{
+		public const string PlaceholderSerial = "44414853";
+		private const int ErrorOp = 56;
+		private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+
+		// 1130 role needed per op (0 user, 1 calibration user, 2 power user, 3 admin), as the
+		// 1130 enforces it; the other models check no roles.
+		private static readonly int[] CalUserOps = { 64, 71, 73, 74, 75, 76, 77, 79, 83, 88, 91, 102 };
+		private static readonly int[] PowerUserOps = { 8 };
+		private static readonly int[] AdminOps = { 86, 89, 90, 93, 94, 95, 96, 98, 100 };
+
+		private readonly object mLock = new object();
+		private readonly Dictionary<int, string> mFlash = new Dictionary<int, string>();
+		private readonly Dictionary<int, string> mRolePasswords = new Dictionary<int, string>();
+		private readonly Random mRandom = new Random();
+
+		public Head(string model, string serial)
+		{
+			Model = model;
+			Set(400, "Telsadex");
+			Set(401, "Customer");
+			Set(402, "BELVALIX " + model);
+			Set(403, "1.0");
+			Set(405, "Head" + model);
+			Set(406, "2099-12-31");
+			Set(407, " 10.0.0.0");
+			Set(410, "FW 2.05");
+			Set(417, "30");
+			Set(500, serial ?? " " + model + "00017");
+			Set(503, "7");
+			Set(504, "0");
+			Set(602, "0");
+			Values = new double[] { 93.2, 88.5, 71.4 };
+			Overflow = new bool[3];
+			Temperature = 23.5;
+		}
+
+		public string Model { get; private set; }
+		public bool Is1130 { get { return Model == "1130"; } }
+		public double[] Values { get; private set; }
+		public bool[] Overflow { get; private set; }
+		public double Temperature { get; set; }
+		public bool MeasureRequested { get; set; }
+		public int Role { get; set; }
+		public bool Unplugged { get; set; }
+		public string Serial { get { return Get(500); } }
+		public bool OnStandard
+		{
+			get { return Get(602) == "1"; }
+			set { Set(602, value ? "1" : "0"); }
+		}
+
+		/// <summary>Raised with a frame the 1130 sends by itself.</summary>
+		public event Action<string> Push;
+
+		public string Get(int var)
+		{
+			lock (mLock)
+			{
+				string v;
+				return mFlash.TryGetValue(var, out v) ? v : "0";
+			}
+		}
+
+		public void Set(int var, string value)
+		{
+			lock (mLock)
+			{
+				mFlash[var] = value;
+			}
+		}
+
+		private int AngleBits
+		{
+			get
+			{
+				int bits;
+				return int.TryParse(Get(503), out bits) ? bits : 0;
+			}
+		}
+
+		// ---------------------------------------------------------------------------------------
+		// Control lines (command line state file, stdin)
+		// ---------------------------------------------------------------------------------------
+		public string Control(string line)
+		{
+			string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#"))
+			{
+				return "ok";
+			}
+			switch (w[0].ToLowerInvariant())
+			{
+				case "value":
+					{
+						int a = AngleIndex(w[1]);
+						Values[a] = double.Parse(w[2], Inv);
+						Overflow[a] = false;
+						return "ok";
+					}
+				case "overflow":
+					Overflow[AngleIndex(w[1])] = w.Length < 3 || w[2] != "0";
+					return "ok";
+				case "temp":
+					Temperature = double.Parse(w[1], Inv);
+					return "ok";
+				case "standard":
+					{
+						bool on = w[1] == "1";
+						bool changed = on != OnStandard;
+						OnStandard = on;
+						if (Is1130 && changed)
+						{
+							RaisePush("28|" + Serial + "|" + PushTid() + "|" + (on ? "1" : "0"));
+						}
+						return "ok";
+					}
+				case "press":
+					if (Is1130)
+					{
+						RaisePush(MeasureFrame(2, Serial, PushTid(), AngleBits));
+					}
+					else
+					{
+						MeasureRequested = true;
+					}
+					return "ok";
+				case "scan":
+					RaisePush("3|" + Serial + "|" + PushTid());
+					RaisePush("5|" + Serial + "|" + PushTid());
+					return "ok";
+				case "unplug":
+					Unplugged = true;
+					return "ok";
+				case "plug":
+					Unplugged = false;
+					return "ok";
+				case "role":
+					Role = int.Parse(w[1], Inv);
+					return "ok";
+				case "rolepass":
+					mRolePasswords[int.Parse(w[1], Inv)] = w.Length > 2 ? w[2] : "";
+					return "ok";
+				case "set":
+					Set(int.Parse(w[1], Inv), line.Trim().Substring(line.Trim().IndexOf(w[1], 3) + w[1].Length + 1));
+					return "ok";
+				case "get":
+					return "ok " + Get(int.Parse(w[1], Inv));
+				default:
+					return "error unknown control line: " + line;
+			}
+		}
+
+		private static int AngleIndex(string name)
+		{
+			// A1/A2/A3 or 1/2/3
+			return int.Parse(name.TrimStart('A', 'a'), Inv) - 1;
+		}
+
+		private void RaisePush(string frame)
+		{
+			if (Push != null && !Unplugged)
+			{
+				Push(frame);
+			}
+		}
+
+		/// <summary>The 1130 marks frames it sends by itself with a TID of digits only.</summary>
+		private string PushTid()
+		{
+			return mRandom.Next(10, 100).ToString(Inv);
+		}
+
+		// ---------------------------------------------------------------------------------------
+		// Requests
+		// ---------------------------------------------------------------------------------------
+
+		/// <summary>
+		/// Answers one request text (framing already removed). Returns null when the head stays
+		/// silent: unplugged, not a request, or another head's serial.
+		/// </summary>
+		public string Answer(string request)
+		{
+			if (Unplugged || string.IsNullOrEmpty(request))
+			{
+				return null;
+			}
+			string[] f = request.Split('|');
+			int op;
+			if (f.Length < 3 || !int.TryParse(f[0], NumberStyles.None, Inv, out op))
+			{
+				return null;
+			}
+			string sn = f[1];
+			string tid = f[2];
+			string[] a = f.Skip(3).ToArray();
+			bool placeholder = sn.Trim() == PlaceholderSerial;
+			if (!placeholder && sn.Trim() != Serial.Trim())
+			{
+				return null;
+			}
+			string head = op.ToString(Inv) + "|" + sn + "|" + tid;
+
+			if (Is1130 && !HasRights(op))
+			{
+				return Error(sn, tid, "402", "0");
+			}
+
+			switch (op)
+			{
+				case 12: // GetFlash |var   (1130 angle variables: |bin|var)
+					{
+						int var = ParseVar(a);
+						if (var < 0)
+						{
+							return Error(sn, tid, "1", "0");
+						}
+						return head + "|" + Get(var);
+					}
+				case 8: // SetFlash |var|val
+					{
+						int var = ParseVar(a);
+						if (var < 0)
+						{
+							return Error(sn, tid, "1", "0");
+						}
+						// The first serial number is written only under the placeholder serial.
+						if (var == 500 && !placeholder)
+						{
+							return Error(sn, tid, "402", "0");
+						}
+						Set(var, a[a.Length - 1]);
+						return head + "|" + Get(var);
+					}
+				case 1: // Measure |mask|count|isTemp
+					return MeasureFrame(1, sn, tid, ParseInt(a, 0, AngleBits));
+				case 2: // Measure (1130) |mask
+					return MeasureFrame(2, sn, tid, ParseInt(a, 0, AngleBits));
+				case 4: // ADC |mask|count|isTemp
+					return Adc(head, ParseInt(a, 0, AngleBits));
+				case 36: // temperature
+					return head + "|" + Tenths(Temperature);
+				case 60: // GetEvent -> measure requested, on standard
+					{
+						string r = head + "|" + (MeasureRequested ? "1" : "0") + "|" + (OnStandard ? "1" : "0");
+						MeasureRequested = false;
+						return r;
+					}
+				case 28: // on standard
+					return head + "|" + (OnStandard ? "1" : "0");
+				case 72: // calibrate 1110/1120 |mask|is2nd|target(tenths of GU)
+				case 70: // calibrate 1130 |mask|is2nd|target(GU)
+					return Calibrate(op, head, sn, tid, a);
+				case 78: // accept calibration (1130) |mask|accept
+					Set(504, "0");
+					return head + "|" + ParseInt(a, 1, 0).ToString(Inv);
+				case 80: // set date/time |yy|mm|dd|hh|mi|ss
+					mClockOffset = DateTime.Now - new DateTime(2000 + ParseInt(a, 0, 0), ParseInt(a, 1, 1), ParseInt(a, 2, 1),
+						ParseInt(a, 3, 0), ParseInt(a, 4, 0), ParseInt(a, 5, 0));
+					return head;
+				case 84: // get date/time
+					{
+						DateTime t = DateTime.Now - mClockOffset;
+						return head + "|" + (t.Year % 100) + "|" + t.Month + "|" + t.Day + "|" + t.Hour + "|" + t.Minute + "|" + t.Second;
+					}
+				case 105: // role login (1130) |role|password
+					{
+						int role = ParseInt(a, 0, -1);
+						string psw;
+						if (role == 0 || (mRolePasswords.TryGetValue(role, out psw) && a.Length > 1 && a[1] == psw))
+						{
+							Role = role;
+							return head + "|" + role.ToString(Inv);
+						}
+						return Error(sn, tid, "402", "0");
+					}
+				case 6: // auto-send (1130) |enable+mask+temp
+					Set(507, a.Length > 0 ? a[0] : "0");
+					return head + "|" + Get(507);
+				case 31: // measure mode (1130)
+					return head + "|" + Get(509);
+				case 92: // calibration data / file transfer |mask|setting
+				case 97: // geometry data |mask|setting
+					return head + "|" + string.Join("|", a) + "|" + Get(op * 1000 + ParseInt(a, 0, 0) * 10 + ParseInt(a, 1, 0));
+				default: // LEDs (40/44/48/52), counters (32), DAC reset (68), language (76, 96), FRAM (88)
+					return head + (a.Length > 0 ? "|" + a[0] : "");
+			}
+		}
+
+		private TimeSpan mClockOffset = TimeSpan.Zero;
+
+		private bool HasRights(int op)
+		{
+			int need = AdminOps.Contains(op) ? 3 : PowerUserOps.Contains(op) ? 2 : CalUserOps.Contains(op) ? 1 : 0;
+			return Role >= need;
+		}
+
+		private static int ParseVar(string[] a)
+		{
+			// |var  or  |var|val  (1110/1120); 1130 angle variables come as |bin|var(|val)
+			if (a.Length == 0)
+			{
+				return -1;
+			}
+			int v;
+			if (a.Length >= 2 && int.TryParse(a[0], out v) && v > 0 && v < 8)
+			{
+				int var2;
+				if (int.TryParse(a[1], out var2) && var2 >= 100)
+				{
+					return AngleVar(v, var2);
+				}
+			}
+			return int.TryParse(a[0], out v) ? v : -1;
+		}
+
+		/// <summary>Angle data lives at base + k, bases 100/200/300 for the bits 1/2/4.</summary>
+		private static int AngleVar(int bit, int var)
+		{
+			int k = var % 100;
+			int b = bit == 1 ? 100 : bit == 2 ? 200 : 300;
+			return var < 400 ? b + k : var;
+		}
+
+		private static int ParseInt(string[] a, int i, int dflt)
+		{
+			int v;
+			return (a.Length > i && int.TryParse(a[i], NumberStyles.Integer, Inv, out v)) ? v : dflt;
+		}
+
+		private static string Tenths(double v)
+		{
+			return ((int)Math.Round(v * 10)).ToString(Inv);
+		}
+
+		/// <summary>
+		/// Op 1: [3],[5],[7] values in tenths of GU, [4],[6],[8] status (-2 overflow), [9] count,
+		/// [10] temperature x10. Op 2 (1130): [3] mask, then value and unit for each set bit.
+		/// </summary>
+		private string MeasureFrame(int op, string sn, string tid, int mask)
+		{
+			var sb = new StringBuilder();
+			sb.Append(op).Append('|').Append(sn).Append('|').Append(tid);
+			mask &= AngleBits;
+			if (op == 1)
+			{
+				for (int i = 0; i < 3; i++)
+				{
+					bool on = (mask & (1 << i)) != 0;
+					bool over = on && Overflow[i];
+					sb.Append('|').Append(on && !over ? Tenths(Values[i]) : "0");
+					sb.Append('|').Append(over ? "-2" : on ? "0" : "-1");
+				}
+				sb.Append("|1|").Append(Tenths(Temperature));
+			}
+			else
+			{
+				sb.Append('|').Append(mask.ToString(Inv));
+				for (int i = 0; i < 3; i++)
+				{
+					if ((mask & (1 << i)) != 0)
+					{
+						sb.Append('|').Append(Overflow[i] ? "-2" : Values[i].ToString("F1", Inv)).Append("|GU");
+					}
+				}
+			}
+			return sb.ToString();
+		}
+
+		private string Adc(string head, int mask)
+		{
+			var sb = new StringBuilder(head);
+			for (int i = 0; i < 3; i++)
+			{
+				bool on = (mask & AngleBits & (1 << i)) != 0;
+				// raw counts grow with the reading
+				sb.Append('|').Append(on ? ((int)(Values[i] * 300 + 1000)).ToString(Inv) : "0");
+			}
+			sb.Append('|').Append(Tenths(Temperature));
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// The head compares its current reading with the target and answers the deviation x10000
+		/// in [3]; afterwards it reads the target. Off the standard it refuses with 1900|10.
+		/// </summary>
+		private string Calibrate(int op, string head, string sn, string tid, string[] a)
+		{
+			if (!OnStandard)
+			{
+				return Error(sn, tid, "1900", "10");
+			}
+			int mask = ParseInt(a, 0, 0) & AngleBits;
+			int i = mask == 2 ? 1 : mask == 4 ? 2 : 0;
+			// Both calibrations send the standard's value; the 1130 sends 0 for its own standard,
+			// then the head keeps its reading.
+			double t;
+			double.TryParse(a.Length > 2 ? a[2] : "0", NumberStyles.Float, Inv, out t);
+			double target = t > 0 ? (op == 72 ? t / 10 : t) : Values[i];
+			double deviation = Values[i] - target;
+			int b = AngleVar(1 << i, 100);
+			int count;
+			int.TryParse(Get(b + 24), out count);
+			Set(b + 24, (count + 1).ToString(Inv));
+			Set(b + 23, ((long)Math.Round(target > 0 && Values[i] > 0 ? 10000 * target / Values[i] : 10000)).ToString(Inv));
+			Set(b + 7, Tenths(Temperature));
+			Values[i] = target;
+			Set(504, op == 70 ? "1" : "0");
+			return head + "|" + ((long)Math.Round(deviation * 10000)).ToString(Inv);
+		}
+
+		private static string Error(string sn, string tid, string code, string detail)
+		{
+			return ErrorOp + "|" + sn + "|" + tid + "|" + code + "|" + detail;
+		}
+	}
+}
