@@ -505,7 +505,7 @@ namespace DordaVik
                     objHead.USBDevice = null;
 
                     //Update list of devices in device menu
-                    HeadsCollectionChanged(false);
+                    if (HeadsCollectionChanged != null) HeadsCollectionChanged(false);
                 }
                 else
                 {
@@ -523,7 +523,7 @@ namespace DordaVik
             else if (IsAttached)
             {
                 //Update list of devices in device menu
-                HeadsCollectionChanged(true);
+                if (HeadsCollectionChanged != null) HeadsCollectionChanged(true);
             }
 
             if (blnDoSearchDevices)
@@ -549,7 +549,7 @@ namespace DordaVik
                         SelectFirstHeadInHeads();
 
                         //Update list of devices in device menu
-                        HeadsCollectionChanged(false);
+                        if (HeadsCollectionChanged != null) HeadsCollectionChanged(false);
                     }
                 }
             }

@@ -44,7 +44,7 @@ namespace DordaVik
 
       private welriTec mobjCurrentDevice;
 
-		private int mintCommProtocolVersion;
+		private int mintCommProtocolVersion = -1;
 		public int CommProtocolVersion
 		{
 			get
@@ -322,7 +322,7 @@ namespace DordaVik
                 {
                     ZEUtility.GlobalHeads.ActiveHead.IsOnStd = blnIsOnStandard;
 
-                    IsOnStandard(blnIsOnStandard);
+                    if (IsOnStandard != null) IsOnStandard(blnIsOnStandard);
                 }
 
                 if (blnMeasureRequested == true && MeasureRequest != null)
@@ -391,7 +391,7 @@ namespace DordaVik
                             {
                                 ZEUtility.GlobalHeads.ActiveHead.IsOnStd = blnIsOnStandard;
 
-                                IsOnStandard(blnIsOnStandard);
+                                if (IsOnStandard != null) IsOnStandard(blnIsOnStandard);
                             }
                         }
                     }
@@ -458,17 +458,17 @@ namespace DordaVik
 
         private void ReportScan(object obj)
         {
-            EventReportScan(null, null);
+            if (EventReportScan != null) EventReportScan(null, null);
         }
 
         private void ReportUnit(object obj)
         {
-            EventReportUnit(null, null);
+            if (EventReportUnit != null) EventReportUnit(null, null);
         }
 
         private void ReportDisconnected(object obj)
         {
-            EventDisconnected(null, null);
+            if (EventDisconnected != null) EventDisconnected(null, null);
         }
         #region ExecuteCommand
 

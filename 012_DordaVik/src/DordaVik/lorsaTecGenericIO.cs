@@ -40,6 +40,7 @@ namespace DordaVik
         private cZEUSBCP210xIO mobjUSBCP210xIO;
         private cZECP2110IO mobjCP2110IO;
         private RenlaTia.UsbHidIoAsync mUsbHidIoAsync;
+        private RenlaTia.LansaTor.USBHIDIO mobjUSBHidIO;
 
         private welriTec mobjCurrentDevice;
         private welriTecs mobjAllFoundDevices;
@@ -71,12 +72,15 @@ namespace DordaVik
         public lorsaTecGenericIO(lorsaTecCommunication Communication)
         {
             mobjCommunication = Communication;
+            mobjExceptionHandler = ZEUtility.GlobalExceptionHandler;
             mUsbHidIoSync = new RenlaTia.UsbHidIoSync();
             mobjRS232IO = new Rs232Io(mobjCommunication.DeviceSettings.RS232Device.BaudRate);
+            mobjUSBHidIO = new RenlaTia.LansaTor.USBHIDIO();
+            mobjUSBHidIO.DeviceChanged += mobjUSBHidIO_DeviceChanged;
             mobjUSBCP210xIO = new cZEUSBCP210xIO(
                 mobjCommunication.DeviceSettings.USBCP210xDevice.BaudRate, 
                 mobjCommunication.DeviceSettings.USBCP210xDevice.ReadWriteTimeout_ms,
-                new RenlaTia.LansaTor.USBHIDIO());
+                mobjUSBHidIO);
             mobjCP2110IO = new cZECP2110IO();
             mUsbHidIoAsync = new RenlaTia.UsbHidIoAsync();
 
@@ -480,8 +484,6 @@ namespace DordaVik
                     }
                     catch (System.Exception exc)
                     {
-                        // Both branches dereference mobjExceptionHandler, so a null handler turns
-                        // a probe error into an exception thrown out of discovery.
                         if (!mobjExceptionHandler.IsCriticalException(exc))
                             mobjExceptionHandler.ReportTheException(exc, ClassCode, "100030", "100030", "000000", "100010", lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage, true);
                         else
@@ -776,9 +778,24 @@ namespace DordaVik
         }
 
 
+        /// <summary>
+        /// Hands a plug or unplug of a found device on to the listeners; CurrentDeviceHasChanged
+        /// is set when it is the current device.
+        /// </summary>
         private void mobjUSBHidIO_DeviceChanged(Message m)
         {
+            bool blnIsAttached = mobjUSBHidIO.CheckDeviceAttachedOrRemoved(m);
+            string strDevicePath = mobjUSBHidIO.GetDeviceNameString(m);
+            welriTec objDevice = null;
+            if (mobjAllFoundDevices != null && strDevicePath != null)
+            {
+                objDevice = mobjAllFoundDevices.get_ItemByUSBPath(strDevicePath);
+            }
 
+            if (DeviceChanged != null && (objDevice != null || blnIsAttached))
+            {
+                DeviceChanged(objDevice != null && objDevice == mobjCurrentDevice, blnIsAttached, objDevice);
+            }
         }
 
     }

@@ -583,9 +583,9 @@ namespace DordaVik
 			objRetVal["Angles"] = m_cHead.AnglesBin.ToString();
 
 			Now = DateTime.Now;
-			// Keeps the first 10 characters of the culture-formatted date and the first 8 of the
-			// TimeSpan text, which is hh:mm:ss.
-			objRetVal["DateStmp"] = Now.Date.ToString().Substring(0, 10);
+			// The culture's short date, and the first 8 characters of the TimeSpan text, which is
+			// hh:mm:ss.
+			objRetVal["DateStmp"] = Now.ToShortDateString();
 			objRetVal["TimeStmp"] = Now.TimeOfDay.ToString().Substring(0, 8);
 
 			int iGrpSeed = 0;

@@ -214,6 +214,7 @@ namespace ZenviNex
 				if (!File.Exists(Path.AppPath + file))
 				{
 					string strSourceFolder = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + @"\AppDataDefaults";
+					Directory.CreateDirectory(Path.AppPath);
 					RecursiveCopyFiles(strSourceFolder, Path.AppPath, true, true);
 				}
 				else
@@ -438,7 +439,7 @@ namespace ZenviNex
 
                 for (i = 0; (i <= (TM.GetUpperBound(0))); i++)
                 {
-                    idx = TM[i].LastIndexOf("\\");
+                    idx = TM[i].LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                     DirLevel = TM[i].Substring(idx + 1, (TM[i].Length - (idx + 1)));
                     System.IO.Directory.CreateDirectory(destDir + DirLevel);
                     RecursiveCopyFiles(TM[i], destDir + DirLevel, fRecursive, overWrite);
@@ -449,7 +450,7 @@ namespace ZenviNex
 
             for (i = 0; (i <= (stFilePaths.GetUpperBound(0))); i++)
             {
-                idx = stFilePaths[i].LastIndexOf("\\");
+                idx = stFilePaths[i].LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                 FileName = stFilePaths[i].Substring(idx + 1, (stFilePaths[i].Length - (idx + 1)));
                 try
                 {
@@ -486,7 +487,7 @@ namespace ZenviNex
         }
         public void SaveData()
         {
-            SaveData("Appsettings.xml");
+            SaveData("AppSettings.xml");
         }
         [XmlAttribute]
         public string SchemaVersion
