@@ -8,7 +8,7 @@
 # PridaVanExample (bin/Debug/<name>/<name>.exe) or a path to an .exe. Build first:
 # dotnet build Program.slnx. HEAD_STATE=file gives the head's starting state (control lines, see
 # stubs/HeadStandIn/Head.cs); while the program runs, control lines can be written to the fifo
-# the script names, e.g.  echo press > /tmp/head.XXXX/control
+# the script names (also in $HEAD_CONTROL), e.g.  echo press > /tmp/head.XXXX/control
 set -uo pipefail
 if [ $# -lt 3 ]; then
     sed -n '2,12p' "$0"
@@ -24,7 +24,6 @@ case $program in
 esac
 [ -f "$exe" ] || { echo "no $exe (dotnet build Program.slnx)" >&2; exit 1; }
 head_exe=$out/HeadStandIn/HeadStandIn.exe
-native=$out/native
 
 dir=$(mktemp -d /tmp/head.XXXX)
 pids=()
@@ -50,7 +49,7 @@ case $transport in
         ln -sfn "$dir/app" /dev/ttyUSB9
         ln -sfn "$dir/app" ./COM/dev/ttyUSB9
         links+=(/dev/ttyUSB9 "$PWD/COM/dev/ttyUSB9")
-        export LD_PRELOAD=$native/libptyioctl.so
+        export LD_PRELOAD=$(dirname "$exe")/libptyioctl.so
         ;;
     cp2110) export HEAD_CP2110_PORT=$dir/app; links+=("$dir/app") ;;
     cp210x) export HEAD_CP210X_PORT=$dir/app; links+=("$dir/app") ;;
@@ -69,6 +68,7 @@ esac
 
 mkfifo "$dir/control"
 exec 3<>"$dir/control"
+export HEAD_CONTROL=$dir/control
 state=()
 [ -n "${HEAD_STATE:-}" ] && state=("$HEAD_STATE")
 linkarg=$(IFS=,; echo "${links[*]}")

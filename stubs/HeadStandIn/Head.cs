@@ -25,6 +25,9 @@ namespace HeadStandIn
 		private readonly Dictionary<int, string> mFlash = new Dictionary<int, string>();
 		private readonly Dictionary<int, string> mRolePasswords = new Dictionary<int, string>();
 		private readonly Random mRandom = new Random();
+		// measurements stored on the head: group, sequence, time, sample name, A1..A3 (-1 = not measured)
+		private readonly List<object[]> mStored = new List<object[]>();
+		private byte[] mPendingFile;
 
 		public Head(string model, string serial)
 		{
@@ -45,6 +48,10 @@ namespace HeadStandIn
 			Values = new double[] { 93.2, 88.5, 71.4 };
 			Overflow = new bool[3];
 			Temperature = 23.5;
+			DateTime start = DateTime.Now;
+			Store("Group1", "Seq1", "Panel 1", start.AddMinutes(-2));
+			Store("Group1", "Seq1", "Panel 2", start.AddMinutes(-1));
+			Store("Group2", "Seq1", "Sample", start);
 		}
 
 		public string Model { get; private set; }
@@ -158,9 +165,68 @@ namespace HeadStandIn
 					return "ok";
 				case "get":
 					return "ok " + Get(int.Parse(w[1], Inv));
+				case "store":
+					// store GROUP SEQUENCE [SAMPLE NAME]: keeps a measurement of the current values
+					Store(w[1], w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : "Sample", DateTime.Now);
+					return "ok";
+				case "clearstore":
+					mStored.Clear();
+					return "ok";
 				default:
 					return "error unknown control line: " + line;
 			}
+		}
+
+		private void Store(string group, string sequence, string name, DateTime time)
+		{
+			var values = new double[3];
+			for (int i = 0; i < 3; i++)
+			{
+				values[i] = (AngleBits & (1 << i)) != 0 && !Overflow[i] ? Values[i] : -1;
+			}
+			mStored.Add(new object[] { group, sequence, time, name, values });
+		}
+
+		/// <summary>
+		/// The files the head holds: \MEAS\INDEX.TXT lists "Group\Sequence.TXT", one per line;
+		/// \MEAS\Group\Sequence.TXT holds "Date;Time;SampleName;A1;A2;A3" lines. Null when there is
+		/// no such file.
+		/// </summary>
+		public byte[] FileFor(string path)
+		{
+			string p = path.Replace('/', '\\').Trim().ToUpperInvariant();
+			var sb = new StringBuilder();
+			if (p == "\\MEAS\\INDEX.TXT")
+			{
+				foreach (string seq in mStored.Select(r => r[0] + "\\" + r[1] + ".TXT").Distinct())
+				{
+					sb.Append(seq).Append("\r\n");
+				}
+				return Encoding.UTF8.GetBytes(sb.ToString());
+			}
+			foreach (object[] r in mStored)
+			{
+				if (p == ("\\MEAS\\" + r[0] + "\\" + r[1] + ".TXT").ToUpperInvariant())
+				{
+					var t = (DateTime)r[2];
+					var v = (double[])r[4];
+					sb.Append(t.ToString("dd.MM.yyyy", Inv)).Append(';').Append(t.ToString("HH:mm:ss", Inv)).Append(';').Append(r[3]);
+					foreach (double x in v)
+					{
+						sb.Append(';').Append(x < 0 ? "-1" : x.ToString("0.0", Inv));
+					}
+					sb.Append("\r\n");
+				}
+			}
+			return sb.Length > 0 ? Encoding.UTF8.GetBytes(sb.ToString()) : null;
+		}
+
+		/// <summary>The file a file-transfer request (op 92) asked for, handed out once.</summary>
+		public byte[] TakePendingFile()
+		{
+			byte[] f = mPendingFile;
+			mPendingFile = null;
+			return f;
 		}
 
 		private static int AngleIndex(string name)
@@ -291,7 +357,18 @@ namespace HeadStandIn
 					return head + "|" + Get(507);
 				case 31: // measure mode (1130)
 					return head + "|" + Get(509);
-				case 92: // calibration data / file transfer |mask|setting
+				case 92: // file transfer |path  (then the file in 64-byte packets), or calibration data |mask|setting
+					if (a.Length == 1)
+					{
+						byte[] file = FileFor(a[0]);
+						if (file == null || file.Length == 0)
+						{
+							return head + "|-3";
+						}
+						mPendingFile = file;
+						return head + "|" + file.Length.ToString(Inv);
+					}
+					goto case 97;
 				case 97: // geometry data |mask|setting
 					return head + "|" + string.Join("|", a) + "|" + Get(op * 1000 + ParseInt(a, 0, 0) * 10 + ParseInt(a, 1, 0));
 				default: // LEDs (40/44/48/52), counters (32), DAC reset (68), language (76, 96), FRAM (88)

@@ -40,6 +40,8 @@ namespace HeadStandIn
 		private static int mFd;
 		private static string mTransport;
 		private static Head mHead;
+		private static byte[] mFile;
+		private static int mFileOffset;
 		private static readonly object mWriteLock = new object();
 		private static readonly Dictionary<string, string> mLinks = new Dictionary<string, string>();
 
@@ -143,6 +145,25 @@ namespace HeadStandIn
 				for (int i = 0; i < n; i++)
 				{
 					frame.Add(buf[i]);
+					if (mFile != null)
+					{
+						// during a file transfer the program answers each packet with 2 bytes:
+						// byte 0 = 0 more, 1 last
+						if (frame.Count == 2)
+						{
+							bool more = frame[0] == 0 && mFileOffset < mFile.Length;
+							frame.Clear();
+							if (more)
+							{
+								SendFilePacket();
+							}
+							else
+							{
+								mFile = null;
+							}
+						}
+						continue;
+					}
 					string request = null;
 					if (mTransport == "rs232" || mTransport == "cp2110")
 					{
@@ -170,10 +191,26 @@ namespace HeadStandIn
 						if (reply != null)
 						{
 							WriteReply(reply);
+							mFile = mHead.TakePendingFile();
+							mFileOffset = 0;
+							if (mFile != null)
+							{
+								SendFilePacket();
+							}
 						}
 					}
 				}
 			}
+		}
+
+		/// <summary>The next 64 bytes of the file being transferred, the last packet NUL-padded.</summary>
+		private static void SendFilePacket()
+		{
+			byte[] packet = new byte[64];
+			Array.Copy(mFile, mFileOffset, packet, 0, Math.Min(64, mFile.Length - mFileOffset));
+			mFileOffset += 64;
+			Log("file packet " + mFileOffset / 64);
+			WriteRaw(packet);
 		}
 
 		private static string Text(List<byte> frame, int start, int count)
@@ -192,6 +229,11 @@ namespace HeadStandIn
 			int offset = mTransport == "hid" ? 1 : 0;
 			byte[] frame = new byte[64 + offset];
 			Array.Copy(text, 0, frame, offset, Math.Min(text.Length, 64));
+			WriteRaw(frame);
+		}
+
+		private static void WriteRaw(byte[] frame)
+		{
 			lock (mWriteLock)
 			{
 				int done = 0;

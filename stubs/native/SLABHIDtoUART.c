@@ -2,8 +2,9 @@
  * cZECP2110IO (SLAB_HID_TO_UART.CP2110_DLL) and 009 Cp2110Com call. No bridge can be attached
  * here: the one "bridge" is the pty named by the environment variable HEAD_CP2110_PORT (a head
  * stand-in runs on its other end); bytes pass to and from it unchanged. With the variable unset
- * or the pty gone the library lists 0 devices. Vid/pid of the bridge: HEAD_CP2110_VID /
- * HEAD_CP2110_PID (hex, default 1781 / 07F8); release number 0x0100.
+ * or the pty gone the library lists 0 devices. The bridge answers to pid HEAD_CP2110_PID (hex,
+ * default 07F8) and to each vid in HEAD_CP2110_VID (hex, comma-separated, default "1771,1781": 010
+ * looks for 1771, 009 for 1781); release number 0x0100.
  *
  *   gcc -shared -fPIC -o libSLABHIDtoUART.so SLABHIDtoUART.c
  */
@@ -27,6 +28,7 @@
 
 typedef struct {
 	int fd;
+	unsigned short vid;
 	unsigned int read_timeout;
 	unsigned int write_timeout;
 } bridge;
@@ -43,24 +45,40 @@ static unsigned short env_hex(const char *name, unsigned short dflt)
 	return (v != NULL && *v != '\0') ? (unsigned short)strtoul(v, NULL, 16) : dflt;
 }
 
-static unsigned short my_vid(void) { return env_hex("HEAD_CP2110_VID", 0x1781); }
 static unsigned short my_pid(void) { return env_hex("HEAD_CP2110_PID", 0x07F8); }
+
+/* The vid the bridge shows to a caller asking for vid (0 = any: the first one). */
+static unsigned short my_vid(unsigned short vid)
+{
+	const char *v = getenv("HEAD_CP2110_VID");
+	char list[128];
+	char *tok, *save;
+	unsigned short first = 0;
+
+	snprintf(list, sizeof(list), "%s", (v != NULL && *v != '\0') ? v : "1771,1781");
+	for (tok = strtok_r(list, ",", &save); tok != NULL; tok = strtok_r(NULL, ",", &save)) {
+		unsigned short id = (unsigned short)strtoul(tok, NULL, 16);
+		if (first == 0)
+			first = id;
+		if (vid == id)
+			return id;
+	}
+	return vid == 0 ? first : 0;
+}
 
 static unsigned int count(unsigned short vid, unsigned short pid)
 {
-	if (port() == NULL)
-		return 0;
-	if ((vid != 0 && vid != my_vid()) || (pid != 0 && pid != my_pid()))
+	if (port() == NULL || my_vid(vid) == 0 || (pid != 0 && pid != my_pid()))
 		return 0;
 	return 1;
 }
 
-static void device_string(unsigned int option, char *s)
+static void device_string(unsigned short vid, unsigned int option, char *s)
 {
 	switch (option) {
-	case 1: sprintf(s, "%04X", my_vid()); break;
+	case 1: sprintf(s, "%04X", vid); break;
 	case 2: sprintf(s, "%04X", my_pid()); break;
-	case 3: sprintf(s, "\\\\?\\hid#vid_%04x&pid_%04x#cp2110#{4d1e55b2-f16f-11cf-88cb-001111000030}", my_vid(), my_pid()); break;
+	case 3: sprintf(s, "\\\\?\\hid#vid_%04x&pid_%04x#cp2110#{4d1e55b2-f16f-11cf-88cb-001111000030}", vid, my_pid()); break;
 	case 4: strcpy(s, "0000A7C3"); break;
 	case 5: strcpy(s, "Telsadex"); break;
 	default: strcpy(s, "CP2110 HID USB-to-UART Bridge"); break;
@@ -77,7 +95,7 @@ int HidUart_GetString(unsigned int deviceNum, unsigned short vid, unsigned short
 {
 	if (deviceNum >= count(vid, pid))
 		return HID_UART_DEVICE_NOT_FOUND;
-	device_string(options, deviceString);
+	device_string(my_vid(vid), options, deviceString);
 	return HID_UART_SUCCESS;
 }
 
@@ -86,7 +104,7 @@ int HidUart_GetAttributes(unsigned int deviceNum, unsigned short vid, unsigned s
 {
 	if (deviceNum >= count(vid, pid))
 		return HID_UART_DEVICE_NOT_FOUND;
-	*deviceVid = my_vid();
+	*deviceVid = my_vid(vid);
 	*devicePid = my_pid();
 	*releaseNumber = 0x0100;
 	return HID_UART_SUCCESS;
@@ -109,6 +127,7 @@ int HidUart_Open(void **device, unsigned int deviceNum, unsigned short vid, unsi
 	}
 	b = calloc(1, sizeof(bridge));
 	b->fd = fd;
+	b->vid = my_vid(vid);
 	b->read_timeout = 1000;
 	b->write_timeout = 1000;
 	*device = b;
@@ -135,7 +154,7 @@ int HidUart_GetOpenedString(void *device, char *deviceString, unsigned int optio
 {
 	if (device == NULL)
 		return HID_UART_INVALID_HANDLE;
-	device_string(options, deviceString);
+	device_string(((bridge *)device)->vid, options, deviceString);
 	return HID_UART_SUCCESS;
 }
 
