@@ -20,6 +20,8 @@ namespace HeadStandIn
 		private static readonly int[] CalUserOps = { 64, 71, 73, 74, 75, 76, 77, 79, 83, 88, 91, 102 };
 		private static readonly int[] PowerUserOps = { 8 };
 		private static readonly int[] AdminOps = { 86, 89, 90, 93, 94, 95, 96, 98, 100 };
+		// the 1130 names its roles
+		private static readonly string[] RoleNames = { "User", "CalUser", "FactAdmin", "Admin" };
 
 		private readonly object mLock = new object();
 		private readonly Dictionary<int, string> mFlash = new Dictionary<int, string>();
@@ -155,10 +157,11 @@ namespace HeadStandIn
 					Unplugged = false;
 					return "ok";
 				case "role":
-					Role = int.Parse(w[1], Inv);
+					Role = RoleIndex(w[1]);
 					return "ok";
 				case "rolepass":
-					mRolePasswords[int.Parse(w[1], Inv)] = w.Length > 2 ? w[2] : "";
+					// rolepass ROLE PASSWORD: the password the head takes for a role login (op 105)
+					mRolePasswords[RoleIndex(w[1])] = w.Length > 2 ? w[2] : "";
 					return "ok";
 				case "set":
 					Set(int.Parse(w[1], Inv), line.Trim().Substring(line.Trim().IndexOf(w[1], 3) + w[1].Length + 1));
@@ -227,6 +230,12 @@ namespace HeadStandIn
 			byte[] f = mPendingFile;
 			mPendingFile = null;
 			return f;
+		}
+
+		private static int RoleIndex(string role)
+		{
+			int i = Array.IndexOf(RoleNames, role);
+			return i >= 0 ? i : int.Parse(role, Inv);
 		}
 
 		private static int AngleIndex(string name)
@@ -343,12 +352,12 @@ namespace HeadStandIn
 					}
 				case 105: // role login (1130) |role|password
 					{
-						int role = ParseInt(a, 0, -1);
+						int role = Array.IndexOf(RoleNames, a.Length > 0 ? a[0] : "");
 						string psw;
-						if (role == 0 || (mRolePasswords.TryGetValue(role, out psw) && a.Length > 1 && a[1] == psw))
+						if (role == 0 || (role > 0 && mRolePasswords.TryGetValue(role, out psw) && a.Length > 1 && a[1] == psw))
 						{
 							Role = role;
-							return head + "|" + role.ToString(Inv);
+							return head + "|" + RoleNames[role];
 						}
 						return Error(sn, tid, "402", "0");
 					}
@@ -357,7 +366,7 @@ namespace HeadStandIn
 					return head + "|" + Get(507);
 				case 31: // measure mode (1130)
 					return head + "|" + Get(509);
-				case 92: // file transfer |path  (then the file in 64-byte packets), or calibration data |mask|setting
+				case 92: // file transfer |path  (then the file in 64-byte packets), or calibration data |bin|var
 					if (a.Length == 1)
 					{
 						byte[] file = FileFor(a[0]);
@@ -369,8 +378,27 @@ namespace HeadStandIn
 						return head + "|" + file.Length.ToString(Inv);
 					}
 					goto case 97;
-				case 97: // geometry data |mask|setting
-					return head + "|" + string.Join("|", a) + "|" + Get(op * 1000 + ParseInt(a, 0, 0) * 10 + ParseInt(a, 1, 0));
+				case 97: // geometry data |bin|var
+					{
+						int key = AngleArrayKey(op, a);
+						return key < 0 ? Error(sn, tid, "1", "0") : head + "|" + Get(key);
+					}
+				case 91: // set calibration data |bin|var|val
+				case 98: // set geometry data |bin|var|val
+					{
+						int key = AngleArrayKey(op, a);
+						if (key < 0 || a.Length < 3)
+						{
+							return Error(sn, tid, "1", "0");
+						}
+						Set(key, a[2]);
+						return head + "|" + a[2];
+					}
+				case 111: // user role (1130)
+					return head + "|" + RoleNames[Role];
+				case 112: // reset user role (1130)
+					Role = 0;
+					return head + "|0";
 				default: // LEDs (40/44/48/52), counters (32), DAC reset (68), language (76, 96), FRAM (88)
 					return head + (a.Length > 0 ? "|" + a[0] : "");
 			}
@@ -386,21 +414,24 @@ namespace HeadStandIn
 
 		private static int ParseVar(string[] a)
 		{
-			// |var  or  |var|val  (1110/1120); 1130 angle variables come as |bin|var(|val)
-			if (a.Length == 0)
+			int v;
+			return (a.Length > 0 && int.TryParse(a[0], NumberStyles.Integer, Inv, out v)) ? v : -1;
+		}
+
+		/// <summary>
+		/// The 1130 keeps calibration data (read 92, written 91) and geometry data (read 97,
+		/// written 98) per angle: |bin|var.
+		/// </summary>
+		private int AngleArrayKey(int op, string[] a)
+		{
+			int bit = ParseInt(a, 0, 0);
+			int var = ParseInt(a, 1, -1);
+			if (var < 0 || (bit & AngleBits) == 0)
 			{
 				return -1;
 			}
-			int v;
-			if (a.Length >= 2 && int.TryParse(a[0], out v) && v > 0 && v < 8)
-			{
-				int var2;
-				if (int.TryParse(a[1], out var2) && var2 >= 100)
-				{
-					return AngleVar(v, var2);
-				}
-			}
-			return int.TryParse(a[0], out v) ? v : -1;
+			int group = (op == 91 || op == 92) ? 92 : 97;
+			return group * 1000000 + bit * 10000 + var;
 		}
 
 		/// <summary>Angle data lives at base + k, bases 100/200/300 for the bits 1/2/4.</summary>
