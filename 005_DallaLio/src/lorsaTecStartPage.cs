@@ -97,8 +97,12 @@ namespace DallaLio
             // 
             // pnlMRUList
             // 
+            this.pnlMRUList.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
             this.pnlMRUList.AutoScroll = true;
-            this.pnlMRUList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlMRUList.Location = new System.Drawing.Point(6, 19);
+            this.pnlMRUList.Size = new System.Drawing.Size(378, 105);
             this.pnlMRUList.Name = "pnlMRUList";
             this.pnlMRUList.TabIndex = 0;
             // 
