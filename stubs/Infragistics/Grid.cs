@@ -22,9 +22,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class ColumnHeader
 	{
+		internal UltraGridColumn Column;
+		string caption;
+		int position;
 		public Appearance Appearance { get; set; } = new Appearance();
-		public int VisiblePosition { get; set; }
-		public string Caption { get; set; }
+		public int VisiblePosition { get { return position; } set { position = value; Column?.Band.Grid?.OrderColumns(); } }
+		public string Caption { get { return caption; } set { caption = value; if (Column?.ViewColumn != null) Column.ViewColumn.HeaderText = value; } }
 	}
 
 	public class BandHeader
@@ -32,18 +35,21 @@ namespace Infragistics.Win.UltraWinGrid
 		public string Caption { get; set; }
 	}
 
+	/// <summary>A column of a band; Caption, Hidden and VisiblePosition reach the shown grid at once.</summary>
 	public class UltraGridColumn
 	{
+		internal DataGridViewColumn ViewColumn;
+		bool hidden;
 		internal UltraGridColumn(UltraGridBand band, DataColumn column)
 		{
 			Band = band; Key = column.ColumnName;
-			Header = new ColumnHeader { Caption = column.Caption, VisiblePosition = column.Ordinal };
+			Header = new ColumnHeader { Caption = column.Caption, VisiblePosition = column.Ordinal, Column = this };
 		}
 		public UltraGridBand Band { get; }
 		public string Key { get; }
 		public ColumnHeader Header { get; }
 		public Activation CellActivation { get; set; }
-		public bool Hidden { get; set; }
+		public bool Hidden { get { return hidden; } set { hidden = value; if (ViewColumn != null) ViewColumn.Visible = !value; } }
 		public string Format { get; set; }
 		public SortIndicator SortIndicator { get; set; }
 	}
@@ -77,9 +83,10 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		internal DataTable Table;
 		internal DataRelation Relation;
-		internal UltraGridBand(string key, DataTable table, DataRelation relation)
+		internal UltraGrid Grid;
+		internal UltraGridBand(UltraGrid grid, string key, DataTable table, DataRelation relation)
 		{
-			Key = key; Table = table; Relation = relation;
+			Grid = grid; Key = key; Table = table; Relation = relation;
 			foreach (DataColumn c in table.Columns) Columns.Items.Add(new UltraGridColumn(this, c));
 		}
 		public string Key { get; }
@@ -260,7 +267,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		void AddBand(string key, DataTable table, DataRelation relation)
 		{
-			var band = new UltraGridBand(key, table, relation) { Index = DisplayLayout.Bands.Count };
+			var band = new UltraGridBand(this, key, table, relation) { Index = DisplayLayout.Bands.Count };
 			DisplayLayout.Bands.Items.Add(band);
 			foreach (DataRelation r in table.ChildRelations) AddBand(r.RelationName, r.ChildTable, r);
 		}
@@ -268,18 +275,30 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Clears the layout's settings; the bands of the bound data stay.</summary>
 		public void ResetDisplayLayout() { DisplayLayout.Reset(); }
 
+		/// <summary>Makes a grid column for every column of band 0, hidden ones not shown.</summary>
 		void ShowColumns()
 		{
 			view.Columns.Clear();
 			if (DisplayLayout.Bands.Count == 0) return;
-			foreach (var c in DisplayLayout.Bands[0].ShownColumns)
+			var band = DisplayLayout.Bands[0];
+			foreach (var c in band.Columns)
 			{
-				DataGridViewColumn col = DisplayLayout.Bands[0].Table.Columns[c.Key].DataType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
-				col.DataPropertyName = c.Key; col.Name = c.Key; col.HeaderText = c.Header.Caption;
+				DataGridViewColumn col = band.Table.Columns[c.Key].DataType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+				col.DataPropertyName = c.Key; col.Name = c.Key; col.HeaderText = c.Header.Caption; col.Visible = !c.Hidden;
 				col.SortMode = DataGridViewColumnSortMode.NotSortable;
 				if (c.Format != null) col.DefaultCellStyle.Format = c.Format;
 				view.Columns.Add(col);
+				c.ViewColumn = col;
 			}
+			OrderColumns();
+		}
+
+		internal void OrderColumns()
+		{
+			if (DisplayLayout.Bands.Count == 0 || view.Columns.Count == 0) return;
+			int i = 0;
+			foreach (var c in DisplayLayout.Bands[0].Columns.OrderBy(c => c.Header.VisiblePosition))
+				if (c.ViewColumn != null && c.ViewColumn.DataGridView == view) c.ViewColumn.DisplayIndex = i++;
 		}
 
 		void OnListChanged(object sender, ListChangedEventArgs e)
@@ -384,8 +403,6 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
 	/// </summary>
 	public class UltraGridExcelExporter : Component
 	{
-		public UltraGridExcelExporter() { }
-		public UltraGridExcelExporter(IContainer container) { container.Add(this); }
 		public event BeginExportEventHandler BeginExport;
 
 		public Workbook Export(UltraGrid grid, string fileName)

@@ -77,7 +77,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		public ListToolItem this[int index] { get { return items[index]; } }
 		public ListToolItem Add(string key, string text) { return Insert(items.Count, key, text); }
 		public ListToolItem Insert(int index, string key, string text) { var i = new ListToolItem(key, text); items.Insert(index, i); return i; }
-		public void Remove(ListToolItem item) { items.Remove(item); }
 		public void Clear() { items.Clear(); }
 		public IEnumerator<ListToolItem> GetEnumerator() { return items.GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
@@ -219,7 +218,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				strips.Add(strip);
 				host.Controls.Add(strip);
 			}
-			if (host != DockWithinContainer) host.Height = strips.Sum(s => s.PreferredSize.Height);
+			if (host != DockWithinContainer) host.Height = strips.Sum(s => Math.Max(s.Height, s.PreferredSize.Height));
 			var form = DockWithinContainer as Form;
 			var menu = strips.OfType<MenuStrip>().FirstOrDefault();
 			if (form != null && menu != null) form.MainMenuStrip = menu;

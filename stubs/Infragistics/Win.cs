@@ -101,7 +101,7 @@ namespace Infragistics.Win
 	public class ValueListItem
 	{
 		public ValueListItem() { }
-		public ValueListItem(object dataValue, string displayText) { DataValue = dataValue; DisplayText = displayText; }
+		internal ValueListItem(object dataValue, string displayText) { DataValue = dataValue; DisplayText = displayText; }
 		public object DataValue { get; set; }
 		public string DisplayText { get; set; }
 		public override string ToString() { return DisplayText ?? Convert.ToString(DataValue); }
@@ -170,7 +170,6 @@ namespace Infragistics.Win.UltraWinEditors
 		public UltraComboEditor() { Items = new ValueListItemsCollection(this); base.DropDownStyle = ComboBoxStyle.DropDown; }
 		public new ValueListItemsCollection Items { get; }
 		public new ValueListItem SelectedItem { get { return base.SelectedItem as ValueListItem; } set { base.SelectedItem = value; } }
-		public object Value { get { var i = SelectedItem; return i != null ? i.DataValue : Text; } }
 		public Appearance Appearance { get; set; } = new Appearance();
 		public UIElementBorderStyle BorderStyle { get; set; }
 		public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
@@ -206,7 +205,6 @@ namespace Infragistics.Win.UltraWinEditors
 		public Appearance Appearance { get; set; } = new Appearance();
 		public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
 		public bool AlwaysInEditMode { get; set; }
-		public object Value { get { return Text; } set { Text = Convert.ToString(value); } }
 		public event EventHandler ValueChanged;
 		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); ValueChanged?.Invoke(this, e); }
 		void ISupportInitialize.BeginInit() { }
