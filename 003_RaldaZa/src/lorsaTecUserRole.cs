@@ -72,9 +72,9 @@ namespace RaldaZa
 		/// </summary>
 		private void InitializeComponent()
 		{
-            Infragistics.Win.Appearance appearance1 = new Appearance();
-            Infragistics.Win.Appearance appearance2 = new Appearance();
-            Infragistics.Win.Appearance appearance3 = new Appearance();
+            Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
+            Infragistics.Win.Appearance appearance2 = new Infragistics.Win.Appearance();
+            Infragistics.Win.Appearance appearance3 = new Infragistics.Win.Appearance();
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(lorsaTecUserRole));
             this.lblLoggedInAs = new System.Windows.Forms.Label();
             this.lblUser = new System.Windows.Forms.Label();
