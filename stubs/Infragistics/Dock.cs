@@ -399,7 +399,8 @@ namespace Infragistics.Win.UltraWinTree
 		public Override Override { get; } = new Override();
 		public bool Expanded { get { return Node.IsExpanded; } set { if (value) Node.Expand(); else Node.Collapse(); } }
 		public CheckState CheckedState { get { return Node.Checked ? CheckState.Checked : CheckState.Unchecked; } set { Node.Checked = value == CheckState.Checked; } }
-		public bool Enabled { get; set; } = true;
+		bool enabled = true;
+		public bool Enabled { get { return enabled; } set { enabled = value; Node.ForeColor = value ? Color.Empty : SystemColors.GrayText; } }
 		public bool Visible { get { return visible; } set { visible = value; Collection?.Sync(); } }
 		public bool Selected
 		{

@@ -379,6 +379,8 @@ namespace Infragistics.Win.UltraWinGrid
 			if (!cell.Appearance.BackColor.IsEmpty && cell.Appearance.BackColor != Color.Transparent) e.CellStyle.BackColor = cell.Appearance.BackColor;
 		}
 
+		protected override void OnContextMenuStripChanged(EventArgs e) { base.OnContextMenuStripChanged(e); view.ContextMenuStrip = ContextMenuStrip; }
+
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
 	}
