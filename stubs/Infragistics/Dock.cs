@@ -294,6 +294,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			tab.Owner = this;
 			tab.Button = new ToolStripButton(tab.Text, null, (s, e) => SelectedTab = tab) { Enabled = tab.Enabled, Available = tab.Visible };
 			strip.Items.Add(tab.Button);
+			strip.SendToBack();
 			if (tab.TabPage != null) { tab.TabPage.Dock = DockStyle.Fill; tab.TabPage.Visible = false; }
 			if (selected == null) SelectedTab = tab;
 		}
