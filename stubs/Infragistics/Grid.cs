@@ -213,6 +213,7 @@ namespace Infragistics.Win.UltraWinGrid
 		readonly Dictionary<UltraGridBand, Dictionary<DataRow, UltraGridRow>> rows = new Dictionary<UltraGridBand, Dictionary<DataRow, UltraGridRow>>();
 		object dataSource;
 		DataView bound;
+		bool fresh;
 
 		public UltraGrid()
 		{
@@ -227,6 +228,7 @@ namespace Infragistics.Win.UltraWinGrid
 			view.MultiSelect = true;
 			view.SelectionChanged += (s, e) => AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs());
 			view.CellFormatting += OnCellFormatting;
+			view.DataBindingComplete += (s, e) => { if (fresh) { fresh = false; view.ClearSelection(); } };
 			view.KeyDown += (s, e) => { if (e.KeyCode == Keys.Delete) { DeleteSelectedRows(); e.Handled = true; } };
 			view.MouseDown += (s, e) => OnMouseDown(e);
 			view.MouseUp += (s, e) => OnMouseUp(e);
@@ -260,8 +262,11 @@ namespace Infragistics.Win.UltraWinGrid
 				bound.ListChanged += OnListChanged;
 			}
 			InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
+			view.DataSource = null;
 			ShowColumns();
+			fresh = true;
 			view.DataSource = dv;
+			if (view.Rows.Count > 0) { fresh = false; view.ClearSelection(); }
 			foreach (var r in Rows) { }
 		}
 
