@@ -1,16 +1,15 @@
 namespace DordaVik
 {
     /// <summary>
-    /// User roles as stored in User.Role of the application settings. Numbers grow as rank falls,
-    /// so "Role <= cService" means service or higher.
+    /// User roles as stored in User.Role of the application settings (the numbers the role login
+    /// sets and the menu commands check: 23, 34, 44, 99). Numbers grow as rank falls, so
+    /// "Role <= cService" means service or higher.
     /// </summary>
     public enum ZEUserRagn
     {
-        cFactory = 1,
-        cService = 12,
-        cAdministrator = 23,
-        cPowerUser = 34,
-        cCalUser = 44,
+        cFactory = 23,
+        cService = 34,
+        cAdministrator = 44,
         cUser = 99
     }
 
