@@ -11,7 +11,9 @@ xvfb=$!
 trap 'kill $xvfb 2>/dev/null' EXIT
 sleep 1
 # LD_PRELOAD: lets Mono's SerialPort open the head stand-in's pty (StandInHead, rs232)
-LD_PRELOAD=$PWD/$out/libptyioctl.so DISPLAY=$display mono "$out/xunit.console.exe" "$out/Program.Tests.dll" -noshadow -xml "$out/results.xml" "$@"
+# -appdomains denied: the tests run in the runner's own domain, where Assembly.GetEntryAssembly()
+# is the runner (DordaVik finds AppDataDefaults beside it)
+LD_PRELOAD=$PWD/$out/libptyioctl.so DISPLAY=$display mono "$out/xunit.console.exe" "$out/Program.Tests.dll" -noshadow -appdomains denied -xml "$out/results.xml" "$@"
 rc=$?
 if [ -f "$out/results.xml" ]; then
     python3 - "$out/results.xml" <<'PY'
