@@ -149,6 +149,9 @@ namespace RaldaZa
 			this.dataGrid1.RowHeaderWidth = 0;
 			this.dataGrid1.Size = new System.Drawing.Size(496, 733);
 			this.dataGrid1.TabIndex = 0;
+			// Mono's DataGrid throws on losing the focus while it is bound to nothing, so it is not
+			// the control that has the focus when the dialog opens.
+			this.dataGrid1.TabStop = false;
 			// 
 			// cmdWrite
 			// 
