@@ -487,7 +487,7 @@ namespace ZenviNex {
             } catch {
                 mdblMaxCountsSinceCal = 0;
             }
-            if (res[49] == "0") {
+            if (res[50] == "0") {
                 mblnIsCalFactReminder = false;
             } else {
                 mblnIsCalFactReminder = true;
