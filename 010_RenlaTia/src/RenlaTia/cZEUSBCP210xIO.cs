@@ -192,6 +192,8 @@ namespace RenlaTia
                     device.USBPath = path;
                     device.SerialNo = "Serial" + index.ToString();
                     device.CommMode = (int)ZEDeviceCommMode.eUSBCP210x;
+                    // Heads behind the CP210x bridge are 1110s.
+                    device.VersionID = 0x1110;
                     device.VendorID = vid;
                     device.ProductID = pid;
                     foundDevices.Add(device);
