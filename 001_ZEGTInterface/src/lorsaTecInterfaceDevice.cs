@@ -156,6 +156,11 @@ namespace ZEGTInterface
                 }
             }
             // set the needed head to active
+            if (mobjHeads.GetHeadByID(strSerial) == null)
+            {
+                //Error: no head with this serial number
+                return 1;
+            }
             mobjBase.SetActiveHead(strSerial);
             // The active head is cached again after selection, because every later open check
             // reads this field rather than the global heads list.

@@ -1,0 +1,215 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using System.Threading;
+using Xunit;
+using ZEGTInterface;
+
+namespace Program.Tests
+{
+	/// <summary>
+	/// The client API (001) driving a stand-in head, one test per job of GTInterfaceExample. Each
+	/// test gets its own application data folder, seeded from the AppDataDefaults beside the runner.
+	/// </summary>
+	public class ZEGTInterfaceTests : IDisposable
+	{
+		private readonly string mDir;
+		private readonly string[] mPortLinks;
+
+		public ZEGTInterfaceTests()
+		{
+			mDir = Path.Combine(Path.GetTempPath(), "gtinterface-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Directory.CreateDirectory(mDir);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mDir);
+
+			// The RS232 search opens "COM" + each port Mono lists; the ports other than the head's
+			// are made to meet their own device, as StandInHead does for the head's.
+			Directory.CreateDirectory("COM/dev");
+			mPortLinks = Array.FindAll(SerialPort.GetPortNames(), p => p != StandInHead.RsPortName && !File.Exists("COM" + p));
+			foreach (string port in mPortLinks)
+			{
+				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s \"" + port + "\" \"COM" + port + "\"") { UseShellExecute = false }).WaitForExit();
+			}
+		}
+
+		public void Dispose()
+		{
+			foreach (string port in mPortLinks)
+			{
+				File.Delete("COM" + port);
+			}
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+			Directory.Delete(mDir, true);
+		}
+
+		/// <summary>Finds the head and opens it, as Find Devices and Open Device do.</summary>
+		private static cZEGTInterface OpenHead(StandInHead head, bool polling)
+		{
+			var gt = new cZEGTInterface();
+			gt.Device.EnablePolling = polling;
+			string[] serials = gt.GetDevices();
+			Assert.Equal(new[] { Serial(head) }, serials);
+			Assert.Equal(0, gt.Device.OpenDevice(serials[0]));
+			return gt;
+		}
+
+		private static string Serial(StandInHead head)
+		{
+			return head.Model.Substring(0, 3) + "000017";
+		}
+
+		private static void Wait(ManualResetEvent signal)
+		{
+			Assert.True(signal.WaitOne(10000), "no event within 10 s");
+		}
+
+		[Fact]
+		public void FindOpen_ReadsTheHeadAndWritesItsNames()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			{
+				cZEGTInterface gt = OpenHead(head, false);
+				try
+				{
+					Assert.True(gt.Device.IsOpen);
+					Assert.Equal(Serial(head), gt.Device.SerialNo.Trim());
+					Assert.Equal("Customer", gt.Device.CustomerName);
+					Assert.Equal("Head1120", gt.Device.FriendlyName);
+					Assert.False(gt.Device.IsOnStandard);
+					Assert.Equal(7, gt.Device.SupportedAngles);
+
+					gt.Device.FriendlyName = "Line 3";
+					gt.Device.CustomerName = "Paint shop";
+					Assert.Equal("Line 3", gt.Device.FriendlyName);
+					Assert.Equal("Paint shop", gt.Device.CustomerName);
+				}
+				finally
+				{
+					gt.Device.CloseDevice();
+				}
+			}
+		}
+
+		[Fact]
+		public void Measure_GivesGlossUnitsOverflowAndTemperature()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "cp2110"))
+			{
+				head.Send("value A1 93.2");
+				head.Send("overflow A2");
+				head.Send("temp 24.5");
+				cZEGTInterface gt = OpenHead(head, false);
+				try
+				{
+					gt.Device.ActiveAngles = 3;
+					string[] result = gt.Device.Measure();
+					Assert.Equal("93.2", result[1]);
+					Assert.Equal("-2", result[2]);
+					Assert.Equal("24.5", result[4]);
+					Assert.Equal("24.5", gt.Device.MeasureTemp());
+				}
+				finally
+				{
+					gt.Device.CloseDevice();
+				}
+			}
+		}
+
+		[Fact]
+		public void Calibrate_AsksForTheStandardAndThenCalibrates()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			{
+				cZEGTInterface gt = OpenHead(head, false);
+				try
+				{
+					Assert.Equal("2", gt.Device.Calibrate(1, 0, 0)[0]);
+
+					head.Send("standard 1");
+					string[] result = gt.Device.Calibrate(1, 0, 0);
+					Assert.Equal("0", result[0]);
+					Assert.Equal("0", result[1]);
+				}
+				finally
+				{
+					gt.Device.CloseDevice();
+				}
+			}
+		}
+
+		[Fact]
+		public void Polling_MeasureRequestAndStandardRaiseEvents()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			{
+				cZEGTInterface gt = OpenHead(head, true);
+				try
+				{
+					var measured = new ManualResetEvent(false);
+					var onStandard = new ManualResetEvent(false);
+					string[] values = null;
+					gt.Device.MeasurementCompletedEvent += r => { values = r; measured.Set(); };
+					gt.Device.IsOnStandardEvent += v => { if (v) onStandard.Set(); };
+
+					head.Send("value A1 55.5");
+					head.Send("press");
+					Wait(measured);
+					Assert.Equal("55.5", values[1]);
+
+					head.Send("standard 1");
+					Wait(onStandard);
+				}
+				finally
+				{
+					gt.Device.CloseDevice();
+				}
+			}
+		}
+
+		[Fact]
+		public void Detach_RaisesDeviceChanged()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			{
+				cZEGTInterface gt = OpenHead(head, true);
+				try
+				{
+					var detached = new ManualResetEvent(false);
+					gt.DeviceChangedEvent += (current, attached) => { if (current && !attached) detached.Set(); };
+
+					head.Send("unplug");
+					Wait(detached);
+				}
+				finally
+				{
+					gt.Device.CloseDevice();
+				}
+			}
+		}
+
+		[Fact]
+		public void Close_EndsTheSessionOnce()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			{
+				cZEGTInterface gt = OpenHead(head, false);
+				Assert.Equal(0, gt.Device.CloseDevice());
+				Assert.False(gt.Device.IsOpen);
+				Assert.Null(gt.Device.SerialNo);
+				Assert.Equal(1, gt.Device.CloseDevice());
+			}
+		}
+
+		[Fact]
+		public void OpenDevice_RefusesASerialThatWasNotFound()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			{
+				var gt = new cZEGTInterface();
+				gt.GetDevices();
+				Assert.Equal(1, gt.Device.OpenDevice("999999999"));
+				Assert.False(gt.Device.IsOpen);
+			}
+		}
+	}
+}
