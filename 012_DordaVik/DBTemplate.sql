@@ -19,7 +19,6 @@ CREATE TABLE tblMeasurement (
   GrpSeed INT,
   Sequence TEXT(50),
   SampleName TEXT(255),
-  Remark TEXT(255),
   A1Value DOUBLE,
   A1UpperRange DOUBLE,
   A1MidRange DOUBLE,
@@ -40,5 +39,6 @@ CREATE TABLE tblMeasurement (
   A3CalStandValue DOUBLE,
   FavoriteAngle INT,
   Save BIT,
-  Unit TEXT(10)
+  Unit TEXT(10),
+  Remark TEXT(255)
 );

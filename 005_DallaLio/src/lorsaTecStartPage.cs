@@ -8,7 +8,8 @@ namespace DallaLio
     /// <summary>
     /// Page shown while no project is open: buttons for a new or an existing project, the list of
     /// recent projects and, while no glossmeter is known, a hint to refresh the glossmeter list.
-    /// The host wires the two buttons itself.
+    /// The host wires the two buttons itself. The controls stay in the middle of the page however
+    /// large the host makes it.
     /// </summary>
     public class lorsaTecStartPage : UserControl
     {
@@ -61,6 +62,7 @@ namespace DallaLio
             // 
             this.lblTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblTitle.ForeColor = System.Drawing.Color.DarkBlue;
+            this.lblTitle.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.lblTitle.Location = new System.Drawing.Point(20, 20);
             this.lblTitle.Name = "lblTitle";
             this.lblTitle.Size = new System.Drawing.Size(390, 30);
@@ -69,6 +71,7 @@ namespace DallaLio
             // 
             // btnNewProject
             // 
+            this.btnNewProject.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.btnNewProject.Location = new System.Drawing.Point(20, 65);
             this.btnNewProject.Name = "btnNewProject";
             this.btnNewProject.Size = new System.Drawing.Size(150, 25);
@@ -77,6 +80,7 @@ namespace DallaLio
             // 
             // btnOpenProject
             // 
+            this.btnOpenProject.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.btnOpenProject.Location = new System.Drawing.Point(20, 95);
             this.btnOpenProject.Name = "btnOpenProject";
             this.btnOpenProject.Size = new System.Drawing.Size(150, 25);
@@ -85,8 +89,7 @@ namespace DallaLio
             // 
             // grpMRUList
             // 
-            this.grpMRUList.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.grpMRUList.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.grpMRUList.Controls.Add(this.pnlMRUList);
             this.grpMRUList.Location = new System.Drawing.Point(20, 135);
             this.grpMRUList.Name = "grpMRUList";
@@ -108,8 +111,7 @@ namespace DallaLio
             // 
             // lblHeadRefreshHelp
             // 
-            this.lblHeadRefreshHelp.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblHeadRefreshHelp.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.lblHeadRefreshHelp.ForeColor = System.Drawing.Color.Red;
             this.lblHeadRefreshHelp.Location = new System.Drawing.Point(20, 275);
             this.lblHeadRefreshHelp.Name = "lblHeadRefreshHelp";
