@@ -67,6 +67,8 @@ namespace DordaVik
                 Columns.Add("FriendlyName", typeof(string));
                 AddStatisticsColumns(this);
                 Columns.Add("LicenceCode", typeof(string));
+                // Hidden in the report dialog's grid (GridSetGroupCols); AddGroupRow leaves it empty.
+                Columns.Add("ProjectName", typeof(string));
                 PrimaryKey = new DataColumn[] { Columns["ID"] };
             }
 
