@@ -201,6 +201,28 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void GetDevices_GivesMinusOneWhileGlossToolsRuns()
+		{
+			// any process of that name counts as a running GlossTools
+			string glossTools = Path.Combine(mDir, "GlossTools");
+			File.Copy("/bin/sleep", glossTools);
+			using (var running = System.Diagnostics.Process.Start(glossTools, "30"))
+			{
+				try
+				{
+					var gt = new cZEGTInterface();
+					Assert.Equal(new[] { "-1" }, gt.GetDevices());
+					Assert.Equal(1, gt.Device.OpenDevice("112000017"));
+				}
+				finally
+				{
+					running.Kill();
+					running.WaitForExit();
+				}
+			}
+		}
+
+		[Fact]
 		public void OpenDevice_RefusesASerialThatWasNotFound()
 		{
 			using (StandInHead head = StandInHead.Start("1120", "rs232"))
