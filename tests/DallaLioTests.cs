@@ -184,6 +184,24 @@ namespace Program.Tests
 			}
 		}
 
+		[Fact]
+		public void Graph_ClickedPointGivesTheMeasurementIDOfItsRow()
+		{
+			OpenMeasurements(new[] { 90.0, 92.0, 101.0 }, new[] { 0, 0, 0 });
+			mDisplay.AngleDesignator = "A1";
+			mDisplay.DisplayGraph.DataSource = mDB.A1FilteredData;
+			int clicked = -1;
+			mDisplay.DisplayGraph.ChartValueClicked += id => clicked = id;
+
+			// the chart reports the clicked point by its row in the view (sorted by ID)
+			var chart = (UltraChart)mDisplay.DisplayGraph.Controls.Find("ctlChart", true)[0];
+			var handler = (Infragistics.UltraChart.Shared.Events.ChartDataClickedEventHandler)typeof(UltraChart)
+				.GetField("ChartDataClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(chart);
+			handler(chart, new Infragistics.UltraChart.Shared.Events.ChartDataEventArgs(1, 18, 92.0));
+
+			Assert.Equal(Convert.ToInt32(mDB.A1FilteredData[1]["ID"]), clicked);
+		}
+
 		private static string[] Plotted(UltraChart chart)
 		{
 			return chart.Data.DataSource.Table.Columns.Cast<DataColumn>()
