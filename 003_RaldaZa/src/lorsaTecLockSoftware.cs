@@ -186,12 +186,12 @@ namespace RaldaZa
 		{
             if (mblnLockDialog)
             {
-                this.Text = this.mobjCulture.GetText("mnu_200006_6", "Lock software");
+                this.Text = this.mobjCulture.GetText("mnu_200006_5", "Lock software");
                 this.lblDescription.Text = this.mobjCulture.GetText("lbl_" + ClassCode + "001", ""); // Enter a password to lock the software:
             }
             else
             {
-                this.Text = this.mobjCulture.GetText("mnu_200006_5", "Unlock software");
+                this.Text = this.mobjCulture.GetText("mnu_200006_6", "Unlock software");
                 this.lblDescription.Text = this.mobjCulture.GetText("lbl_" + ClassCode + "002", ""); // Enter the password to unlock the software:
             }
 			this.lblPW.Text  = this.mobjCulture.GetText("lbl_215003", ""); // Password:
