@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DordaVik;
@@ -293,6 +294,58 @@ namespace Program.Tests
 				Assert.NotEqual(IntPtr.Zero, wiz.Handle);
 				Click(wiz, "btnCancel_Click");
 				Assert.Equal(before, ZEUtility.GlobalCommunication.GetFlash(124)[3]);
+			}
+		}
+
+		/// <summary>
+		/// Answers the modal boxes a dialog opens while the test calls it: an input box gets the
+		/// text and OK, a message box OK, any other form is closed; the forms seen are listed.
+		/// </summary>
+		private static Timer AnswerBoxes(Form owner, string input, System.Collections.Generic.List<string> seen)
+		{
+			var timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != owner && f.Visible && f.Modal);
+				if (box == null)
+				{
+					return;
+				}
+				seen.Add(box.GetType().Name);
+				TextBox text = box.Controls.OfType<TextBox>().FirstOrDefault();
+				if (text != null)
+				{
+					text.Text = input;
+				}
+				box.DialogResult = DialogResult.OK;
+			};
+			timer.Start();
+			return timer;
+		}
+
+		[Fact]
+		public void FactoryCalibrationWizard_1110SetsTheGainOnTheBAMStandardThenCalibratesOnItsStandard()
+		{
+			using (StandInHead standIn = StandInHead.Start("1110", "cp210x"))
+			using (Cp210xDriverEntry())
+			{
+				standIn.Send("standard 1");
+				InitWithHead(2);
+				var wiz = new lorsaTecFactCalibrationWiz1110();
+				Click(wiz, "lorsaTecFactCalibrationWiz1110_Load");
+				((CheckBox)Field(wiz, "chk_A1")).Checked = true;
+
+				var seen = new System.Collections.Generic.List<string>();
+				using (AnswerBoxes(wiz, "93.0", seen))
+				{
+					Click(wiz, "btnGo_Click");
+				}
+
+				Assert.Contains("lorsaTecFactCalSummary", seen);
+				Assert.Equal("1", ZEUtility.GlobalCommunication.GetFlash(128)[3]);	// factory calibrations
+				Assert.Equal("1", ZEUtility.GlobalCommunication.GetFlash(127)[3]);	// calibrations
+				Assert.Equal("932", ZEUtility.GlobalCommunication.GetFlash(125)[3]);	// working standard as read
+				Assert.Equal("0", ZEUtility.GlobalCommunication.GetFlash(504)[3]);
 			}
 		}
 
