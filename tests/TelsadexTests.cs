@@ -346,6 +346,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void EnableDeviceChanged_SwitchesWhereNoWmiExists()
+        {
+            PridaVanDevices.EnableDeviceChanged = true;
+            Assert.True(PridaVanDevices.EnableDeviceChanged);
+            PridaVanDevices.EnableDeviceChanged = false;
+            Assert.False(PridaVanDevices.EnableDeviceChanged);
+        }
+
+        [Fact]
         public void SetUserRole_WithAWrongPasswordKeepsTheRole()
         {
             Assert.False(PridaVanDevices.SetUserRole(PridaVanUserRole.Admin, "wrong"));
