@@ -28,9 +28,10 @@ head_exe=$out/HeadStandIn/HeadStandIn.exe
 dir=$(mktemp -d /tmp/head.XXXX)
 pids=()
 links=()
+comlinks=()
 cleanup() {
     for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done
-    for l in "${links[@]}"; do rm -f "$l"; done
+    for l in "${links[@]}" "${comlinks[@]}"; do rm -f "$l"; done
     rmdir ./COM/dev ./COM 2>/dev/null
     rm -rf "$dir"
 }
@@ -42,6 +43,7 @@ pids+=($!)
 for _ in $(seq 50); do [ -e "$dir/head" ] && [ -e "$dir/app" ] && break; sleep 0.1; done
 
 export MONO_IOMAP=all
+export LD_PRELOAD=$(dirname "$exe")/libptyioctl.so
 case $transport in
     rs232)
         # Mono lists /dev/ttyUSB9; the code opens "COM" + "/dev/ttyUSB9" relative to its folder
@@ -49,7 +51,6 @@ case $transport in
         ln -sfn "$dir/app" /dev/ttyUSB9
         ln -sfn "$dir/app" ./COM/dev/ttyUSB9
         links+=(/dev/ttyUSB9 "$PWD/COM/dev/ttyUSB9")
-        export LD_PRELOAD=$(dirname "$exe")/libptyioctl.so
         ;;
     cp2110) export HEAD_CP2110_PORT=$dir/app; links+=("$dir/app") ;;
     cp210x) export HEAD_CP210X_PORT=$dir/app; links+=("$dir/app") ;;
@@ -65,6 +66,12 @@ case $transport in
         ;;
     *) echo "transport: rs232|cp2110|cp210x|hid" >&2; exit 2 ;;
 esac
+# every other port Mono lists is probed as "COM" + its name too
+for p in /dev/ttyS* /dev/ttyUSB* /dev/ttyACM*; do
+    n=${p#/dev/}
+    [ -e "$p" ] && [ ! -e "./COM/dev/$n" ] || continue
+    mkdir -p ./COM/dev && ln -s "$p" "./COM/dev/$n" && comlinks+=("$PWD/COM/dev/$n")
+done
 
 mkfifo "$dir/control"
 exec 3<>"$dir/control"

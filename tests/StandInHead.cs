@@ -23,6 +23,7 @@ namespace Program.Tests
 		private Process mSocat;
 		private Process mHead;
 		private string[] mLinks = new string[0];
+		private readonly System.Collections.Generic.List<string> mComLinks = new System.Collections.Generic.List<string>();
 		private string mEnvVar;
 
 		private StandInHead(string model, string transport)
@@ -114,6 +115,18 @@ namespace Program.Tests
 					throw new ArgumentException("transport: rs232|cp2110|cp210x|hid", "transport");
 			}
 
+			// every other port Mono lists is probed as "COM" + its name too
+			foreach (string port in System.IO.Ports.SerialPort.GetPortNames())
+			{
+				string local = Path.GetFullPath("COM" + port);
+				if (port.StartsWith("/dev/") && !File.Exists(local))
+				{
+					Directory.CreateDirectory(Path.GetDirectoryName(local));
+					Process.Start(new ProcessStartInfo("ln", "-s \"" + port + "\" \"" + local + "\"") { UseShellExecute = false }).WaitForExit();
+					mComLinks.Add(local);
+				}
+			}
+
 			string exe = Path.Combine(Path.GetDirectoryName(typeof(StandInHead).Assembly.Location), "..", "HeadStandIn", "HeadStandIn.exe");
 			mHead = Process.Start(new ProcessStartInfo("mono",
 				"\"" + Path.GetFullPath(exe) + "\" " + Model + " " + mTransport + " \"" + headEnd + "\" --hold \"" + PortPath + "\" --links \"" + string.Join(",", mLinks) + "\"")
@@ -176,6 +189,10 @@ namespace Program.Tests
 				{
 					File.Delete(link);
 				}
+			}
+			foreach (string link in mComLinks)
+			{
+				File.Delete(link);
 			}
 			if (mEnvVar != null)
 			{
