@@ -88,6 +88,21 @@ namespace Program.Tests
 		}
 	
 		[Fact]
+		public void Commands_AReplyToAnotherRequestIsNotTakenAsTheAnswer()
+		{
+			StartCore();
+			lorsaTecCommunication comm = ZEUtility.GlobalCommunication;
+			var check = typeof(lorsaTecCommunication).GetMethod("CheckReadString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			Func<string, string> status = reply => ((string[])check.Invoke(comm, new object[] { 12, reply, "112000017", "cd" }))[2];
+
+			Assert.Equal("1", status("12| 112000017|cd| 5"));
+			// a late reply to an earlier request (other TID), another op, another head
+			Assert.Equal("0", status("12| 112000017|ab| 5"));
+			Assert.Equal("0", status("8| 112000017|cd| 5"));
+			Assert.Equal("0", status("12| 113000017|cd| 5"));
+		}
+
+		[Fact]
 		public void Measure_SingleReadingWithAnOverflowedAngle()
 		{
 			StartCore();
