@@ -468,7 +468,7 @@ namespace HeadStandIn
 				{
 					bool on = (mask & (1 << i)) != 0;
 					bool over = on && Overflow[i];
-					sb.Append('|').Append(on && !over ? Tenths(Values[i]) : "0");
+					sb.Append('|').Append(on && !over ? Tenths(Values[i] * Tuning(i)) : "0");
 					sb.Append('|').Append(over ? "-2" : on ? "0" : "-1");
 				}
 				sb.Append("|1|").Append(Tenths(Temperature));
@@ -485,6 +485,17 @@ namespace HeadStandIn
 				}
 			}
 			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Factory calibration tunes the 1120's reading by its LED setting (base + 33) and the
+		/// 1110's by its amplifier gain (base + 40): the reading scales with it, 100 or unset = as is.
+		/// </summary>
+		private double Tuning(int i)
+		{
+			int s;
+			int.TryParse(Get((i + 1) * 100 + (Model == "1110" ? 40 : 33)), NumberStyles.Integer, Inv, out s);
+			return s > 0 ? s / 100.0 : 1;
 		}
 
 		private string Adc(string head, int mask)

@@ -33,6 +33,11 @@ namespace DordaVik
             Tables.Add(mtblA1);
             Tables.Add(mtblA2);
             Tables.Add(mtblA3);
+            // The device report shows the head with its bands in this order: device, A1 to A3, software.
+            Relations.Add("MeasuringHead_Device", mtblMeasuringHead.Columns["ID"], mtblDevice.Columns["ID"], false);
+            Relations.Add("MeasuringHead_A1", mtblMeasuringHead.Columns["ID"], mtblA1.Columns["ID"], false);
+            Relations.Add("MeasuringHead_A2", mtblMeasuringHead.Columns["ID"], mtblA2.Columns["ID"], false);
+            Relations.Add("MeasuringHead_A3", mtblMeasuringHead.Columns["ID"], mtblA3.Columns["ID"], false);
             Relations.Add("MeasuringHead_SW", mtblMeasuringHead.Columns["ID"], mtblSW.Columns["MeasuringHead_ID"]);
         }
 
@@ -49,6 +54,8 @@ namespace DordaVik
             table.Columns.Add("Name", typeof(string));
             table.Columns.Add("Value", typeof(string));
             table.Columns.Add("Access", typeof(string));
+            // rows are added with name, value and access only; they belong to the one head (ID 1)
+            table.Columns.Add("ID", typeof(string)).DefaultValue = "1";
             return table;
         }
 
@@ -87,6 +94,7 @@ namespace DordaVik
                 Columns.Add("Name", typeof(string));
                 Columns.Add("Version", typeof(string));
                 Columns.Add("MeasuringHead_ID", typeof(string));
+                Columns.Add("ID", typeof(string));
             }
 
             public SWRow AddSWRow(string Name, string Version, MeasuringHeadRow parentMeasuringHeadRowByMeasuringHead_SW)

@@ -338,7 +338,7 @@ namespace ZenviNex {
 
 		public virtual bool SaveData()
 		{
-			return SaveData(ZEUtility.GlobalProject.General.Path + "\\Data\\",ZEUtility.GlobalAppSettings.Path.HeadSettingsFile);	
+			return SaveData(ZEUtility.GlobalProject.General.Path + "\\data\\",ZEUtility.GlobalAppSettings.Path.HeadSettingsFile);	
 		}
 
 		public bool SaveData(string FilePath, string FileName)
