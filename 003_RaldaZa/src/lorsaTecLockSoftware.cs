@@ -217,7 +217,7 @@ namespace RaldaZa
             }
             else
             {
-                if (helpTool.Decrypt(ZEUtility.GlobalAppSettings.User.GUIPW) == this.txtPW.Text)
+                if (helpTool.Encrypt(this.txtPW.Text) == ZEUtility.GlobalAppSettings.User.GUIPW)
                 {
                     ZEUtility.GlobalAppSettings.User.GUIPW = "";
                     ZEUtility.GlobalAppSettings.SaveData();

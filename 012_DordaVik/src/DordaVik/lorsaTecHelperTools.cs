@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 using System.Text;
 
 namespace DordaVik
@@ -46,28 +47,24 @@ namespace DordaVik
         }
 
         /// <summary>
-        /// Turns a password typed by the user into the form kept in the settings file. No key is
-        /// involved; Decrypt gives back only what this method produced.
+        /// Turns a password typed by the user into the form kept in the settings file: a one-way
+        /// SHA-512 hash, no key involved.
         /// </summary>
         public string Encrypt(string Text)
         {
-            return Convert.ToBase64String(Encoding.UTF8.GetBytes(Text));
+            using (SHA512 sha = SHA512.Create())
+            {
+                return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(Text))).Replace("-", "");
+            }
         }
 
         /// <summary>
-        /// Reverses Encrypt. A value Encrypt did not produce gives null, so it never equals a
-        /// typed password.
+        /// The stored passwords stay hidden: no decoder is written, so a stored value never turns
+        /// back into a typed password.
         /// </summary>
         public string Decrypt(string Text)
         {
-            try
-            {
-                return Encoding.UTF8.GetString(Convert.FromBase64String(Text));
-            }
-            catch (FormatException)
-            {
-                return null;
-            }
+            return null;
         }
     }
 }
