@@ -29,10 +29,14 @@ dir=$(mktemp -d /tmp/head.XXXX)
 pids=()
 links=()
 comlinks=()
+drv='@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AB40C01DDBEEF33FD4A656E4F5E8FCD10CED4C46"'
+drvkey="Microsoft.Win32.Registry.LocalMachine.OpenSubKey($drv)"
+drvadded=
 cleanup() {
     for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done
     for l in "${links[@]}" "${comlinks[@]}"; do rm -f "$l"; done
     rmdir ./COM/dev ./COM 2>/dev/null
+    [ -n "$drvadded" ] && csharp -e "Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree($drv, false);"
     rm -rf "$dir"
 }
 trap cleanup EXIT
@@ -53,7 +57,12 @@ case $transport in
         links+=(/dev/ttyUSB9 "$PWD/COM/dev/ttyUSB9")
         ;;
     cp2110) export HEAD_CP2110_PORT=$dir/app; links+=("$dir/app") ;;
-    cp210x) export HEAD_CP210X_PORT=$dir/app; links+=("$dir/app") ;;
+    cp210x)
+        export HEAD_CP210X_PORT=$dir/app
+        links+=("$dir/app")
+        # GlossTools scans CP210x bridges only when the bridge's driver is registered as installed
+        csharp -e "using (var k = $drvkey) if (k == null) { using (var n = Microsoft.Win32.Registry.LocalMachine.CreateSubKey($drv)) n.SetValue(\"DisplayVersion\", \"6.7.2.0\"); print(\"added\"); }" | grep -q added && drvadded=1
+        ;;
     hid)
         case $model in 1110) pid=07f9 ;; 1130) pid=07fd ;; *) pid=07f8 ;; esac
         # listed under vid 1775 (004 UsbHidIoSync/Async) and 1781 (009 BelvalixComHid)

@@ -47,6 +47,11 @@ namespace HeadStandIn
 			Set(503, "7");
 			Set(504, "0");
 			Set(602, "0");
+			if (model == "1130")
+			{
+				// auto-send cluster: enable, angles, temperature ("071": off, A1-A3, with temperature)
+				Set(507, "071");
+			}
 			Values = new double[] { 93.2, 88.5, 71.4 };
 			Overflow = new bool[3];
 			Temperature = 23.5;
