@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Ports;
 using System.Threading;
 using Xunit;
 using ZEGTInterface;
@@ -14,30 +13,16 @@ namespace Program.Tests
 	public class ZEGTInterfaceTests : IDisposable
 	{
 		private readonly string mDir;
-		private readonly string[] mPortLinks;
 
 		public ZEGTInterfaceTests()
 		{
 			mDir = Path.Combine(Path.GetTempPath(), "gtinterface-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			Directory.CreateDirectory(mDir);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mDir);
-
-			// The RS232 search opens "COM" + each port Mono lists; the ports other than the head's
-			// are made to meet their own device, as StandInHead does for the head's.
-			Directory.CreateDirectory("COM/dev");
-			mPortLinks = Array.FindAll(SerialPort.GetPortNames(), p => p != StandInHead.RsPortName && !File.Exists("COM" + p));
-			foreach (string port in mPortLinks)
-			{
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s \"" + port + "\" \"COM" + port + "\"") { UseShellExecute = false }).WaitForExit();
-			}
 		}
 
 		public void Dispose()
 		{
-			foreach (string port in mPortLinks)
-			{
-				File.Delete("COM" + port);
-			}
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
 			Directory.Delete(mDir, true);
 		}
@@ -118,7 +103,7 @@ namespace Program.Tests
 		[Fact]
 		public void Calibrate_AsksForTheStandardAndThenCalibrates()
 		{
-			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			using (StandInHead head = StandInHead.Start("1120", "cp2110"))
 			{
 				cZEGTInterface gt = OpenHead(head, false);
 				try
@@ -140,7 +125,7 @@ namespace Program.Tests
 		[Fact]
 		public void Polling_MeasureRequestAndStandardRaiseEvents()
 		{
-			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			using (StandInHead head = StandInHead.Start("1120", "cp2110"))
 			{
 				cZEGTInterface gt = OpenHead(head, true);
 				try
@@ -161,6 +146,8 @@ namespace Program.Tests
 				}
 				finally
 				{
+					// as unticking Enable Polling does: no late command of this test restarts the poll
+					gt.Device.EnablePolling = false;
 					gt.Device.CloseDevice();
 				}
 			}
@@ -182,6 +169,8 @@ namespace Program.Tests
 				}
 				finally
 				{
+					// as unticking Enable Polling does: no late command of this test restarts the poll
+					gt.Device.EnablePolling = false;
 					gt.Device.CloseDevice();
 				}
 			}
@@ -225,7 +214,7 @@ namespace Program.Tests
 		[Fact]
 		public void OpenDevice_RefusesASerialThatWasNotFound()
 		{
-			using (StandInHead head = StandInHead.Start("1120", "rs232"))
+			using (StandInHead head = StandInHead.Start("1120", "cp2110"))
 			{
 				var gt = new cZEGTInterface();
 				gt.GetDevices();
