@@ -434,7 +434,9 @@ namespace Program.Tests
 		[Fact]
 		public void LanguageManager_ADeviceLanguageMatchingAFileIsMarkedAsLoadedInItsBlock()
 		{
+			// MergeLanguages reads no field; the form itself (it needs an attached 1110) is not built
 			var manager = (lorsaTecLanguageManager)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(lorsaTecLanguageManager));
+			GC.SuppressFinalize(manager);
 			var files = new lorsaTecLanguageGroup("GlossToolsLanguages");
 			var german = new lorsaTecLanguage("Deutsch") { LanguageID = "de-DE", LanguageVersion = "1.1", IsInGlossTools = true };
 			files.Add("de-DE1.1", german);
