@@ -258,7 +258,8 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void OnValidating(CancelEventArgs e)
 		{
 			base.OnValidating(e);
-			if (!IsGood(Text))
+			// only what the user typed (Mono validates every child when a form closes)
+			if (Modified && !IsGood(Text))
 			{
 				ValidationError?.Invoke(this, new ValidationErrorEventArgs(Text));
 				Text = lastGood;

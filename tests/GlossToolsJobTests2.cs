@@ -1,0 +1,745 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DordaVik;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+using ZenviNex;
+
+namespace Program.Tests
+{
+	/// <summary>
+	/// GlossTools' jobs 9 to 16 run from the main window's menu, as the toolbar's ToolClick hands
+	/// them on, with a stand-in head. Each test starts from its own application data folder
+	/// (XDG_CONFIG_HOME) seeded as on a first start, whose saved role is set before the window is
+	/// built. The modal dialogs a job opens are driven from a timer while they are shown.
+	/// </summary>
+	public class GlossToolsJobTests2 : IDisposable
+	{
+		private readonly string mDir;
+		private RaldaZa.GTMain mMain;
+
+		public GlossToolsJobTests2()
+		{
+			mDir = Path.Combine(Path.GetTempPath(), "glosstools2-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Directory.CreateDirectory(mDir);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mDir);
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+			Directory.Delete(mDir, true);
+		}
+
+		/// <summary>
+		/// Runs a test on a thread of its own (the main window names its thread, which can be done
+		/// once per thread). A modal dialog nobody waits for is closed after 20 s and fails the
+		/// test; the main window is closed on that thread at the end.
+		/// </summary>
+		private void Run(Action test)
+		{
+			Exception failure = null;
+			var thread = new System.Threading.Thread(() =>
+			{
+				var watchdog = new Timer { Interval = 500 };
+				DateTime lastShown = DateTime.Now;
+				watchdog.Tick += delegate
+				{
+					Form stray = null;
+					foreach (Form form in Application.OpenForms)
+					{
+						if (form != mMain && form.Visible && form.Modal)
+						{
+							stray = form;
+						}
+					}
+					if (stray == null || mPending > 0)
+					{
+						lastShown = DateTime.Now;
+					}
+					else if ((DateTime.Now - lastShown).TotalSeconds > 20)
+					{
+						FieldInfo text = stray.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+						mFailure = mFailure ?? new Exception("unexpected dialog: " + stray.GetType().Name + " " + stray.Text + " " + (text == null ? "" : text.GetValue(stray)));
+						stray.Close();
+					}
+				};
+				watchdog.Start();
+				try
+				{
+					test();
+				}
+				catch (Exception e)
+				{
+					failure = e;
+				}
+				finally
+				{
+					if (mMain != null && !mMain.IsDisposed)
+					{
+						// closed without its save prompt, as after File > Close Project
+						Call(mMain, "ProjectClose");
+						mMain.Close();
+						mMain.CleanUp();
+						mMain.Dispose();
+					}
+					watchdog.Dispose();
+				}
+			});
+			thread.SetApartmentState(System.Threading.ApartmentState.STA);
+			thread.Start();
+			Assert.True(thread.Join(240000), "test did not end within 4 minutes");
+			if (failure != null)
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+			}
+		}
+
+		private string AppPath
+		{
+			get { return Path.Combine(mDir, "Telsadex", "GlossTools") + "/"; }
+		}
+
+		/// <summary>Seeds the settings with the given saved role, builds and shows the main window and refreshes the heads.</summary>
+		private RaldaZa.GTMain Start(int role, bool refresh = true)
+		{
+			var settings = new lorsaTecAppSettings();
+			Assert.True(settings.LoadData("AppSettings.xml"));
+			settings.User.Role = role;
+			// USB heads only (HID, CP210x): the serial ports are left to the tests that need them
+			settings.Devices.Configuration.DeviceDetectionMode = new[] { 0, 2 };
+			settings.SaveData("AppSettings.xml");
+
+			mMain = new RaldaZa.GTMain(new string[0]);
+			// the language texts sit in the entry assembly, which here is the test runner
+			typeof(lorsaTecCulture).GetField("LocRM", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(ZEUtility.GlobalCulture, new System.Resources.ResourceManager("RaldaZa.GlossTools", typeof(RaldaZa.GTMain).Assembly));
+			mMain.Show();
+			Application.DoEvents();
+			if (refresh)
+			{
+				Menu("HeadsRefresh");
+			}
+			return mMain;
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		private static object Call(object owner, string name, params object[] args)
+		{
+			return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+		}
+
+		private UltraToolbarsManager Toolbars
+		{
+			get { return Field<UltraToolbarsManager>(mMain, "ultraToolbarsManager1"); }
+		}
+
+		private bool Offered(string key)
+		{
+			ToolBase tool = Toolbars.Tools[key];
+			return tool.SharedProps.Visible && tool.SharedProps.Enabled;
+		}
+
+		/// <summary>Clicks a menu command the way the toolbar does: its ToolClick with the tool, once it is offered.</summary>
+		private void Menu(string key)
+		{
+			Assert.True(Offered(key), key + " is not offered");
+			try
+			{
+				Call(mMain, "ultraToolbarsManager1_ToolClick", Toolbars, new ToolClickEventArgs(Toolbars.Tools[key], null));
+			}
+			catch (TargetInvocationException e)
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Runs the action on the first shown form of type T (or the first shown form whose type
+		/// is named typeName), then closes that form if the action left it open. A form that does
+		/// not show within 30 seconds fails the test when Check runs.
+		/// </summary>
+		private void WhenShown<T>(Action<T> action, string typeName = null) where T : Form
+		{
+			var timer = new Timer { Interval = 100 };
+			int ticks = 0;
+			mPending++;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is T && IsShown(form) && (typeName == null || form.GetType().Name == typeName))
+					{
+						timer.Stop();
+						timer.Dispose();
+						mPending--;
+						try
+						{
+							action((T)form);
+						}
+						catch (Exception e)
+						{
+							mFailure = mFailure ?? e;
+						}
+						if (!form.IsDisposed && form.Visible)
+						{
+							form.Close();
+						}
+						return;
+					}
+				}
+				if (++ticks > 300)
+				{
+					timer.Stop();
+					mPending--;
+					mFailure = mFailure ?? new TimeoutException((typeName ?? typeof(T).Name) + " was not shown");
+				}
+			};
+			timer.Start();
+		}
+
+		// Mono's Form notes when its Shown event has been raised, i.e. its Load has run to the end.
+		private static readonly FieldInfo sShownRaised = typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic);
+
+		private static bool IsShown(Form form)
+		{
+			return form.Visible && (sShownRaised == null || (bool)sShownRaised.GetValue(form));
+		}
+
+		private int mPending;
+		private Exception mFailure;
+
+		/// <summary>Fails with what went wrong inside a driven dialog, and when a dialog waited for never showed.</summary>
+		private void Check()
+		{
+			if (mFailure != null)
+			{
+				throw new Exception("in a driven dialog: " + mFailure.Message, mFailure);
+			}
+			Assert.Equal(0, mPending);
+		}
+
+		private static void Click(Form form, string button)
+		{
+			Field<Button>(form, button).PerformClick();
+			Application.DoEvents();
+		}
+
+		// Job 9: Administration > Factory Initialisation on a 1120 opens its device details; the
+		// head's device block is read into the grid, and its Line Fit measures a fit row on the head.
+		[Fact]
+		public void FactoryInitialisation1120_ReadsTheHeadAndLineFitMeasuresARow()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "hid"))
+			{
+				// A1's line fit enabled with 3 rows (flash 138/139)
+				head.Send("set 138 1");
+				head.Send("set 139 3");
+				head.Send("value A1 61.5");
+				Run(() =>
+				{
+					Start(23);
+					string deviceName = null;
+					double measured = -1;
+					WhenShown<RaldaZa.lorsaTecDeviceDetails>(details =>
+					{
+						Click(details, "cmdHotDeviceDetails");
+						DataTable shown = (DataTable)Field<DataGrid>(details, "dataGrid1").DataSource;
+						deviceName = shown.Select("Name = 'DeviceName'")[0]["Value"].ToString();
+
+						WhenShown<RaldaZa.lorsaTecLineFit2>(fit =>
+						{
+							Click(fit, "buttonMeasure");
+							var item = (RaldaZa.LineFitData.LineFitItem)Field<DataGridView>(fit, "dataGridViewValues1").Rows[0].DataBoundItem;
+							measured = item.MeasuredValue;
+						});
+						Click(details, "buttonFit");
+					});
+					Menu("FactoryInitialisation");
+					Check();
+
+					Assert.Equal("BELVALIX 1120", deviceName);
+					Assert.Equal(61.5, measured, 3);
+					// the measured value of A1's first row went to the head (flash 140, dGU)
+					Assert.Equal("615", ZEUtility.GlobalCommunication.GetFlash(140)[3]);
+				});
+			}
+		}
+
+		// Job 9: on a 1110 (CP210x) Factory Initialisation opens the 1110's device details, which
+		// read the head's device block over the bridge and show the 1110 defaults.
+		[Fact]
+		public void FactoryInitialisation1110_ReadsTheHeadOverCp210x()
+		{
+			using (StandInHead head = StandInHead.Start("1110", "cp210x"))
+			using (new Cp210xDriver())
+			{
+				Run(() =>
+				{
+					Start(23);
+					Assert.Equal(4368, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
+					string deviceName = null;
+					int defaultRows = 0;
+					WhenShown<RaldaZa.lorsaTecDeviceDetails1110>(details =>
+					{
+						Click(details, "cmdHotDeviceDetails");
+						DataTable shown = (DataTable)Field<DataGrid>(details, "dataGrid1").DataSource;
+						deviceName = shown.Select("Name = 'DeviceName'")[0]["Value"].ToString();
+						Click(details, "cmdDeviceDetails");
+						defaultRows = ((DataTable)Field<DataGrid>(details, "dataGrid1").DataSource).Rows.Count;
+					});
+					Menu("FactoryInitialisation");
+					Check();
+
+					Assert.Equal("BELVALIX 1110", deviceName);
+					Assert.Equal(45, defaultRows);
+				});
+			}
+		}
+
+		// Job 10: Administration > Factory Direct Link sets and gets flash values and runs a
+		// command from its list.
+		[Fact]
+		public void FactoryDirectLink_SetsAndGetsFlashAndRunsACommand()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "hid"))
+			{
+				Run(() =>
+				{
+					Start(23);
+					string read = null;
+					string temperature = null;
+					WhenShown<RaldaZa.lorsaTecFactDirectLink>(link =>
+					{
+						Field<TextBox>(link, "txtSetFlashVarCode").Text = "401";
+						Field<TextBox>(link, "txtSetFlashValue").Text = "Paint Shop";
+						Click(link, "cmdSetFlash");
+						Field<TextBox>(link, "txtGetFlashVarCode").Text = "401";
+						Click(link, "cmdGetFlash");
+						read = Field<TextBox>(link, "txtGetFlashValue").Text;
+
+						ListBox commands = Field<ListBox>(link, "lstCommands");
+						commands.SelectedItem = "MeasureTemp";
+						Click(link, "cmdGo");
+						ListBox result = Field<ListBox>(link, "lstResult");
+						temperature = result.Items[result.Items.Count - 1].ToString();
+					});
+					Menu("FactoryDirectLink");
+					Check();
+
+					Assert.Equal("Paint Shop", read);
+					// the head's temperature, 23.5 °C in tenths
+					Assert.Equal("235", temperature);
+				});
+			}
+		}
+
+		/// <summary>File > New Project through its dialog, into the test's folder.</summary>
+		private void NewProject(string name)
+		{
+			string location = Path.Combine(mDir, "projects");
+			Directory.CreateDirectory(location);
+			WhenShown<RaldaZa.lorsaTecNewProjectDlg>(dlg =>
+			{
+				Field<TextBox>(dlg, "txtProjectName").Text = name;
+				Field<TextBox>(dlg, "txtProjectPath").Text = location;
+				Click(dlg, "btnOK");
+			});
+			Menu("NewProject");
+			Check();
+		}
+
+		private static DataTable ProjectData
+		{
+			get { return ZEUtility.GlobalDataBase.ProjectData.Tables[0]; }
+		}
+
+		/// <summary>Accepts the next message box (or any other dialog of that kind) with OK.</summary>
+		private void AcceptBox(string typeName = "MessageBoxForm")
+		{
+			WhenShown<Form>(box => box.DialogResult = DialogResult.OK, typeName);
+		}
+
+		/// <summary>Exceptions thrown on this thread while the action runs, caught or not.</summary>
+		private static System.Collections.Generic.List<Exception> Thrown(Action action)
+		{
+			var thrown = new System.Collections.Generic.List<Exception>();
+			var thread = System.Threading.Thread.CurrentThread;
+			EventHandler<System.Runtime.ExceptionServices.FirstChanceExceptionEventArgs> handler = (s, e) =>
+			{
+				if (System.Threading.Thread.CurrentThread == thread)
+				{
+					thrown.Add(e.Exception);
+				}
+			};
+			AppDomain.CurrentDomain.FirstChanceException += handler;
+			try
+			{
+				action();
+			}
+			finally
+			{
+				AppDomain.CurrentDomain.FirstChanceException -= handler;
+			}
+			return thrown;
+		}
+
+		// Job 11: Administration > Factory Set IDs (role 23, no head attached) unpacks the
+		// customisation utility's archive beside the exe into the data folder and starts the
+		// utility from there. It is a Windows program: Mono cannot run it, the start fails there.
+		[Fact]
+		public void FactorySetIds_UnpacksTheUtilityAndStartsIt()
+		{
+			string folder = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), "CP21xxCustomizationUtility");
+			bool existed = Directory.Exists(folder);
+			Directory.CreateDirectory(folder);
+			string zip = Path.Combine(folder, "CP21xxCustomizationUtility.zip");
+			try
+			{
+				using (var archive = new Ionic.Zip.ZipFile())
+				{
+					archive.AddEntry("CP21xxCustomizationUtility/CP21xxCustomizationUtility.exe", new byte[] { 0x4d, 0x5a });
+					archive.AddEntry("CP21xxCustomizationUtility/Readme.txt", "utility");
+					archive.Save(zip);
+				}
+				Run(() =>
+				{
+					Start(23, false);
+					Exception started = Assert.Throws<System.ComponentModel.Win32Exception>(() => Menu("FactorySetIDs"));
+					Assert.Contains("System.Diagnostics.Process.Start", started.StackTrace);
+
+					string program = Path.Combine(AppPath, "CP21xxCustomizationUtility", "CP21xxCustomizationUtility.exe");
+					Assert.Equal(new byte[] { 0x4d, 0x5a }, File.ReadAllBytes(program));
+					Assert.True(File.Exists(Path.Combine(AppPath, "CP21xxCustomizationUtility", "Readme.txt")));
+				});
+			}
+			finally
+			{
+				File.Delete(zip);
+				if (!existed)
+				{
+					Directory.Delete(folder, true);
+				}
+			}
+		}
+
+		// Job 12: Data > Data Import on a 1110 (CP210x) reads the measurements stored on the head
+		// into the open project; the last group imported is selected.
+		[Fact]
+		public void DataImport1110_ReadsTheHeadsMeasurementsIntoTheProject()
+		{
+			using (StandInHead head = StandInHead.Start("1110", "cp210x"))
+			using (new Cp210xDriver())
+			{
+				head.Send("clearstore");
+				head.Send("store Line7 Seq1 Door");
+				head.Send("store Line7 Seq1 Hood");
+				head.Send("store Line8 Seq1 Roof");
+				Run(() =>
+				{
+					Start(99);
+					NewProject("Imports");
+					string[] groups = null;
+					WhenShown<RaldaZa.lorsaTecDataImportWiz>(wiz =>
+					{
+						CheckedListBox list = Field<CheckedListBox>(wiz, "lstGroups");
+						groups = new string[list.CheckedItems.Count];
+						list.CheckedItems.CopyTo(groups, 0);
+						WhenShown<RaldaZa.lorsaTecImportPreview>(preview => { });
+						Click(wiz, "btnImport");
+					});
+					Menu("DataImportWizard");
+					Check();
+
+					Assert.Equal(new[] { "Line7", "Line8" }, groups);
+					DataRow[] rows = ProjectData.Select("SerialID = '" + ZEUtility.GlobalHeads.ActiveHead.SerialID + "'", "Grp, GrpSeed");
+					Assert.Equal(new[] { "Door", "Hood", "Roof" }, Array.ConvertAll(rows, r => r["SampleName"].ToString()));
+					Assert.Equal("Line8", Field<Control>(mMain, "cmbGroups").Text);
+				});
+			}
+		}
+
+		// Job 12: on a 1130 (HID) Data Import opens the 1130's wizard, which reads the head's
+		// storage from a folder the user picks.
+		[Fact]
+		public void DataImport1130_ReadsAPickedFolderIntoTheProject()
+		{
+			string storage = Path.Combine(mDir, "storage");
+			Directory.CreateDirectory(Path.Combine(storage, "Batch4"));
+			File.WriteAllText(Path.Combine(storage, "Batch4", "S1.TXT"), "14.12.2026;10:00:00;Panel A;93.1;88.0;71.2\r\n");
+			using (StandInHead head = StandInHead.Start("1130", "hid"))
+			{
+				Run(() =>
+				{
+					Start(99);
+					// the 1130 reports its unit; the program takes it back to GU and says so
+					AcceptBox();
+					NewProject("Imports1130");
+					WhenShown<RaldaZa.lorsaTecDataImportWizBelvalix1130>(wiz =>
+					{
+						Field<FolderBrowserDialog>(wiz, "folderBrowserDialog1").SelectedPath = storage;
+						AcceptBox("DialogForm");
+						Click(wiz, "btnBrowse");
+						WhenShown<RaldaZa.lorsaTecImportPreview>(preview => { });
+						Click(wiz, "btnImport");
+					});
+					// the heads are searched again after the import, and the program again advises calibrating
+					AcceptBox();
+					Menu("DataImportWizard");
+					Check();
+
+					DataRow[] rows = ProjectData.Select("Grp = 'Batch4'");
+					Assert.Single(rows);
+					Assert.Equal("Panel A", rows[0]["SampleName"].ToString());
+					Assert.Equal(ZEUtility.GlobalHeads.ActiveHead.SerialID, rows[0]["SerialID"].ToString());
+				});
+			}
+		}
+
+		// Job 13: Data > Excel Export writes the project's measurements into an .xls that opens
+		// again; Data > XML Export writes the project's data set.
+		[Fact]
+		public void ExcelAndXmlExport_WriteTheProjectsMeasurements()
+		{
+			using (StandInHead head = StandInHead.Start("1110", "cp210x"))
+			using (new Cp210xDriver())
+			{
+				head.Send("clearstore");
+				head.Send("store Line7 Seq1 Door");
+				Run(() =>
+				{
+					Start(99);
+					NewProject("Exports");
+					WhenShown<RaldaZa.lorsaTecDataImportWiz>(wiz =>
+					{
+						WhenShown<RaldaZa.lorsaTecImportPreview>(preview => { });
+						Click(wiz, "btnImport");
+					});
+					Menu("DataImportWizard");
+					Check();
+
+					string xls = Path.Combine(mDir, "Export.xls");
+					WhenShown<RaldaZa.lorsaTecExportExcel>(export =>
+					{
+						Field<Control>(export, "txtFileName").Text = xls;
+						Field<RadioButton>(export, "rdoSeqHide").Checked = true;
+						Click(export, "btnRefresh");
+						AcceptBox();
+						Click(export, "btnExport");
+					});
+					Menu("Excel Export");
+					Check();
+
+					using (FileStream stream = File.OpenRead(xls))
+					{
+						var book = new NPOI.HSSF.UserModel.HSSFWorkbook(stream);
+						NPOI.SS.UserModel.ISheet sheet = book.GetSheet("Telsadex GlossTools Export");
+						Assert.NotNull(sheet);
+						bool found = false;
+						for (int r = 0; r <= sheet.LastRowNum; r++)
+						{
+							NPOI.SS.UserModel.IRow row = sheet.GetRow(r);
+							for (int c = 0; row != null && c < row.LastCellNum; c++)
+							{
+								found |= row.GetCell(c) != null && row.GetCell(c).ToString() == "Door";
+							}
+						}
+						Assert.True(found, "the measurement is not in the sheet");
+					}
+
+					string xml = Path.Combine(mDir, "Export.xml");
+					Call(mMain, "ExportToXML", xml);
+					var read = new DataSet();
+					read.ReadXml(xml);
+					Assert.Equal("Door", read.Tables[0].Rows[0]["SampleName"].ToString());
+				});
+			}
+		}
+
+		// Job 14: Tools > Options renames the head (written to its flash) and switches the unit
+		// to %; both are applied when the dialog closes with OK.
+		[Fact]
+		public void Options_RenameTheHeadAndSwitchTheUnit()
+		{
+			using (StandInHead head = StandInHead.Start("1120", "hid"))
+			{
+				Run(() =>
+				{
+					Start(99);
+					NewProject("Options");
+					WhenShown<RaldaZa.lorsaTecSettingsDlg>(options =>
+					{
+						Field<Control>(options, "ctlFriendly").Text = "Line 4";
+						Field<CheckBox>(options, "ultraCheckEditorMeasureUnit").Checked = true;
+						Click(options, "btnOK");
+					});
+					// the open project's group holds GU values: the program says so after the switch
+					AcceptBox();
+					Menu("Options");
+					Check();
+
+					Assert.Equal("Line 4", ZEUtility.GlobalHeads.ActiveHead.FriendlyName);
+					Assert.Equal("Line 4", ZEUtility.GlobalCommunication.GetFlash(405)[3]);
+					Assert.Equal(1, ZEUtility.GlobalAppSettings.MeasureUnit.Unit);
+				});
+			}
+		}
+
+		// Job 15: the role-gated menus follow the saved role; Tools > User Roles logs in as the
+		// plain user (no password), which saves role 99 and hides the administration menu.
+		[Fact]
+		public void UserRoles_MenusFollowTheSavedRoleAndTheLoginChangesIt()
+		{
+			Run(() =>
+			{
+				Start(23, false);
+				Assert.True(Toolbars.Tools["Administration"].SharedProps.Visible);
+				Assert.True(Offered("FactorySetIDs"));
+				Assert.True(Toolbars.Tools["FactoryInitialisation"].SharedProps.Visible);
+
+				WhenShown<RaldaZa.lorsaTecUserRole>(roles =>
+				{
+					Field<Control>(roles, "txtUser").Text = Field<string>(roles, "mstrUserText");
+					Click(roles, "btnOK");
+				});
+				Menu("UserRoles");
+				Check();
+
+				Assert.Equal(99, ZEUtility.GlobalAppSettings.User.Role);
+				var saved = new lorsaTecAppSettings();
+				Assert.True(saved.LoadData("AppSettings.xml"));
+				Assert.Equal(99, saved.User.Role);
+				Assert.False(Toolbars.Tools["Administration"].SharedProps.Visible);
+				Assert.False(Toolbars.Tools["FactorySetIDs"].SharedProps.Visible);
+			});
+		}
+
+		// Job 15: Tools > Lock Software locks the open project's options and roles behind a
+		// password of the user's; the same menu unlocks them again with it.
+		[Fact]
+		public void LockSoftware_LocksAndUnlocksWithThePassword()
+		{
+			Run(() =>
+			{
+				Start(99, false);
+				NewProject("Locked");
+				WhenShown<RaldaZa.lorsaTecLockSoftware>(dlg =>
+				{
+					Field<Control>(dlg, "txtPW").Text = "shift-b";
+					Field<Control>(dlg, "txtPWConfirm").Text = "shift-b";
+					Click(dlg, "btnOK");
+				});
+				Menu("LockSoftware");
+				Check();
+				Assert.False(Toolbars.Tools["Options"].SharedProps.Enabled);
+				Assert.False(Toolbars.Tools["UserRoles"].SharedProps.Enabled);
+
+				WhenShown<RaldaZa.lorsaTecLockSoftware>(dlg =>
+				{
+					Field<Control>(dlg, "txtPW").Text = "shift-b";
+					Click(dlg, "btnOK");
+				});
+				Menu("LockSoftware");
+				Check();
+				Assert.True(Toolbars.Tools["Options"].SharedProps.Enabled);
+				Assert.True(Toolbars.Tools["UserRoles"].SharedProps.Enabled);
+				Assert.Equal("", ZEUtility.GlobalAppSettings.User.GUIPW);
+			});
+		}
+
+		// Job 16: Help > About lists the program's parts; the manual's PDF beside the exe is
+		// started (Mono cannot open it, the start fails there); the status list shows the active
+		// head's state; File > Quit closes, and the clean-up after it saves the settings and
+		// unlocks the head.
+		[Fact]
+		public void AboutManualStatusAndQuit()
+		{
+			string docs = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), "AppDataDefaults", "Docs");
+			bool existed = Directory.Exists(docs);
+			Directory.CreateDirectory(docs);
+			string manual = Path.Combine(docs, "GlossTools_Manual_en-EN.pdf");
+			File.WriteAllText(manual, "%PDF-1.4");
+			try
+			{
+				using (StandInHead head = StandInHead.Start("1120", "hid"))
+				{
+					Run(() =>
+					{
+						Start(99);
+						int parts = 0;
+						WhenShown<RaldaZa.lorsaTecAbout>(about => parts = Field<ListView>(about, "listView1").Items.Count);
+						Menu("Contact");
+						Check();
+						Assert.Equal(3, parts);
+
+						// the culture en-US has no manual of its own: the default one (en-EN) is started
+						System.Collections.Generic.List<Exception> thrown = Thrown(() => Menu("HelpGlossToolsManual"));
+						Assert.Contains(thrown, e => e is System.ComponentModel.Win32Exception && e.StackTrace.Contains("ManualLogic.Load"));
+						var logic = new ManualLogic();
+						Assert.Equal(manual, ((string)Call(logic, "GetFile", ManualLogic.ManualType.GlossTools, "en-EN")).Replace('\\', '/'));
+
+						Application.DoEvents();
+						var status = Field<DallaLio.lorsaTecStatusCol>(mMain, "ctlStatusViewer");
+						Assert.Equal(Field<lorsaTecStatusManager>(mMain, "mobjStatusManager").StatusCollection.Count, status.Controls.Count);
+						Assert.NotEqual(0, status.Controls.Count);
+
+						Assert.Equal("1", ZEUtility.GlobalCommunication.GetFlash(601)[3]);
+						string settings = Path.Combine(AppPath, "AppSettings.xml");
+						File.Delete(settings);
+						Menu("Quit");
+						Assert.False(mMain.Visible);
+						mMain.CleanUp();
+						Assert.True(File.Exists(settings));
+						Assert.Equal("0", ZEUtility.GlobalCommunication.GetFlash(601)[3]);
+					});
+				}
+			}
+			finally
+			{
+				File.Delete(manual);
+				if (!existed)
+				{
+					Directory.Delete(docs, true);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The registry entry an installed CP210x driver leaves (GlossTools scans CP210x heads only
+	/// when it is there, DordaVik SharpIoHelper); removed again unless it was there before.
+	/// </summary>
+	internal sealed class Cp210xDriver : IDisposable
+	{
+		private const string cKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AB40C01DDBEEF33FD4A656E4F5E8FCD10CED4C46";
+		private readonly bool mWasThere;
+
+		public Cp210xDriver()
+		{
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(cKey))
+			{
+				mWasThere = key != null;
+			}
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(cKey))
+			{
+				key.SetValue("DisplayVersion", "6.7.2.0");
+			}
+		}
+
+		public void Dispose()
+		{
+			if (!mWasThere)
+			{
+				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(cKey, false);
+			}
+		}
+	}
+}
