@@ -152,7 +152,9 @@ namespace RaldaZa
 			}
 			this.Cursor = Cursors.WaitCursor;
 			string strFolder = Path.Combine(Path.GetTempPath(), "GlossToolsImport" + Path.DirectorySeparatorChar + mobjActiveHead.SerialID.Trim());
-			bool blnRead = ReadFromHead(mobjUSBComm, strFolder);
+			// Files come over the CP210x bridge only (lorsaTecGenericIO.ReadUnmanagedFile); on
+			// any other transport ReceiveFile would wait for packets that never come.
+			bool blnRead = mobjUSBComm.CurrentDevice.CommMode == (int)RenlaTia.ZEDeviceCommMode.eUSBCP210x && ReadFromHead(mobjUSBComm, strFolder);
 			this.Cursor = Cursors.Default;
 			if (!blnRead)
 			{
