@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DordaVik;
@@ -368,30 +370,6 @@ namespace Program.Tests
 			WhenShown<Form>(box => box.DialogResult = DialogResult.OK, typeName);
 		}
 
-		/// <summary>Exceptions thrown on this thread while the action runs, caught or not.</summary>
-		private static System.Collections.Generic.List<Exception> Thrown(Action action)
-		{
-			var thrown = new System.Collections.Generic.List<Exception>();
-			var thread = System.Threading.Thread.CurrentThread;
-			EventHandler<System.Runtime.ExceptionServices.FirstChanceExceptionEventArgs> handler = (s, e) =>
-			{
-				if (System.Threading.Thread.CurrentThread == thread)
-				{
-					thrown.Add(e.Exception);
-				}
-			};
-			AppDomain.CurrentDomain.FirstChanceException += handler;
-			try
-			{
-				action();
-			}
-			finally
-			{
-				AppDomain.CurrentDomain.FirstChanceException -= handler;
-			}
-			return thrown;
-		}
-
 		// Job 11: Administration > Factory Set IDs (role 23, no head attached) unpacks the
 		// customisation utility's archive beside the exe into the data folder and starts the
 		// utility from there. It is a Windows program: Mono cannot run it, the start fails there.
@@ -655,10 +633,10 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 16: Help > About lists the program's parts; the manual's PDF beside the exe is
-		// started (Mono cannot open it, the start fails there); the status list shows the active
-		// head's state; File > Quit closes, and the clean-up after it saves the settings and
-		// unlocks the head.
+		// Job 16: Help > About lists the program's parts; Help > Manuals starts the manual's PDF
+		// beside the exe (here the "PDF" is a script that notes how it was started, standing in
+		// for the viewer); the status list shows the active head's state; File > Quit closes,
+		// and the clean-up after it saves the settings and unlocks the head.
 		[Fact]
 		public void AboutManualStatusAndQuit()
 		{
@@ -666,11 +644,16 @@ namespace Program.Tests
 			bool existed = Directory.Exists(docs);
 			Directory.CreateDirectory(docs);
 			string manual = Path.Combine(docs, "GlossTools_Manual_en-EN.pdf");
-			File.WriteAllText(manual, "%PDF-1.4");
+			string opened = Path.Combine(mDir, "opened");
+			File.WriteAllText(manual, "#!/bin/sh\necho \"$0\" > '" + opened + "'\n");
+			Process.Start(new ProcessStartInfo("chmod", "+x \"" + manual + "\"") { UseShellExecute = false }).WaitForExit();
 			try
 			{
 				using (StandInHead head = StandInHead.Start("1120", "hid"))
 				{
+					// A1 counted 4000 measurements since its last calibration (flash 121, 132)
+					head.Send("set 121 5000");
+					head.Send("set 132 1000");
 					Run(() =>
 					{
 						Start(99);
@@ -681,19 +664,30 @@ namespace Program.Tests
 						Assert.Equal(3, parts);
 
 						// the culture en-US has no manual of its own: the default one (en-EN) is started
-						System.Collections.Generic.List<Exception> thrown = Thrown(() => Menu("HelpGlossToolsManual"));
-						Assert.Contains(thrown, e => e is System.ComponentModel.Win32Exception && e.StackTrace.Contains("ManualLogic.Load"));
-						var logic = new ManualLogic();
-						Assert.Equal(manual, ((string)Call(logic, "GetFile", ManualLogic.ManualType.GlossTools, "en-EN")).Replace('\\', '/'));
+						Menu("HelpGlossToolsManual");
+						for (int i = 0; i < 100 && !File.Exists(opened); i++)
+						{
+							System.Threading.Thread.Sleep(50);
+						}
+						Assert.Equal(manual, File.ReadAllText(opened).Trim().Replace('\\', '/'));
 
+						// the status list is filled for the active head of the open project
+						NewProject("Status");
 						Application.DoEvents();
 						var status = Field<DallaLio.lorsaTecStatusCol>(mMain, "ctlStatusViewer");
-						Assert.Equal(Field<lorsaTecStatusManager>(mMain, "mobjStatusManager").StatusCollection.Count, status.Controls.Count);
-						Assert.NotEqual(0, status.Controls.Count);
+						for (int i = 0; i < 100 && status.Controls.Count == 0; i++)
+						{
+							Application.DoEvents();
+							System.Threading.Thread.Sleep(20);
+						}
+						Assert.Contains("Head1120", Field<Infragistics.Win.UltraWinStatusBar.UltraStatusBar>(mMain, "stbMainStatusBar").Panels["StatusMessage"].Text);
+						Assert.Single(status.Controls);
+						Assert.Contains("4000", status.Controls[0].Controls.Cast<Control>().Select(c => c.Text).Aggregate((a, b) => a + " " + b));
 
 						Assert.Equal("1", ZEUtility.GlobalCommunication.GetFlash(601)[3]);
 						string settings = Path.Combine(AppPath, "AppSettings.xml");
 						File.Delete(settings);
+						Call(mMain, "ProjectClose");
 						Menu("Quit");
 						Assert.False(mMain.Visible);
 						mMain.CleanUp();

@@ -20,7 +20,8 @@ namespace DallaLio
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-
+			// the list is filled while it may never have been shown (and loaded)
+			mobjCulture = ZEUtility.GlobalCulture;
 		}
 
 		/// <summary>
@@ -54,9 +55,8 @@ namespace DallaLio
 		#endregion
    
 		/// <summary>
-		/// Call only after Load, which fetches the culture used for the titles. Existing items are
-		/// removed first, and an empty table leaves the control empty. Hashtable enumeration has no
-		/// fixed order, so items do not follow insertion order.
+		/// Existing items are removed first, and an empty table leaves the control empty. Hashtable
+		/// enumeration has no fixed order, so items do not follow insertion order.
 		/// </summary>
 		public void SetStatusCollection(Hashtable StatusCollection)
 		{
