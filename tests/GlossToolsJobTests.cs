@@ -416,6 +416,18 @@ namespace Program.Tests
 					Assert.Equal(5, Grid.Rows.Count);
 					var display = Field<DallaLio.lorsaTecAngleDisplay>(mMain, "ctlAngleDisp2");
 					Assert.Contains(display.DisplayValue.Controls.Find("lblBigNumber", true), c => c.Text == "40.0");
+
+					// a continuous run of 30 stopped with Cancel after its first measurement
+					Field<RadioButton>(mMain, "btnContinous").Checked = true;
+					Field<Infragistics.Win.UltraWinEditors.UltraNumericEditor>(mMain, "ctlNumbers").Value = 30;
+					Menu("Measurement");
+					WaitFor(() => ProjectData.Rows.Count >= 6, "first measurement of the run");
+					Call(mMain, "btnCancelMaes_Click", null, EventArgs.Empty);
+					int stopped = ProjectData.Rows.Count;
+					Stopwatch idle = Stopwatch.StartNew();
+					WaitFor(() => idle.ElapsedMilliseconds > 3000, "pause");
+					Assert.Equal(stopped, ProjectData.Rows.Count);
+					Assert.True(Field<Button>(mMain, "btnMeasure").Enabled);
 				}
 			});
 		}
