@@ -597,6 +597,43 @@ namespace Program.Tests
 			});
 		}
 
+		// Job 7: Action > Calibration on a 1110 (CP210x): the same wizard has the head calibrate
+		// itself on the entered standard values.
+		[Fact]
+		public void UserCalibration1110_HeadCalibratesItselfOnTheStandard()
+		{
+			WithCp210xDriver(() =>
+			{
+				Run(() =>
+				{
+					using (StandInHead head = StandInHead.Start("1110", "cp210x"))
+					{
+						FactorySet(head);
+						head.Send("standard 1");
+						Start();
+						NewProject("Cal1110");
+						string[] deviations = null;
+						WhenShown<RaldaZa.lorsaTecCalibrationWiz>(wiz =>
+						{
+							Field<TextBox>(wiz, "ctlStandA1Val").Text = "92.0";
+							Field<TextBox>(wiz, "ctlStandA2Val").Text = "88.5";
+							Field<TextBox>(wiz, "ctlStandA3Val").Text = "71.4";
+							Click(wiz, "btnNext");
+							deviations = new[] { "lblDevA1Res", "lblDevA2Res", "lblDevA3Res" }.Select(l => Field<Label>(wiz, l).Text).ToArray();
+							Click(wiz, "btnNext");
+						});
+						Menu("Calibrate");
+						Check();
+
+						// the head's answer: its reading against the target, x10000, shown in percent
+						Assert.Equal(3, deviations.Length);
+						Assert.All(deviations, d => Assert.EndsWith("%", d));
+						Assert.Equal("920", ZEUtility.GlobalCommunication.GetFlash(125)[3]);
+					}
+				});
+			});
+		}
+
 		// Job 7: with automatic calibration on (the head does not ignore its standard), placing
 		// the head on its standard opens the calibration wizard.
 		[Fact]
@@ -694,11 +731,7 @@ namespace Program.Tests
 		[Fact]
 		public void FactoryCalibration1110_GainSetAndSummary()
 		{
-			// GlossTools scans CP210x heads only when the driver's uninstall entry is there
-			const string driverKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AB40C01DDBEEF33FD4A656E4F5E8FCD10CED4C46";
-			bool hadDriver = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(driverKey) != null;
-			Microsoft.Win32.Registry.LocalMachine.CreateSubKey(driverKey).SetValue("DisplayVersion", "6.7.2.0");
-			try
+			WithCp210xDriver(() =>
 			{
 				Run(() =>
 				{
@@ -725,6 +758,18 @@ namespace Program.Tests
 						Assert.Equal("100", ZEUtility.GlobalCommunication.GetFlash(140)[3]);
 					}
 				});
+			});
+		}
+
+		/// <summary>GlossTools scans CP210x heads only when the driver's uninstall entry is there: made for the test, removed after unless it was there.</summary>
+		private static void WithCp210xDriver(Action test)
+		{
+			const string driverKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AB40C01DDBEEF33FD4A656E4F5E8FCD10CED4C46";
+			bool hadDriver = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(driverKey) != null;
+			Microsoft.Win32.Registry.LocalMachine.CreateSubKey(driverKey).SetValue("DisplayVersion", "6.7.2.0");
+			try
+			{
+				test();
 			}
 			finally
 			{
