@@ -509,6 +509,7 @@ namespace Program.Tests
 					{
 						Field<Control>(export, "txtFileName").Text = xls;
 						Field<RadioButton>(export, "rdoSeqHide").Checked = true;
+						Field<CheckBox>(export, "chkOpenExcel").Checked = false;
 						Click(export, "btnRefresh");
 						AcceptBox();
 						Click(export, "btnExport");
