@@ -459,7 +459,7 @@ namespace HeadStandIn
 		}
 
 		/// <summary>
-		/// Op 1: [3],[5],[7] values in tenths of GU, [4],[6],[8] status (-2 overflow), [9] count,
+		/// Op 1: [3],[5],[7] values in tenths of GU (-1 not measured), [4],[6],[8] status (-2 overflow), [9] count,
 		/// [10] temperature x10. Op 2 (1130): [3] mask, then value and unit for each set bit.
 		/// </summary>
 		private string MeasureFrame(int op, string sn, string tid, int mask)
@@ -473,8 +473,9 @@ namespace HeadStandIn
 				{
 					bool on = (mask & (1 << i)) != 0;
 					bool over = on && Overflow[i];
-					sb.Append('|').Append(on && !over ? Tenths(Values[i] * Tuning(i)) : "0");
-					sb.Append('|').Append(over ? "-2" : on ? "0" : "-1");
+					// value -1: angle not measured; -2 (value and status): overflow
+					sb.Append('|').Append(over ? "-2" : on ? Tenths(Values[i] * Tuning(i)) : "-1");
+					sb.Append('|').Append(over ? "-2" : "0");
 				}
 				sb.Append("|1|").Append(Tenths(Temperature));
 			}
