@@ -307,6 +307,48 @@ namespace Program.Tests
 			}
 		}
 
+		// Job 9: the 1110's device details open its Language Manager, which writes a language
+		// file of the PC (its firmware compatible) into a language block of the head over CP210x.
+		[Fact]
+		public void LanguageManager1110_WritesALanguageIntoTheHead()
+		{
+			using (StandInHead head = StandInHead.Start("1110", "cp210x"))
+			using (new Cp210xDriver())
+			{
+				Run(() =>
+				{
+					Start(23);
+					string folder = Path.Combine(AppPath, "BELVALIX1110LanguageFiles");
+					Directory.CreateDirectory(folder);
+					File.WriteAllText(Path.Combine(folder, "Swedish.lng"),
+						"<Languages><Language_Info><Name>Svenska</Name><ID>SV</ID><Version>1.2</Version><Type>BELVALIX</Type><Model>1110</Model></Language_Info>" +
+						"<FWCompatibility><FW>2.05</FW></FWCompatibility>" +
+						"<Language_Data><Text>Svenska</Text></Language_Data><Language_Data><Text>SV</Text></Language_Data><Language_Data><Text>1.2</Text></Language_Data>" +
+						"<Language_Data><Text>Mät</Text></Language_Data><Language_Data><Text>Kalibrera</Text></Language_Data></Languages>");
+					bool onHead = false;
+					WhenShown<RaldaZa.lorsaTecDeviceDetails1110>(details =>
+					{
+						WhenShown<RaldaZa.lorsaTecLanguageManager>(manager =>
+						{
+							ListView list = Field<ListView>(manager, "lstLanguages");
+							list.Items[0].Checked = true;
+							AcceptBox();
+							Click(manager, "btnWriteTarget");
+							onHead = list.Items[0].ImageIndex == 0;
+						});
+						Click(details, "btnLanguageManager");
+					});
+					Menu("FactoryInitialisation");
+					Check();
+
+					Assert.True(onHead, "the list does not show the language on the head");
+					Assert.Equal(new[] { "Svenska", "SV", "1.2" }, ZEUtility.GlobalCommunication.GetLanguageEssentials(0));
+					Assert.True(string.IsNullOrEmpty(ZEUtility.GlobalCommunication.GetLanguageEssentials(1)[0]));
+					Assert.Equal("1", ZEUtility.GlobalCommunication.GetFlash(719)[3]);
+				});
+			}
+		}
+
 		// Job 10: Administration > Factory Direct Link sets and gets flash values and runs a
 		// command from its list.
 		[Fact]

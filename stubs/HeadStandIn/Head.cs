@@ -30,6 +30,12 @@ namespace HeadStandIn
 		// measurements stored on the head: group, sequence, time, sample name, A1..A3 (-1 = not measured)
 		private readonly List<object[]> mStored = new List<object[]>();
 		private byte[] mPendingFile;
+		// FRAM: 2048 bytes, then the 1110's seven language blocks of 6144 bytes
+		private const int LanguageStart = 2048;
+		private const int LanguageBlockSize = 6144;
+		private readonly byte[] mFram = new byte[LanguageStart + 7 * LanguageBlockSize];
+		private int mIncomingStart;
+		private int mIncomingLength;
 
 		public Head(string model, string serial)
 		{
@@ -229,6 +235,20 @@ namespace HeadStandIn
 			return sb.Length > 0 ? Encoding.UTF8.GetBytes(sb.ToString()) : null;
 		}
 
+		/// <summary>Length of the raw data a language upload (op 76) announced, handed out once (0: none).</summary>
+		public int TakeIncomingLength()
+		{
+			int n = mIncomingLength;
+			mIncomingLength = 0;
+			return n;
+		}
+
+		/// <summary>The announced raw data, stored where op 76 said.</summary>
+		public void Receive(byte[] data)
+		{
+			Array.Copy(data, 0, mFram, mIncomingStart, Math.Min(data.Length, mFram.Length - mIncomingStart));
+		}
+
 		/// <summary>The file a file-transfer request (op 92) asked for, handed out once.</summary>
 		public byte[] TakePendingFile()
 		{
@@ -399,12 +419,32 @@ namespace HeadStandIn
 						Set(key, a[2]);
 						return head + "|" + a[2];
 					}
+				case 88: // fill FRAM |start|count|char
+					{
+						int start = int.Parse(a[0], Inv), count = int.Parse(a[1], Inv);
+						byte fill = a.Length > 2 && a[2].Length > 0 ? (byte)a[2][0] : (byte)0;
+						for (int i = start; i < start + count && i < mFram.Length; i++)
+						{
+							mFram[i] = fill;
+						}
+						return head + "|" + a[0];
+					}
+				case 76: // language block |start|length, the data follows raw in 64-byte packets
+					mIncomingStart = int.Parse(a[0], Inv);
+					mIncomingLength = int.Parse(a[1], Inv);
+					return head + "|" + a[0];
+				case 96: // language essentials of a block |block: its first three strings (name, id, version)
+					{
+						int start = LanguageStart + int.Parse(a[0], Inv) * LanguageBlockSize;
+						string[] strings = Encoding.UTF8.GetString(mFram, start, LanguageBlockSize).Split('\0');
+						return head + "|" + strings[0] + "|" + (strings.Length > 1 ? strings[1] : "") + "|" + (strings.Length > 2 ? strings[2] : "");
+					}
 				case 111: // user role (1130)
 					return head + "|" + RoleNames[Role];
 				case 112: // reset user role (1130)
 					Role = 0;
 					return head + "|0";
-				default: // LEDs (40/44/48/52), counters (32), DAC reset (68), language (76, 96), FRAM (88)
+				default: // LEDs (40/44/48/52), counters (32), DAC reset (68)
 					return head + (a.Length > 0 ? "|" + a[0] : "");
 			}
 		}

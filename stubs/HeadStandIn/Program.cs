@@ -42,6 +42,7 @@ namespace HeadStandIn
 		private static Head mHead;
 		private static byte[] mFile;
 		private static int mFileOffset;
+		private static int mIncoming;
 		private static readonly object mWriteLock = new object();
 		private static readonly Dictionary<string, string> mLinks = new Dictionary<string, string>();
 
@@ -145,6 +146,18 @@ namespace HeadStandIn
 				for (int i = 0; i < n; i++)
 				{
 					frame.Add(buf[i]);
+					if (mIncoming > 0)
+					{
+						// language upload (op 76): the data comes raw, padded to 64-byte packets
+						if (frame.Count == (mIncoming + 63) / 64 * 64)
+						{
+							mHead.Receive(frame.GetRange(0, mIncoming).ToArray());
+							Log("received " + mIncoming + " bytes");
+							mIncoming = 0;
+							frame.Clear();
+						}
+						continue;
+					}
 					if (mFile != null)
 					{
 						// during a file transfer the program answers each packet with 2 bytes:
@@ -191,6 +204,7 @@ namespace HeadStandIn
 						if (reply != null)
 						{
 							WriteReply(reply);
+							mIncoming = mHead.TakeIncomingLength();
 							mFile = mHead.TakePendingFile();
 							mFileOffset = 0;
 							if (mFile != null)
