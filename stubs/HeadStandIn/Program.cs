@@ -7,7 +7,8 @@
 // start; the same lines are read from stdin while running (see Head.Control), each answered with
 // "ok" on stdout. --hold keeps the program's end of the pty pair open so that socat stays up
 // when the program closes and reopens its port; --links names symlinks that "unplug" removes and
-// "plug" puts back. "ready" is printed once the pty is open.
+// "plug" puts back. "ready" is printed once the pty is open. With HEAD_LOG set in the environment
+// every request, answer and pushed frame is written to stderr.
 using System;
 using System.Collections.Generic;
 using System.IO;
