@@ -93,6 +93,9 @@ pids+=($!)
 for _ in $(seq 100); do grep -q ready "$dir/head.out" 2>/dev/null && break; sleep 0.1; done
 echo "head $model on $transport ready; control lines: echo press > $dir/control" >&2
 
+# GlossTools' Report command first looks for the report runtime's entry, as an installed runtime leaves it
+[ "$(basename "$exe")" = GlossTools.exe ] && bash "$root/stubs/CrystalReports/register-runtime.sh"
+
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:$((90 + RANDOM % 500))
     Xvfb "$DISPLAY" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
