@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using ZEGTInterface;
 
@@ -173,6 +175,43 @@ namespace Program.Tests
 					gt.Device.EnablePolling = false;
 					gt.Device.CloseDevice();
 				}
+			}
+		}
+
+		[Fact]
+		public void UsbDetachAttach_RaisesDeviceChanged()
+		{
+			using (StandInHead head = StandInHead.Start("1110", "cp210x"))
+			using (new Cp210xDriver())
+			{
+				cZEGTInterface gt = OpenHead(head, false);
+				try
+				{
+					var changes = new List<string>();
+					gt.DeviceChangedEvent += (current, attached) => changes.Add(current + " " + attached);
+
+					// the device notice comes to the window on this thread, as messages do
+					head.Send("unplug");
+					Pump(() => changes.Count > 0);
+					Assert.Equal("True False", changes[0]);
+					head.Send("plug");
+					Pump(() => changes.Contains("True True"));
+				}
+				finally
+				{
+					gt.Device.CloseDevice();
+				}
+			}
+		}
+
+		private static void Pump(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(10);
+			while (!done())
+			{
+				Assert.True(DateTime.Now < end, "no event within 10 s");
+				Application.DoEvents();
+				Thread.Sleep(20);
 			}
 		}
 
