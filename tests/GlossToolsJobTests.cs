@@ -285,7 +285,13 @@ namespace Program.Tests
 		private void Measure(int rowsAfter)
 		{
 			Menu("Measurement");
-			WaitFor(() => ProjectData.Rows.Count >= rowsAfter && Field<Button>(mMain, "btnMeasure").Enabled, "measurement");
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!(ProjectData.Rows.Count >= rowsAfter && Field<Button>(mMain, "btnMeasure").Enabled))
+			{
+				Assert.True(watch.ElapsedMilliseconds < 20000, "no measurement within 20 s (unit unequal: " + UnitHelper.Instance.IsUnitUnequal + ", rows: " + ProjectData.Rows.Count + ")");
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
 		}
 
 		private UltraGrid Grid
