@@ -382,6 +382,32 @@ namespace Program.Tests
 			});
 		}
 
+		// Job 2: with two heads attached (a 1120 on CP2110 and a 1130 on HID) the tree lists both;
+		// checking the other head makes it the active one and unchecks the first.
+		[Fact]
+		public void Heads_CheckingAnotherHeadMakesItActive()
+		{
+			Run(() =>
+			{
+				using (StandInHead head1120 = StandInHead.Start("1120", "cp2110"))
+				using (StandInHead head1130 = StandInHead.Start("1130", "hid"))
+				{
+					head1130.Send("set 1561 -1");
+					Start();
+					TreeNodesCollection heads = Field<UltraTree>(mMain, "lstHeadTree").Nodes["BlankNode"].Nodes;
+					Assert.Equal(2, heads.Count);
+					string active = ZEUtility.GlobalHeads.ActiveHead.SerialID;
+					UltraTreeNode other = heads.Cast<UltraTreeNode>().First(n => n.Key != active);
+
+					other.CheckedState = CheckState.Checked;
+					Call(mMain, "lstHeadTree_AfterCheck", null, new NodeEventArgs(other));
+
+					Assert.Equal(other.Key, ZEUtility.GlobalHeads.ActiveHead.SerialID);
+					Assert.Equal(CheckState.Unchecked, heads[active].CheckedState);
+				}
+			});
+		}
+
 		// Job 3: a single measurement, a sequence of three in continuous mode, and one asked for
 		// from the head's button; rows land in the project's file with group and sample name,
 		// the displays show the last values.
