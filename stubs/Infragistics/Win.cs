@@ -1,6 +1,7 @@
 // Stands in for the Infragistics controls: Infragistics.Win (appearances, value lists), the Excel
 // workbook model, labels, buttons, editors, masked edit, progress bar and status bar, on plain
-// Windows Forms. Appearance and look members are kept but not drawn.
+// Windows Forms. Appearance and look members are kept but not drawn, save a label's text alignment
+// and a button's fore colour and bold font.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,7 +77,9 @@ namespace Infragistics.Win
 		public VAlign TextVAlign { get; set; }
 		public HAlign ImageHAlign { get; set; }
 		public VAlign ImageVAlign { get; set; }
-		public Color ForeColor { get; set; }
+		internal Control Owner;
+		Color foreColor;
+		public Color ForeColor { get { return foreColor; } set { foreColor = value; Owner?.Invalidate(); } }
 		public Color ForeColorDisabled { get; set; }
 		public Color BackColor { get; set; }
 		public Color BackColor2 { get; set; }
@@ -126,18 +129,30 @@ namespace Infragistics.Win
 
 namespace Infragistics.Win.Misc
 {
+	/// <summary>Draws the fore colour and bold font of its appearance.</summary>
 	public class UltraButton : Button
 	{
+		Appearance appearance = new Appearance();
+		Font bold;
+		public UltraButton() { appearance.Owner = this; }
 		public UIElementButtonStyle ButtonStyle { get; set; }
-		public Appearance Appearance { get; set; } = new Appearance();
+		public Appearance Appearance { get { return appearance; } set { appearance = value; value.Owner = this; Invalidate(); } }
+		public override Color ForeColor { get { return appearance.ForeColor.IsEmpty ? base.ForeColor : appearance.ForeColor; } }
+		public override Font Font { get { return appearance.FontData.Bold == DefaultableBoolean.True ? bold ?? (bold = new Font(base.Font, FontStyle.Bold)) : base.Font; } }
 		public AlphaBlendMode AlphaBlendMode { get; set; }
 		public bool ShowFocusRect { get; set; }
 		public bool WrapText { get; set; }
 	}
 
+	/// <summary>Aligns its text as its appearance says.</summary>
 	public class UltraLabel : Label
 	{
-		public Appearance Appearance { get; set; } = new Appearance();
+		Appearance appearance = new Appearance();
+		public Appearance Appearance
+		{
+			get { return appearance; }
+			set { appearance = value; TextAlign = (ContentAlignment)(1 << 4 * Math.Max(0, (int)value.TextVAlign - 1) + Math.Max(0, (int)value.TextHAlign - 1)); }
+		}
 		public UIElementBorderStyle BorderStyleOuter { get; set; }
 		public UIElementBorderStyle BorderStyleInner { get; set; }
 		public bool WrapText { get; set; }
