@@ -10,6 +10,7 @@ Xvfb "$display" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
 xvfb=$!
 trap 'kill $xvfb 2>/dev/null' EXIT
 sleep 1
+rm -f "$out/results.xml"
 # LD_PRELOAD: lets Mono's SerialPort open the head stand-in's pty (StandInHead, rs232)
 # -appdomains denied: the tests run in the runner's own domain, where Assembly.GetEntryAssembly()
 # is the runner (DordaVik finds AppDataDefaults beside it)
