@@ -21,87 +21,11 @@ namespace Program.Tests
 	/// a timer while they are shown, and a dialog nobody waits for is closed after 20 s and fails
 	/// the test.
 	/// </summary>
-	public class GlossToolsJobTests : IDisposable
+	public class GlossToolsJobTests : GlossToolsWindowTests
 	{
-		private readonly string mDir;
-		private RaldaZa.GTMain mMain;
-		private int mPending;
-		private Exception mFailure;
-
 		public GlossToolsJobTests()
+			: base("glosstools1-")
 		{
-			mDir = Path.Combine(Path.GetTempPath(), "glosstools1-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-			Directory.CreateDirectory(mDir);
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mDir);
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-			Directory.Delete(mDir, true);
-		}
-
-		/// <summary>
-		/// Runs a test on a thread of its own (the main window names its thread, which can be done
-		/// once per thread), with a watchdog that closes a dialog nobody waits for after 20 s and
-		/// fails the test; the main window is closed on that thread at the end.
-		/// </summary>
-		private void Run(Action test)
-		{
-			Exception failure = null;
-			var thread = new System.Threading.Thread(() =>
-			{
-				var watchdog = new Timer { Interval = 500 };
-				DateTime lastShown = DateTime.Now;
-				watchdog.Tick += delegate
-				{
-					Form stray = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != mMain && f.Visible && f.Modal);
-					if (stray == null || mPending > 0)
-					{
-						lastShown = DateTime.Now;
-					}
-					else if ((DateTime.Now - lastShown).TotalSeconds > 20)
-					{
-						mFailure = mFailure ?? new Exception("unexpected dialog: " + stray.Text + " " + string.Join(" ", All(stray).Select(c => c.Text)));
-						stray.Close();
-					}
-				};
-				watchdog.Start();
-				try
-				{
-					test();
-				}
-				catch (Exception e)
-				{
-					failure = e;
-				}
-				finally
-				{
-					if (mMain != null)
-					{
-						// closed without its save prompt, as after File > Close Project
-						try
-						{
-							Call(mMain, "ProjectClose");
-						}
-						catch (Exception e)
-						{
-							failure = failure ?? e;
-						}
-						mMain.Close();
-						mMain.CleanUp();
-						mMain.Dispose();
-					}
-					watchdog.Dispose();
-				}
-			});
-			thread.SetApartmentState(System.Threading.ApartmentState.STA);
-			thread.Start();
-			Assert.True(thread.Join(240000), "test did not end within 4 minutes");
-			if (failure != null)
-			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
-			}
 		}
 
 		/// <summary>Seeds the settings with the given saved role, builds and shows the main window and refreshes the heads.</summary>
@@ -117,86 +41,6 @@ namespace Program.Tests
 			Application.DoEvents();
 			Menu("HeadsRefresh");
 			return mMain;
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
-		private static object Call(object owner, string name, params object[] args)
-		{
-			try
-			{
-				return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
-			}
-			catch (TargetInvocationException e)
-			{
-				throw e.InnerException;
-			}
-		}
-
-		private UltraToolbarsManager Toolbars
-		{
-			get { return Field<UltraToolbarsManager>(mMain, "ultraToolbarsManager1"); }
-		}
-
-		private bool Offered(string key)
-		{
-			ToolBase tool = Toolbars.Tools[key];
-			return tool.SharedProps.Visible && tool.SharedProps.Enabled;
-		}
-
-		/// <summary>Clicks a menu command the way the toolbar does: its ToolClick with the tool, once it is offered.</summary>
-		private void Menu(string key)
-		{
-			Assert.True(Offered(key), key + " is not offered");
-			Call(mMain, "ultraToolbarsManager1_ToolClick", Toolbars, new ToolClickEventArgs(Toolbars.Tools[key], null));
-			Application.DoEvents();
-		}
-
-		/// <summary>
-		/// Runs the action on the first shown form of type T (exactly typeName when given), then
-		/// closes that form if the action left it open. A form that does not show within 30 s
-		/// fails the test when Check runs.
-		/// </summary>
-		private void WhenShown<T>(Action<T> action, string typeName = null) where T : Form
-		{
-			var timer = new Timer { Interval = 100 };
-			int ticks = 0;
-			mPending++;
-			timer.Tick += delegate
-			{
-				foreach (Form form in Application.OpenForms)
-				{
-					if (form is T && form != mMain && form.Visible && (typeName == null || form.GetType().Name == typeName))
-					{
-						timer.Stop();
-						timer.Dispose();
-						mPending--;
-						try
-						{
-							action((T)form);
-						}
-						catch (Exception e)
-						{
-							mFailure = mFailure ?? e;
-						}
-						if (!form.IsDisposed && form.Visible)
-						{
-							form.Close();
-						}
-						return;
-					}
-				}
-				if (++ticks > 300)
-				{
-					timer.Stop();
-					mPending--;
-					mFailure = mFailure ?? new TimeoutException((typeName ?? typeof(T).Name) + " was not shown");
-				}
-			};
-			timer.Start();
 		}
 
 		/// <summary>Answers the next message box with the given button.</summary>
@@ -215,22 +59,6 @@ namespace Program.Tests
 			}, "Form");
 		}
 
-		/// <summary>Fails with what went wrong inside a driven dialog, and when a dialog waited for never showed.</summary>
-		private void Check()
-		{
-			if (mFailure != null)
-			{
-				throw new Exception("in a driven dialog: " + mFailure.Message, mFailure);
-			}
-			Assert.Equal(0, mPending);
-		}
-
-		private static void Click(Form form, string button)
-		{
-			Field<Button>(form, button).PerformClick();
-			Application.DoEvents();
-		}
-
 		/// <summary>Pumps the message loop until the condition holds (at most 20 s).</summary>
 		private static void WaitFor(Func<bool> condition, string what)
 		{
@@ -241,22 +69,6 @@ namespace Program.Tests
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(20);
 			}
-		}
-
-		/// <summary>File > New Project through its dialog; returns the project file it names.</summary>
-		private string NewProject(string name)
-		{
-			string location = Path.Combine(mDir, "projects");
-			Directory.CreateDirectory(location);
-			WhenShown<RaldaZa.lorsaTecNewProjectDlg>(dlg =>
-			{
-				Field<TextBox>(dlg, "txtProjectName").Text = name;
-				Field<TextBox>(dlg, "txtProjectPath").Text = location;
-				Click(dlg, "btnOK");
-			});
-			Menu("NewProject");
-			Check();
-			return Path.Combine(location, name, name + ".gtp");
 		}
 
 		/// <summary>Rows of the project's measurement file as the file holds them (sqlite3 query).</summary>
@@ -274,11 +86,6 @@ namespace Program.Tests
 				p.WaitForExit();
 				return output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 			}
-		}
-
-		private DataTable ProjectData
-		{
-			get { return ZEUtility.GlobalDataBase.ProjectData.Tables[0]; }
 		}
 
 		/// <summary>Measure (toolbar) and wait until the run has stored the given number of rows.</summary>
@@ -796,31 +603,9 @@ namespace Program.Tests
 		/// <summary>GlossTools scans CP210x heads only when the driver's uninstall entry is there: made for the test, removed after unless it was there.</summary>
 		private static void WithCp210xDriver(Action test)
 		{
-			const string driverKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AB40C01DDBEEF33FD4A656E4F5E8FCD10CED4C46";
-			bool hadDriver = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(driverKey) != null;
-			Microsoft.Win32.Registry.LocalMachine.CreateSubKey(driverKey).SetValue("DisplayVersion", "6.7.2.0");
-			try
+			using (new Cp210xDriver())
 			{
 				test();
-			}
-			finally
-			{
-				if (!hadDriver)
-				{
-					Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(driverKey, false);
-				}
-			}
-		}
-
-		private static System.Collections.Generic.IEnumerable<Control> All(Control c)
-		{
-			yield return c;
-			foreach (Control child in c.Controls)
-			{
-				foreach (Control d in All(child))
-				{
-					yield return d;
-				}
 			}
 		}
 	}

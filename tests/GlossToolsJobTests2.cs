@@ -18,86 +18,11 @@ namespace Program.Tests
 	/// (XDG_CONFIG_HOME) seeded as on a first start, whose saved role is set before the window is
 	/// built. The modal dialogs a job opens are driven from a timer while they are shown.
 	/// </summary>
-	public class GlossToolsJobTests2 : IDisposable
+	public class GlossToolsJobTests2 : GlossToolsWindowTests
 	{
-		private readonly string mDir;
-		private RaldaZa.GTMain mMain;
-
 		public GlossToolsJobTests2()
+			: base("glosstools2-")
 		{
-			mDir = Path.Combine(Path.GetTempPath(), "glosstools2-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-			Directory.CreateDirectory(mDir);
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mDir);
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-			Directory.Delete(mDir, true);
-		}
-
-		/// <summary>
-		/// Runs a test on a thread of its own (the main window names its thread, which can be done
-		/// once per thread). A modal dialog nobody waits for is closed after 20 s and fails the
-		/// test; the main window is closed on that thread at the end.
-		/// </summary>
-		private void Run(Action test)
-		{
-			Exception failure = null;
-			var thread = new System.Threading.Thread(() =>
-			{
-				var watchdog = new Timer { Interval = 500 };
-				DateTime lastShown = DateTime.Now;
-				watchdog.Tick += delegate
-				{
-					Form stray = null;
-					foreach (Form form in Application.OpenForms)
-					{
-						if (form != mMain && form.Visible && form.Modal)
-						{
-							stray = form;
-						}
-					}
-					if (stray == null || mPending > 0)
-					{
-						lastShown = DateTime.Now;
-					}
-					else if ((DateTime.Now - lastShown).TotalSeconds > 20)
-					{
-						FieldInfo text = stray.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-						mFailure = mFailure ?? new Exception("unexpected dialog: " + stray.GetType().Name + " " + stray.Text + " " + (text == null ? "" : text.GetValue(stray)));
-						stray.Close();
-					}
-				};
-				watchdog.Start();
-				try
-				{
-					test();
-				}
-				catch (Exception e)
-				{
-					failure = e;
-				}
-				finally
-				{
-					if (mMain != null && !mMain.IsDisposed)
-					{
-						// closed without its save prompt, as after File > Close Project
-						Call(mMain, "ProjectClose");
-						mMain.Close();
-						mMain.CleanUp();
-						mMain.Dispose();
-					}
-					watchdog.Dispose();
-				}
-			});
-			thread.SetApartmentState(System.Threading.ApartmentState.STA);
-			thread.Start();
-			Assert.True(thread.Join(240000), "test did not end within 4 minutes");
-			if (failure != null)
-			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
-			}
 		}
 
 		private string AppPath
@@ -126,113 +51,6 @@ namespace Program.Tests
 				Menu("HeadsRefresh");
 			}
 			return mMain;
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
-		private static object Call(object owner, string name, params object[] args)
-		{
-			return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
-		}
-
-		private UltraToolbarsManager Toolbars
-		{
-			get { return Field<UltraToolbarsManager>(mMain, "ultraToolbarsManager1"); }
-		}
-
-		private bool Offered(string key)
-		{
-			ToolBase tool = Toolbars.Tools[key];
-			return tool.SharedProps.Visible && tool.SharedProps.Enabled;
-		}
-
-		/// <summary>Clicks a menu command the way the toolbar does: its ToolClick with the tool, once it is offered.</summary>
-		private void Menu(string key)
-		{
-			Assert.True(Offered(key), key + " is not offered");
-			try
-			{
-				Call(mMain, "ultraToolbarsManager1_ToolClick", Toolbars, new ToolClickEventArgs(Toolbars.Tools[key], null));
-			}
-			catch (TargetInvocationException e)
-			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
-			Application.DoEvents();
-		}
-
-		/// <summary>
-		/// Runs the action on the first shown form of type T (or the first shown form whose type
-		/// is named typeName), then closes that form if the action left it open. A form that does
-		/// not show within 30 seconds fails the test when Check runs.
-		/// </summary>
-		private void WhenShown<T>(Action<T> action, string typeName = null) where T : Form
-		{
-			var timer = new Timer { Interval = 100 };
-			int ticks = 0;
-			mPending++;
-			timer.Tick += delegate
-			{
-				foreach (Form form in Application.OpenForms)
-				{
-					if (form is T && IsShown(form) && (typeName == null || form.GetType().Name == typeName))
-					{
-						timer.Stop();
-						timer.Dispose();
-						mPending--;
-						try
-						{
-							action((T)form);
-						}
-						catch (Exception e)
-						{
-							mFailure = mFailure ?? e;
-						}
-						if (!form.IsDisposed && form.Visible)
-						{
-							form.Close();
-						}
-						return;
-					}
-				}
-				if (++ticks > 300)
-				{
-					timer.Stop();
-					mPending--;
-					mFailure = mFailure ?? new TimeoutException((typeName ?? typeof(T).Name) + " was not shown");
-				}
-			};
-			timer.Start();
-		}
-
-		// Mono's Form notes when its Shown event has been raised, i.e. its Load has run to the end.
-		private static readonly FieldInfo sShownRaised = typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic);
-
-		private static bool IsShown(Form form)
-		{
-			return form.Visible && (sShownRaised == null || (bool)sShownRaised.GetValue(form));
-		}
-
-		private int mPending;
-		private Exception mFailure;
-
-		/// <summary>Fails with what went wrong inside a driven dialog, and when a dialog waited for never showed.</summary>
-		private void Check()
-		{
-			if (mFailure != null)
-			{
-				throw new Exception("in a driven dialog: " + mFailure.Message, mFailure);
-			}
-			Assert.Equal(0, mPending);
-		}
-
-		private static void Click(Form form, string button)
-		{
-			Field<Button>(form, button).PerformClick();
-			Application.DoEvents();
 		}
 
 		// Job 9: Administration > Factory Initialisation on a 1120 opens its device details; the
@@ -384,26 +202,6 @@ namespace Program.Tests
 					Assert.Equal("235", temperature);
 				});
 			}
-		}
-
-		/// <summary>File > New Project through its dialog, into the test's folder.</summary>
-		private void NewProject(string name)
-		{
-			string location = Path.Combine(mDir, "projects");
-			Directory.CreateDirectory(location);
-			WhenShown<RaldaZa.lorsaTecNewProjectDlg>(dlg =>
-			{
-				Field<TextBox>(dlg, "txtProjectName").Text = name;
-				Field<TextBox>(dlg, "txtProjectPath").Text = location;
-				Click(dlg, "btnOK");
-			});
-			Menu("NewProject");
-			Check();
-		}
-
-		private static DataTable ProjectData
-		{
-			get { return ZEUtility.GlobalDataBase.ProjectData.Tables[0]; }
 		}
 
 		/// <summary>Accepts the next message box (or any other dialog of that kind) with OK.</summary>
