@@ -56,6 +56,8 @@ namespace Program.Tests
 				string settingsFile = Path.Combine(mDir, "Telsadex", "GlossTools", "AppSettings.xml");
 				File.Delete(settingsFile);
 				main.CleanUp();
+				// the window's status timer outlives it and would tick into a later test
+				Member<lorsaTecStatusManager>(main, "mobjStatusManager").AllowStatusUpdating = false;
 				main.Dispose();
 				Assert.True(File.Exists(settingsFile));
 			}

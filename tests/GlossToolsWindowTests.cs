@@ -73,6 +73,11 @@ namespace Program.Tests
 				}
 				finally
 				{
+					if (mMain != null)
+					{
+						// the window's status timer outlives it and would tick into a later test
+						Field<lorsaTecStatusManager>(mMain, "mobjStatusManager").AllowStatusUpdating = false;
+					}
 					if (mMain != null && !mMain.IsDisposed)
 					{
 						// closed without its save prompt, as after File > Close Project
