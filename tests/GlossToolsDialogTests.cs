@@ -239,38 +239,34 @@ namespace Program.Tests
 		[Fact]
 		public void DataImport1130_GroupsOfThePickedStorageFolderAreImportedAndShown()
 		{
-			InitOffline();
-			var head = new lanbeTix();
-			head.IsActiveHead = true;
-			head.SerialID = " 113000017";
-			head.Manufacturer = head.Customer = head.DeviceName = head.FriendlyName = head.ExpiryDate = "";
-			head.AnglesBin = 1;
-			head.Angles = "30";
-			ZEUtility.GlobalHeads = new lanbeTixs();
-			ZEUtility.GlobalHeads.LoadData(ZEUtility.GlobalAppSettings.Path.AppPath + ZEUtility.GlobalAppSettings.Path.TablePath);
-			ZEUtility.GlobalHeads.ActiveHead = head;
-			ZEUtility.GlobalProject = new lorsaTecProject();
-			zalmeBex db = OpenFreshMeasurementFile();
-			string storage = Path.Combine(mDir, "storage");
-			Directory.CreateDirectory(Path.Combine(storage, "Batch-9"));
-			File.WriteAllText(Path.Combine(storage, "Batch-9", "S1.TXT"), "14.12.2026;10:00:00;Door;93.1;-1;-1\r\n14.12.2026;10:01:00;Hood;92.4;-1;-1\r\n");
-
-			var wiz = new lorsaTecDataImportWizBelvalix1130();
-			Click(wiz, "lorsaTecDataImportWizBelvalix1130_Load");
-			((FolderBrowserDialog)Field(wiz, "folderBrowserDialog1")).SelectedPath = storage;
-			var seen = new System.Collections.Generic.List<string>();
-			using (AnswerBoxes(wiz, null, seen))
+			using (StandInHead standIn = StandInHead.Start("1130", "hid"))
 			{
-				Click(wiz, "btnBrowse_Click");
-				Assert.Equal(new object[] { "Batch-9" }, ((CheckedListBox)Field(wiz, "lstGroups")).CheckedItems.Cast<object>().ToArray());
-				Click(wiz, "btnImport_Click");
-			}
+				lanbeTix head = InitWithHead(0);
+				ZEUtility.GlobalProject = new lorsaTecProject();
+				zalmeBex db = OpenFreshMeasurementFile();
+				string storage = Path.Combine(mDir, "storage");
+				Directory.CreateDirectory(Path.Combine(storage, "Batch-9"));
+				File.WriteAllText(Path.Combine(storage, "Batch-9", "S1.TXT"), "14.12.2026;10:00:00;Door;93.1;-1;-1\r\n14.12.2026;10:01:00;Hood;92.4;-1;-1\r\n");
 
-			Assert.Contains("lorsaTecImportPreview", seen);
-			Assert.Same(head, wiz.ImportData.LastImportHead);
-			Assert.Equal("Batch-9", wiz.ImportData.LastImportGroupName);
-			db.FillDSFromDB("", "");
-			Assert.Equal(new[] { "Door", "Hood" }, db.ProjectData.Tables[0].Select("Grp = 'Batch-9'", "GrpSeed").Select(r => r["SampleName"].ToString()).ToArray());
+				var wiz = new lorsaTecDataImportWizBelvalix1130();
+				Click(wiz, "lorsaTecDataImportWizBelvalix1130_Load");
+				((FolderBrowserDialog)Field(wiz, "folderBrowserDialog1")).SelectedPath = storage;
+				var seen = new System.Collections.Generic.List<string>();
+				using (AnswerBoxes(wiz, null, seen))
+				{
+					Click(wiz, "btnBrowse_Click");
+					Assert.Equal(new object[] { "Batch-9" }, ((CheckedListBox)Field(wiz, "lstGroups")).CheckedItems.Cast<object>().ToArray());
+					Click(wiz, "btnImport_Click");
+				}
+
+				Assert.Contains("lorsaTecImportPreview", seen);
+				Assert.Same(head, wiz.ImportData.LastImportHead);
+				Assert.Equal("Batch-9", wiz.ImportData.LastImportGroupName);
+				db.FillDSFromDB("", "");
+				Assert.Equal(new[] { "Door", "Hood" }, db.ProjectData.Tables[0].Select("Grp = 'Batch-9'", "GrpSeed").Select(r => r["SampleName"].ToString()).ToArray());
+				// the 1130 keeps its unit itself
+				Assert.Equal(new[] { "GU", "GU" }, db.ProjectData.Tables[0].Select("Grp = 'Batch-9'").Select(r => r["Unit"].ToString()).ToArray());
+			}
 		}
 
 		[Fact]
@@ -279,10 +275,6 @@ namespace Program.Tests
 			using (StandInHead standIn = StandInHead.Start("1120", "hid"))
 			{
 				standIn.Send("standard 1");
-				// range factor 1.0 (stored x1000) for each angle
-				standIn.Send("set 109 1000");
-				standIn.Send("set 209 1000");
-				standIn.Send("set 309 1000");
 				lanbeTix head = InitWithHead(0);
 				var wiz = new lorsaTecCalibrationWiz();
 				Click(wiz, "lorsaTecCalibrationWiz_Load");

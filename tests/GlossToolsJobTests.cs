@@ -141,6 +141,21 @@ namespace Program.Tests
 					// the heads of the project are kept in its data folder
 					Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(project), "data", "HeadSettings.xml")));
 
+					// the same name again is refused: the dialog stays open, no project without a path is taken
+					bool stayedOpen = false;
+					WhenShown<RaldaZa.lorsaTecNewProjectDlg>(dlg =>
+					{
+						Field<TextBox>(dlg, "txtProjectName").Text = "Panels";
+						Field<TextBox>(dlg, "txtProjectPath").Text = Path.Combine(mDir, "projects");
+						Answer(DialogResult.OK);
+						Click(dlg, "btnOK");
+						stayedOpen = dlg.Visible;
+						Click(dlg, "btnCancel");
+					});
+					Menu("NewProject");
+					Check();
+					Assert.True(stayedOpen && ZEUtility.GlobalProject == null, "an existing name closed the dialog");
+
 					var recent = (ListTool)Toolbars.Tools["MRUOpenList"];
 					Assert.Equal(1, recent.ListToolItems.Count);
 					recent.SelectedItem = recent.ListToolItems[0];
@@ -391,16 +406,6 @@ namespace Program.Tests
 			});
 		}
 
-		/// <summary>A head as the factory leaves it: range factor 1.000 and calibration tolerance 10 % per angle.</summary>
-		private static void FactorySet(StandInHead head)
-		{
-			foreach (int b in new[] { 100, 200, 300 })
-			{
-				head.Send("set " + (b + 9) + " 1000");
-				head.Send("set " + (b + 4) + " 10");
-			}
-		}
-
 		// Job 7: Action > Calibration on a 1120: the standard values entered, calibrated and
 		// accepted; the head keeps the new standard values.
 		[Fact]
@@ -410,7 +415,6 @@ namespace Program.Tests
 			{
 				using (StandInHead head = StandInHead.Start("1120", "cp2110"))
 				{
-					FactorySet(head);
 					head.Send("standard 1");
 					Start();
 					NewProject("Cal");
@@ -447,7 +451,6 @@ namespace Program.Tests
 				{
 					using (StandInHead head = StandInHead.Start("1110", "cp210x"))
 					{
-						FactorySet(head);
 						head.Send("standard 1");
 						Start();
 						NewProject("Cal1110");
@@ -533,7 +536,6 @@ namespace Program.Tests
 			{
 				using (StandInHead head = StandInHead.Start("1120", "cp2110"))
 				{
-					FactorySet(head);
 					head.Send("standard 1");
 					Start(23);
 					string report = Path.Combine(mDir, "report.xls");
@@ -576,7 +578,6 @@ namespace Program.Tests
 				{
 					using (StandInHead head = StandInHead.Start("1110", "cp210x"))
 					{
-						FactorySet(head);
 						head.Send("standard 1");
 						Start(23);
 						Assert.Equal(4368, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
@@ -593,8 +594,8 @@ namespace Program.Tests
 						Check();
 
 						Assert.NotNull(summary);
-						// the gain that brings the reading onto the BAM value (93.2 GU read at gain 100)
-						Assert.Equal("100", ZEUtility.GlobalCommunication.GetFlash(140)[3]);
+						// the gain that brings the reading onto the BAM value (93.2 GU read at the factory gain 77)
+						Assert.Equal("77", ZEUtility.GlobalCommunication.GetFlash(140)[3]);
 					}
 				});
 			});

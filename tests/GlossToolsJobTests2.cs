@@ -125,8 +125,9 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 9: the 1110's device details open its Language Manager, which writes a language
-		// file of the PC (its firmware compatible) into a language block of the head over CP210x.
+		// Job 9: the 1110's device details open its Language Manager, which imports a language
+		// file into the language folder of a fresh install and writes it (its firmware compatible)
+		// into a language block of the head over CP210x.
 		[Fact]
 		public void LanguageManager1110_WritesALanguageIntoTheHead()
 		{
@@ -136,9 +137,8 @@ namespace Program.Tests
 				Run(() =>
 				{
 					Start(23);
-					string folder = Path.Combine(AppPath, "BELVALIX1110LanguageFiles");
-					Directory.CreateDirectory(folder);
-					File.WriteAllText(Path.Combine(folder, "Swedish.lng"),
+					string file = Path.Combine(mDir, "Swedish.lng");
+					File.WriteAllText(file,
 						"<Languages><Language_Info><Name>Svenska</Name><ID>SV</ID><Version>1.2</Version><Type>BELVALIX</Type><Model>1110</Model></Language_Info>" +
 						"<FWCompatibility><FW>2.05</FW></FWCompatibility>" +
 						"<Language_Data><Text>Svenska</Text></Language_Data><Language_Data><Text>SV</Text></Language_Data><Language_Data><Text>1.2</Text></Language_Data>" +
@@ -148,6 +148,13 @@ namespace Program.Tests
 					{
 						WhenShown<RaldaZa.lorsaTecLanguageManager>(manager =>
 						{
+							WhenShown<Form>(dialog =>
+							{
+								All(dialog).OfType<ComboBox>().First(c => c.Text == "").Text = file;
+								All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+							}, "DialogForm");
+							Click(manager, "btnImport");
+							Assert.True(File.Exists(Path.Combine(AppPath, "BELVALIX1110LanguageFiles", "Swedish.lng")));
 							ListView list = Field<ListView>(manager, "lstLanguages");
 							list.Items[0].Checked = true;
 							AcceptBox();
@@ -211,41 +218,40 @@ namespace Program.Tests
 		}
 
 		// Job 11: Administration > Factory Set IDs (role 23, no head attached) unpacks the
-		// customisation utility's archive beside the exe into the data folder and starts the
-		// utility from there. It is a Windows program: Mono cannot run it, the start fails there.
+		// customisation utility's archive shipped beside the exe into the data folder and starts
+		// the utility (its stand-in) from there.
 		[Fact]
 		public void FactorySetIds_UnpacksTheUtilityAndStartsIt()
 		{
-			string folder = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), "CP21xxCustomizationUtility");
-			bool existed = Directory.Exists(folder);
-			Directory.CreateDirectory(folder);
-			string zip = Path.Combine(folder, "CP21xxCustomizationUtility.zip");
+			Run(() =>
+			{
+				Start(23, false);
+				Menu("FactorySetIDs");
+
+				string program = Path.Combine(AppPath, "CP21xxCustomizationUtility", "CP21xxCustomizationUtility.exe");
+				Assert.True(File.Exists(program));
+				// the started utility: a mono process running the unpacked exe
+				Process utility = null;
+				for (int i = 0; i < 100 && utility == null; i++)
+				{
+					System.Threading.Thread.Sleep(50);
+					utility = Process.GetProcesses().FirstOrDefault(p => CommandLine(p).Contains("CP21xxCustomizationUtility.exe"));
+				}
+				Assert.NotNull(utility);
+				Assert.False(utility.HasExited);
+				utility.Kill();
+			});
+		}
+
+		private static string CommandLine(Process process)
+		{
 			try
 			{
-				using (var archive = new Ionic.Zip.ZipFile())
-				{
-					archive.AddEntry("CP21xxCustomizationUtility/CP21xxCustomizationUtility.exe", new byte[] { 0x4d, 0x5a });
-					archive.AddEntry("CP21xxCustomizationUtility/Readme.txt", "utility");
-					archive.Save(zip);
-				}
-				Run(() =>
-				{
-					Start(23, false);
-					Exception started = Assert.Throws<System.ComponentModel.Win32Exception>(() => Menu("FactorySetIDs"));
-					Assert.Contains("System.Diagnostics.Process.Start", started.StackTrace);
-
-					string program = Path.Combine(AppPath, "CP21xxCustomizationUtility", "CP21xxCustomizationUtility.exe");
-					Assert.Equal(new byte[] { 0x4d, 0x5a }, File.ReadAllBytes(program));
-					Assert.True(File.Exists(Path.Combine(AppPath, "CP21xxCustomizationUtility", "Readme.txt")));
-				});
+				return File.ReadAllText("/proc/" + process.Id + "/cmdline");
 			}
-			finally
+			catch (IOException)
 			{
-				File.Delete(zip);
-				if (!existed)
-				{
-					Directory.Delete(folder, true);
-				}
+				return "";
 			}
 		}
 
@@ -475,75 +481,60 @@ namespace Program.Tests
 		}
 
 		// Job 16: Help > About lists the program's parts; Help > Manuals starts the manual's PDF
-		// beside the exe (here the "PDF" is a script that notes how it was started, standing in
-		// for the viewer); the status list shows the active head's state; File > Quit closes,
-		// and the clean-up after it saves the settings and unlocks the head.
+		// shipped beside the exe; the status list shows the active head's state; File > Quit
+		// closes, and the clean-up after it saves the settings and unlocks the head.
 		[Fact]
 		public void AboutManualStatusAndQuit()
 		{
-			string docs = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), "AppDataDefaults", "Docs");
-			bool existed = Directory.Exists(docs);
-			Directory.CreateDirectory(docs);
-			string manual = Path.Combine(docs, "GlossTools_Manual_en-EN.pdf");
-			string opened = Path.Combine(mDir, "opened");
-			File.WriteAllText(manual, "#!/bin/sh\necho \"$0\" > '" + opened + "'\n");
-			Process.Start(new ProcessStartInfo("chmod", "+x \"" + manual + "\"") { UseShellExecute = false }).WaitForExit();
-			try
+			using (StandInHead head = StandInHead.Start("1120", "hid"))
 			{
-				using (StandInHead head = StandInHead.Start("1120", "hid"))
+				// A1 counted 4000 measurements since its last calibration (flash 121, 132)
+				head.Send("set 121 5000");
+				head.Send("set 132 1000");
+				Run(() =>
 				{
-					// A1 counted 4000 measurements since its last calibration (flash 121, 132)
-					head.Send("set 121 5000");
-					head.Send("set 132 1000");
-					Run(() =>
+					Start(99);
+					int parts = 0;
+					WhenShown<RaldaZa.lorsaTecAbout>(about => parts = Field<ListView>(about, "listView1").Items.Count);
+					Menu("Contact");
+					Check();
+					Assert.Equal(3, parts);
+
+					// the culture en-US has no manual of its own: the default one (en-EN) is started,
+					// a PDF shipped in the Docs folder beside the exe (Mono 6.8 hands no document to
+					// a viewer, so what reaches Process.Start is looked at where ManualLogic finds it)
+					Menu("HelpGlossToolsManual");
+					string docs = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "AppDataDefaults", "Docs");
+					foreach (ManualLogic.ManualType type in Enum.GetValues(typeof(ManualLogic.ManualType)))
 					{
-						Start(99);
-						int parts = 0;
-						WhenShown<RaldaZa.lorsaTecAbout>(about => parts = Field<ListView>(about, "listView1").Items.Count);
-						Menu("Contact");
-						Check();
-						Assert.Equal(3, parts);
+						string manual = ((string)Call(new ManualLogic(), "GetFile", type, "en-EN")).Replace('\\', '/');
+						Assert.Equal(Path.Combine(docs, type + "_Manual_en-EN.pdf"), manual);
+						Assert.StartsWith("%PDF-", File.ReadAllText(manual));
+					}
 
-						// the culture en-US has no manual of its own: the default one (en-EN) is started
-						Menu("HelpGlossToolsManual");
-						for (int i = 0; i < 100 && !File.Exists(opened); i++)
-						{
-							System.Threading.Thread.Sleep(50);
-						}
-						Assert.Equal(manual, File.ReadAllText(opened).Trim().Replace('\\', '/'));
-
-						// the status list is filled for the active head of the open project
-						NewProject("Status");
+					// the status list is filled for the active head of the open project
+					NewProject("Status");
+					Application.DoEvents();
+					var status = Field<DallaLio.lorsaTecStatusCol>(mMain, "ctlStatusViewer");
+					for (int i = 0; i < 100 && status.Controls.Count == 0; i++)
+					{
 						Application.DoEvents();
-						var status = Field<DallaLio.lorsaTecStatusCol>(mMain, "ctlStatusViewer");
-						for (int i = 0; i < 100 && status.Controls.Count == 0; i++)
-						{
-							Application.DoEvents();
-							System.Threading.Thread.Sleep(20);
-						}
-						Assert.Contains("Head1120", Field<Infragistics.Win.UltraWinStatusBar.UltraStatusBar>(mMain, "stbMainStatusBar").Panels["StatusMessage"].Text);
-						Assert.Single(status.Controls);
-						Assert.Contains("4000", status.Controls[0].Controls.Cast<Control>().Select(c => c.Text).Aggregate((a, b) => a + " " + b));
+						System.Threading.Thread.Sleep(20);
+					}
+					Assert.Contains("Head1120", Field<Infragistics.Win.UltraWinStatusBar.UltraStatusBar>(mMain, "stbMainStatusBar").Panels["StatusMessage"].Text);
+					// among the calibrations the factory dates make overdue, A1's count since its last calibration
+					Assert.Contains(status.Controls.Cast<Control>(), item => item.Controls.Cast<Control>().Any(c => c.Text.Contains("4000")));
 
-						Assert.Equal("1", ZEUtility.GlobalCommunication.GetFlash(601)[3]);
-						string settings = Path.Combine(AppPath, "AppSettings.xml");
-						File.Delete(settings);
-						Call(mMain, "ProjectClose");
-						Menu("Quit");
-						Assert.False(mMain.Visible);
-						mMain.CleanUp();
-						Assert.True(File.Exists(settings));
-						Assert.Equal("0", ZEUtility.GlobalCommunication.GetFlash(601)[3]);
-					});
-				}
-			}
-			finally
-			{
-				File.Delete(manual);
-				if (!existed)
-				{
-					Directory.Delete(docs, true);
-				}
+					Assert.Equal("1", ZEUtility.GlobalCommunication.GetFlash(601)[3]);
+					string settings = Path.Combine(AppPath, "AppSettings.xml");
+					File.Delete(settings);
+					Call(mMain, "ProjectClose");
+					Menu("Quit");
+					Assert.False(mMain.Visible);
+					mMain.CleanUp();
+					Assert.True(File.Exists(settings));
+					Assert.Equal("0", ZEUtility.GlobalCommunication.GetFlash(601)[3]);
+				});
 			}
 		}
 	}

@@ -43,15 +43,22 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void OpenAndClose_ReadTheCustomerName()
+        public void OpenAndClose_ReadTheCustomerAndFriendlyName()
         {
-            using (StandInHead.Start("1120", "cp2110"))
+            using (StandInHead head = StandInHead.Start("1120", "cp2110"))
             {
                 PridaVanDevice device = OpenOne();
                 Assert.True(device.IsOpen);
                 Assert.Equal("Customer", device.CustomerName);
+                Assert.Equal("Head1120", device.FriendlyName);
                 Assert.True(device.Close());
                 Assert.False(device.IsOpen);
+
+                // a name changed on the head is read at the next Open
+                head.Send("set 405 Bench7");
+                Assert.True(device.Open());
+                Assert.Equal("Bench7", device.FriendlyName);
+                Assert.True(device.Close());
             }
         }
 
@@ -239,13 +246,15 @@ namespace Program.Tests
                 PridaVanDevice device = OpenOne();
                 try
                 {
-                    device.ActiveAngles = 1;
+                    // Angle 1 off: the head sends A2 and A3 only
+                    device.ActiveAngles = 6;
                     var measured = new ManualResetEvent(false);
                     PridaVanMeasure received = new PridaVanMeasure();
                     device.MeasurementReceived += (s, e) => { received = e.Data; measured.Set(); };
                     head.Send("press");
                     Assert.True(measured.WaitOne(5000));
-                    Assert.Equal(93.2, received.Data[0]);
+                    Assert.Equal(new[] { 88.5, 71.4 }, received.Data.Skip(1).Take(2));
+                    Assert.True(received.Data[0] < 0 && received.Data[0] > -2, "A1 measured although it is off: " + received.Data[0]);
                 }
                 finally
                 {

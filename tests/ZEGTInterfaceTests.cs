@@ -116,6 +116,8 @@ namespace Program.Tests
 					string[] result = gt.Device.Calibrate(1, 0, 0);
 					Assert.Equal("0", result[0]);
 					Assert.Equal("0", result[1]);
+					// the target is the head's working standard as it left the factory (95.8 GU), the head reads 93.2
+					Assert.Equal("2.8", result[3]);
 				}
 				finally
 				{

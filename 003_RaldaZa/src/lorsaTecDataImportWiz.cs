@@ -317,7 +317,8 @@ namespace RaldaZa
 							row[strAx + "LowerRange"] = angles[i].LowerRange.ToString();
 						}
 					}
-					row["Unit"] = UnitHelper.Instance.ActiveUnit;
+					// the 1130 keeps its unit itself (SuppressHelper), the other heads convert (UnitHelper)
+					row["Unit"] = head.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1130 ? SuppressHelper.Instance.ActiveUnit : UnitHelper.Instance.ActiveUnit;
 					row["Save"] = true;
 					table.Rows.Add(row);
 					count++;

@@ -3,7 +3,9 @@
 // sends (012 lorsaTecCommunication, 009 BelvalixComTransceiver*). No real head can be attached here.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 
@@ -36,6 +38,8 @@ namespace HeadStandIn
 		private readonly byte[] mFram = new byte[LanguageStart + 7 * LanguageBlockSize];
 		private int mIncomingStart;
 		private int mIncomingLength;
+		// the LED setting / gain of each angle as the head left the factory
+		private readonly int[] mFactoryTuning = new int[3];
 
 		public Head(string model, string serial)
 		{
@@ -53,6 +57,23 @@ namespace HeadStandIn
 			Set(503, "7");
 			Set(504, "0");
 			Set(602, "0");
+			// each angle as it leaves the factory (range factor, tolerance, working standard, LED
+			// setting / gain, ...): the flash defaults beside the exe, at base + DordaVik's angle codes
+			var defaults = new DataSet();
+			defaults.ReadXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AppDataDefaults", "Tables",
+				model == "1110" ? "HeadFlashDefaults_1110.xml" : "HeadFlashDefaults.xml"));
+			for (int n = 1; n <= 3; n++)
+			{
+				foreach (DataRow row in defaults.Tables["A" + n].Rows)
+				{
+					object code = typeof(DordaVik.Codes.AngleVarCode).GetField("Ax" + row["Name"].ToString().Substring(2)).GetValue(null);
+					Set(n * 100 + (int)code, row["Value"].ToString());
+				}
+			}
+			for (int i = 0; i < 3; i++)
+			{
+				int.TryParse(Get(TuningVar(i)), NumberStyles.Integer, Inv, out mFactoryTuning[i]);
+			}
 			if (model == "1130")
 			{
 				// auto-send cluster: enable, angles, temperature ("071": off, A1-A3, with temperature)
@@ -111,6 +132,17 @@ namespace HeadStandIn
 			}
 		}
 
+		/// <summary>The angles the 1130 sends by itself: the auto-send cluster (507, op 6), e.g. "061" = off, A2 and A3, with temperature.</summary>
+		private int AutoSendAngles
+		{
+			get
+			{
+				string cluster = Get(507);
+				int bits;
+				return cluster.Length >= 3 && int.TryParse(cluster.Substring(1, cluster.Length - 2), NumberStyles.Integer, Inv, out bits) ? bits : AngleBits;
+			}
+		}
+
 		// ---------------------------------------------------------------------------------------
 		// Control lines (command line state file, stdin)
 		// ---------------------------------------------------------------------------------------
@@ -150,7 +182,7 @@ namespace HeadStandIn
 				case "press":
 					if (Is1130)
 					{
-						RaisePush(MeasureFrame(2, Serial, PushTid(), AngleBits));
+						RaisePush(MeasureFrame(2, Serial, PushTid(), AutoSendAngles));
 					}
 					else
 					{
@@ -535,13 +567,19 @@ namespace HeadStandIn
 
 		/// <summary>
 		/// Factory calibration tunes the 1120's reading by its LED setting (base + 33) and the
-		/// 1110's by its amplifier gain (base + 40): the reading scales with it, 100 or unset = as is.
+		/// 1110's by its amplifier gain (base + 40): the reading scales with it against the setting
+		/// the head left the factory with (at that setting, or unset, as is).
 		/// </summary>
 		private double Tuning(int i)
 		{
 			int s;
-			int.TryParse(Get((i + 1) * 100 + (Model == "1110" ? 40 : 33)), NumberStyles.Integer, Inv, out s);
-			return s > 0 ? s / 100.0 : 1;
+			int.TryParse(Get(TuningVar(i)), NumberStyles.Integer, Inv, out s);
+			return s > 0 && mFactoryTuning[i] > 0 ? (double)s / mFactoryTuning[i] : 1;
+		}
+
+		private int TuningVar(int i)
+		{
+			return (i + 1) * 100 + (Model == "1110" ? 40 : 33);
 		}
 
 		private string Adc(string head, int mask)

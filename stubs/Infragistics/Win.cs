@@ -142,6 +142,20 @@ namespace Infragistics.Win.Misc
 		public AlphaBlendMode AlphaBlendMode { get; set; }
 		public bool ShowFocusRect { get; set; }
 		public bool WrapText { get; set; }
+
+		/// <summary>As on Windows, the Click handlers run before the form takes the button's DialogResult (Mono's Button closes the form first).</summary>
+		protected override void OnClick(EventArgs e)
+		{
+			DialogResult result = DialogResult;
+			DialogResult = DialogResult.None;
+			base.OnClick(e);
+			DialogResult = result;
+			Form form = FindForm();
+			if (form != null && result != DialogResult.None)
+			{
+				form.DialogResult = result;
+			}
+		}
 	}
 
 	/// <summary>Aligns its text as its appearance says.</summary>

@@ -381,6 +381,8 @@ namespace Telsadex.PridaVan
                 var geo = mBelvalixComDevice.GetFlash(mCustomerName);
                 if (geo.IsValid){
                     mCustomerName.Value = geo.Data[3];
+                    var name = mBelvalixComDevice.GetFlash(mFriendlyName);
+                    if (name.IsValid) { mFriendlyName.Value = name.Data[3]; }
                     PridaVanUserRole userRoleDev = PridaVanDevices.UserRole;
                     // The plain User role needs no login on the device; higher roles must be
                     // confirmed by the device.

@@ -216,6 +216,8 @@ namespace ZenviNex
 					string strSourceFolder = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + @"\AppDataDefaults";
 					Directory.CreateDirectory(Path.AppPath);
 					RecursiveCopyFiles(strSourceFolder, Path.AppPath, true, true);
+					// the 1110 language files' folder (BELVALIX1110LanguageFilePath) ships empty
+					Directory.CreateDirectory(Path.AppPath + @"BELVALIX1110LanguageFiles");
 				}
 				else
 				{
