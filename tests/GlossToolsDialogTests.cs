@@ -35,6 +35,11 @@ namespace Program.Tests
 			{
 				ZEUtility.GlobalCommunication.AllowPolling = false;
 				ZEUtility.GlobalCommunication.USBPollingStop();
+				// as GlossTools' CleanUp: the listening HID transport (1130) ends its reader
+				if (ZEUtility.GlobalCommunication.GenericIO.UsbHidIoV2 != null)
+				{
+					ZEUtility.GlobalCommunication.GenericIO.UsbHidIoV2.Release();
+				}
 			}
 			if (ZEUtility.GlobalDataBase != null)
 			{
