@@ -565,7 +565,7 @@ namespace GTInterface_Example
         {
             if (mstrFoundDevices != null)
             {
-	            if (mstrFoundDevices.Length > 0)
+	            if (mstrFoundDevices.Length > 0 && mintSelectedDeviceIndex >= 0)
 	            {
 		            // The list is filled in the same order as mstrFoundDevices, so the list's
 		            // selected index picks the matching serial number.
@@ -925,11 +925,11 @@ namespace GTInterface_Example
         {
             if (chkAngle1.Checked && (mobjGTInterface.Device.SupportedAngles & 1) == 1)
             {
-                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles + 1;
+                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles | 1;
             }
             else
             {
-                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles - 1;
+                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles & ~1;
             }
             // If this change leaves no active angle, the box is checked again. That re-enters this
             // handler, which adds the bit back, so at least one angle stays active.
@@ -943,11 +943,11 @@ namespace GTInterface_Example
         {
             if (chkAngle2.Checked && (mobjGTInterface.Device.SupportedAngles & 2) == 2)
             {
-                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles + 2;
+                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles | 2;
             }
             else
             {
-                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles - 2;
+                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles & ~2;
             }		
             // Same rule as angle 1: at least one angle stays active.
             if (mobjGTInterface.Device.ActiveAngles == 0)
@@ -960,11 +960,11 @@ namespace GTInterface_Example
         {
             if (chkAngle3.Checked && (mobjGTInterface.Device.SupportedAngles & 4) == 4)
             {
-                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles + 4;
+                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles | 4;
             }
             else
             {
-                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles - 4;
+                mobjGTInterface.Device.ActiveAngles = mobjGTInterface.Device.ActiveAngles & ~4;
             }			
             // Same rule as angle 1: at least one angle stays active.
             if (mobjGTInterface.Device.ActiveAngles == 0)
@@ -1065,6 +1065,12 @@ namespace GTInterface_Example
 
         private void mobjGTInterface_DeviceChangedEvent(bool CurrentDeviceHasChanged, bool HeadAttached)
         {	
+            if (this.InvokeRequired)
+            {
+                object[] objParam = { CurrentDeviceHasChanged, HeadAttached };
+                this.Invoke(new ZEGTInterface.cZEGTInterface.DeviceChangedEventHandler(mobjGTInterface_DeviceChangedEvent), objParam);
+                return;
+            }
             if (CurrentDeviceHasChanged)
             {
                 if (!HeadAttached)
