@@ -61,7 +61,7 @@ namespace RaldaZa
         private void SetDBFilter(string sn)
         {
             // A null sn is taken as an empty string in the filter, so SerialID = '' is matched.
-            if (mobjActiveProject == null && !String.IsNullOrEmpty(sn))
+            if (mobjActiveProject == null)
             {
                 return;
             }
