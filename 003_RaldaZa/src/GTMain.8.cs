@@ -90,7 +90,7 @@ namespace RaldaZa
         {
             // A negative index means nothing is selected, and the project reference is then
             // cleared to an empty string.
-            if (cmbReferenceSelect.SelectedIndex >= 0)
+            if (mobjActiveProject != null && cmbReferenceSelect.SelectedIndex >= 0)
             {
                 mobjActiveProject.General.Reference = cmbReferenceSelect.Text;
                 // IsProjectReference follows the reference type of the global list as a whole, not
@@ -104,7 +104,7 @@ namespace RaldaZa
                     mobjActiveProject.General.IsProjectReference = false;
                 }
             }
-            else
+            else if (mobjActiveProject != null)
             {
                 mobjActiveProject.General.Reference = "";
             }
