@@ -23,8 +23,8 @@ namespace RaldaZa
 
 		/// <summary>
 		/// Dispatches every toolbar command by tool key. Device polling is switched off for the
-		/// whole dispatch and turned back on at the end only if it was on before. Early returns
-		/// inside the switch skip that restore, so polling stays off after them.
+		/// whole dispatch and turned back on at the end only if it was on before. The early returns
+		/// of GridStoreMeasurementInDB skip that restore, so polling stays off after them.
 		/// </summary>
 		private void ultraToolbarsManager1_ToolClick(object sender, Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)
 		{
@@ -41,11 +41,11 @@ namespace RaldaZa
 				case "Calibrate" :
 					if (mobjActiveHead == null)
 					{
-						return;
+						break;
 					}
 					if (!mblnProjectIsLoaded || !mobjActiveHead.Attached)
 					{
-						return;
+						break;
 					}
 
 					// Called before the null check on mobjUSBComm a few lines below, so a null
@@ -80,17 +80,17 @@ namespace RaldaZa
 				case "FactoryCalibration" :
 					if (mobjActiveHead == null)
 					{
-						return;
+						break;
 					}
 					if (!mobjActiveHead.Attached)
 					{
-						return;
+						break;
 					}
 					// Factory calibration is allowed only for roles up to 44. A lower number
 					// permits more, since factory initialisation and direct link need 34 or lower.
 					if (mobjAppSettings.User.Role > 44)
 					{
-						return;
+						break;
 					}
 					// Only versions 4384 and 4368 have a factory calibration wizard; for any other
 					// version this command does nothing.
@@ -128,15 +128,15 @@ namespace RaldaZa
 				case "FactoryInitialisation" :
 					if (mobjActiveHead == null)
 					{
-						return;
+						break;
 					}
 					if (!mobjActiveHead.Attached)
 					{
-						return;
+						break;
 					}
 					if (mobjAppSettings.User.Role > 34)
 					{
-						return;
+						break;
 					}
 					
 					if(mobjActiveHead.USBDevice.VersionID == 4384)
@@ -171,15 +171,15 @@ namespace RaldaZa
 				case "FactoryDirectLink" :
 					if (mobjActiveHead == null)
 					{
-						return;
+						break;
 					}
 					if (!mobjActiveHead.Attached)
 					{
-						return;
+						break;
 					}
 					if (mobjAppSettings.User.Role > 34)
 					{
-						return;
+						break;
 					}
 					ZEUtility.GlobalCommunication.AllowPolling = false;
 					lorsaTecFactDirectLink frmFactDirectLink = new lorsaTecFactDirectLink();
@@ -192,7 +192,7 @@ namespace RaldaZa
 				case "FactorySetIDs":			
 					// Only role 23 exactly may run the ID customization utility.
 					if(mobjAppSettings.User.Role != 23)
-						return;
+						break;
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 					string program = System.IO.Path.Combine(this.mobjAppSettings.Path.AppPath, @"CP21xxCustomizationUtility\CP21xxCustomizationUtility.exe");
 					bool fileexists = System.IO.File.Exists(program);
@@ -222,14 +222,13 @@ namespace RaldaZa
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 					break;
 				case "DataImportWizard" :
-					// mobjActiveHead is dereferenced without a null check, unlike in the
-					// calibration cases.
-					if (mobjActiveHead.Attached)
+					// mobjActiveHead is checked for null, as in the calibration cases.
+					if (mobjActiveHead != null && mobjActiveHead.Attached)
 					{
 						ZEUtility.GlobalCommunication.AllowPolling = false;
 					}
 					ImportData();
-					if (mobjActiveHead.Attached)
+					if (mobjActiveHead != null && mobjActiveHead.Attached)
 					{
 						ZEUtility.GlobalCommunication.AllowPolling = true;
 						ZEUtility.GlobalCommunication.USBPollingStart();
@@ -890,9 +889,9 @@ namespace RaldaZa
 			if (blImport)
 			{
                 ImportWizData importData;
-                // Throws when no device is current. Version 4400 uses the BELVALIX1130 import wizard
+                // With no current device the generic wizard is used. Version 4400 uses the BELVALIX1130 import wizard
                 // and filters by the imported head's serial ID.
-                if (mobjUSBComm.CurrentDevice.VersionID == 4400)
+                if (mobjUSBComm.CurrentDevice != null && mobjUSBComm.CurrentDevice.VersionID == 4400)
                 {
                     lorsaTecDataImportWizBelvalix1130 frmDataImportWiz = new lorsaTecDataImportWizBelvalix1130();
                     frmDataImportWiz.ShowDialog();
