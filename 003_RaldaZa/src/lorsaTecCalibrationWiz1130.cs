@@ -333,6 +333,10 @@ namespace RaldaZa
                     // -1.2345, shown as -1.2%. On empty or unparsable data the result stays NaN.
                     dev = System.Math.Round(dev / 10000, 1);
                 }
+                else
+                {
+                    dev = Double.NaN;
+                }
             }
 
             return dev;
