@@ -2044,11 +2044,13 @@ namespace RaldaZa
 			{
 				filename = this.openFileDialog1.FileName;
 				// ReadXml adds to the rows already present, so the four parameter tables are
-				// emptied first to avoid duplicates. MeasuringHead and SW are not cleared.
+				// emptied first to avoid duplicates. SW and MeasuringHead are cleared after them.
 				this.mdsHead.Device.Clear();
 				this.mdsHead.A1.Clear();
 				this.mdsHead.A2.Clear();
 				this.mdsHead.A3.Clear();
+				this.mdsHead.SW.Clear();
+				this.mdsHead.MeasuringHead.Clear();
 				// The grid stays bound to whichever table it showed before, so it shows the loaded
 				// values for that table without being rebound.
 				mdsHead.ReadXml( filename );
