@@ -2327,9 +2327,17 @@ namespace RaldaZa
 			this.blnA3 = false;
 			// Marks the live tables as the source for the next flash write.
 			this.blnDefaultActive = false;
-			// If the head reply does not carry status "1", the table is left as it was, and the
-			// grid shows the values from the previous read or file.
+			// If the head reply does not carry status "1", the table stays empty and writing is
+			// disabled until a read succeeds.
+			this.mdsHead.Device.Clear();
 			this.InitHotDeviceDetails();
+			if(this.mdsHead.Device.Rows.Count == 0)
+			{
+				this.cmdWrite.Enabled = false;
+				this.btnReport.Enabled = false;
+				this.btnWriteDeviceXML.Enabled = false;
+				MessageBox.Show("Device details could not be read from the head.");
+			}
 			this.dataGrid1.DataSource = this.mdsHead.Device; 
 			this.groupBox2.Enabled = true;
 		}
