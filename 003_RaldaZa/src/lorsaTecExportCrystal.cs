@@ -843,7 +843,7 @@ namespace RaldaZa
                 int newtextObjectWidth = objectText.Length;
 
                 // Search longer text
-                if (textObjectWidth < newtextObjectWidth)
+                if (textObjectWidth > 0 && textObjectWidth < newtextObjectWidth)
                 {
                     // Example: a 4-character text at width 1000 receiving a 10-character text
                     // becomes 1000 * 10 / 4 = 2500. The width divides by the old length, so this
@@ -1529,11 +1529,11 @@ namespace RaldaZa
                 cols["A1StdDeviation"].Hidden = false;
 
                 fieldPrefix = mobjActiveHead.A1.AngleName + " ";
-                cols["A1MeasurementsCount"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A1Average"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A1Min"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A1Max"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A1StdDeviation"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
+                cols["A1MeasurementsCount"].Header.Caption = fieldPrefix + mobjCulture.GetText("Count", "");
+                cols["A1Average"].Header.Caption = fieldPrefix + mobjCulture.GetText("Average", "");
+                cols["A1Min"].Header.Caption = fieldPrefix + mobjCulture.GetText("Min", "");
+                cols["A1Max"].Header.Caption = fieldPrefix + mobjCulture.GetText("Max", "");
+                cols["A1StdDeviation"].Header.Caption = fieldPrefix + mobjCulture.GetText("StdDeviation", "");
             }
             else
             {
@@ -1552,11 +1552,11 @@ namespace RaldaZa
                 cols["A2StdDeviation"].Hidden = false;
 
                 fieldPrefix = mobjActiveHead.A2.AngleName + " ";
-                cols["A2MeasurementsCount"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A2Average"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A2Min"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A2Max"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A2StdDeviation"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
+                cols["A2MeasurementsCount"].Header.Caption = fieldPrefix + mobjCulture.GetText("Count", "");
+                cols["A2Average"].Header.Caption = fieldPrefix + mobjCulture.GetText("Average", "");
+                cols["A2Min"].Header.Caption = fieldPrefix + mobjCulture.GetText("Min", "");
+                cols["A2Max"].Header.Caption = fieldPrefix + mobjCulture.GetText("Max", "");
+                cols["A2StdDeviation"].Header.Caption = fieldPrefix + mobjCulture.GetText("StdDeviation", "");
             }
             else
             {
@@ -1575,11 +1575,11 @@ namespace RaldaZa
                 cols["A3StdDeviation"].Hidden = false;
 
                 fieldPrefix = mobjActiveHead.A3.AngleName + " ";
-                cols["A3MeasurementsCount"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A3Average"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A3Min"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A3Max"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
-                cols["A3StdDeviation"].Header.Caption = fieldPrefix + mobjCulture.GetText("Manufacturer", "");
+                cols["A3MeasurementsCount"].Header.Caption = fieldPrefix + mobjCulture.GetText("Count", "");
+                cols["A3Average"].Header.Caption = fieldPrefix + mobjCulture.GetText("Average", "");
+                cols["A3Min"].Header.Caption = fieldPrefix + mobjCulture.GetText("Min", "");
+                cols["A3Max"].Header.Caption = fieldPrefix + mobjCulture.GetText("Max", "");
+                cols["A3StdDeviation"].Header.Caption = fieldPrefix + mobjCulture.GetText("StdDeviation", "");
             }
             else
             {
@@ -1726,6 +1726,7 @@ namespace RaldaZa
         private void cmbGroupSelection_SelectionChanged(object sender, System.EventArgs e)
         {
             if (this.mintSelectedGroupIndex == cmbGroupSelection.SelectedIndex) return;
+            if (cmbGroupSelection.SelectedItem == null) return;
 
             btnRefresh.Appearance.ForeColor = Color.Red;
             this.mstrGroupName = cmbGroupSelection.SelectedItem.ToString();
