@@ -523,6 +523,8 @@ namespace RaldaZa
 				else
 				{
 					// Export report	
+					try
+					{
 					objDeviceReport.ExportToExcel(strReportName);
 
 					//Create the xml file containing all device information which can be used to generically display 
@@ -531,6 +533,22 @@ namespace RaldaZa
 					String fileName = Path.ChangeExtension(strReportName, ".xml");
 
 					objDeviceDetails.Head.WriteXml(fileName);
+					}
+					catch (Exception objExportException)
+					{
+						this.Cursor = Cursors.Default;
+						if (!(ZEUtility.GlobalExceptionHandler.IsCriticalException(objExportException)))
+						{
+							ZEUtility.GlobalExceptionHandler.ReportTheException(objExportException, ClassCode, 
+								"100050", "100050", "000000", "000000", lorsaTecExceptionHandler.ReportMode.ShowMessage, false);
+						}
+						else
+						{
+							ZEUtility.GlobalExceptionHandler.ReportTheException(objExportException, ClassCode,
+								"101010", "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.ShowMessage, true);
+						}
+						return;
+					}
 
 					if (chkOpenExcel.Checked == true)
 					{
@@ -973,7 +991,7 @@ namespace RaldaZa
             {
                 intEndPoint = intRecCommand + 25;
                 arCal[0] = intEndPoint.ToString();
-                return arCal;
+                return AbortCalibration(angle, arCal);
             }
             
             //API
@@ -1004,7 +1022,7 @@ namespace RaldaZa
 					{
 						intEndPoint = 1;
 						arCal[0] = intEndPoint.ToString();
-						return arCal;
+						return AbortCalibration(angle, arCal);
 					}
 					
 					System.Threading.Thread.Sleep(100);
@@ -1020,7 +1038,7 @@ namespace RaldaZa
 				{
 					intEndPoint = intRecCommand + 25;
 					arCal[0] = intEndPoint.ToString();
-					return arCal;
+					return AbortCalibration(angle, arCal);
 				}
 			    //API
                 arRes = m_cUSBComm.SetFlash(intRecCommand + 26, intValueChecker.ToString());
@@ -1031,7 +1049,7 @@ namespace RaldaZa
 					// failed.
 					intEndPoint = intRecCommand + 25;
 					arCal[0] = intEndPoint.ToString();
-					return arCal;
+					return AbortCalibration(angle, arCal);
 				}
 
 				// Slots 4 to 6 of the control data belong to angles 1 to 3. The measured
@@ -1048,41 +1066,41 @@ namespace RaldaZa
 				if(Convert.ToDouble(arCal[0]) != 0 || Convert.ToDouble(arCal[1]) != 0)
 				{
 					arCal = m_cCalMng.MakeCalibration(angle, m_arCalControl, 0, false, true);
-					if(Convert.ToDouble(arCal[0]) != 0 || Convert.ToDouble(arCal[1]) != 0)
+				}
+				if(Convert.ToDouble(arCal[0]) != 0 || Convert.ToDouble(arCal[1]) != 0)
+				{
+					if (angle == 1)
 					{
-						if (angle == 1)
-						{
-							m_cHead.A1.CopyValues(m_cBackupHead.A1);
-							strRangeFactor = m_cHead.A1.RangeFactor.ToString();
-                            strAngle = m_cHead.A1.AngleName; ;
-						}
-						else if (angle == 2)
-						{
-							m_cHead.A2.CopyValues(m_cBackupHead.A2);
-							strRangeFactor = m_cHead.A2.RangeFactor.ToString();
-                            strAngle = m_cHead.A2.AngleName; ;
-						}
-						else if (angle == 3)
-						{
-							m_cHead.A3.CopyValues(m_cBackupHead.A3);
-							strRangeFactor = m_cHead.A3.RangeFactor.ToString();
-                            strAngle = m_cHead.A3.AngleName; ;
-						}
-
-						//internal 
-						if (m_cCalMng.RestoreFlashData(angle, m_cBackupHead)[0] != "0")
-						{
-							lorsaTecException objException = new lorsaTecException(100030, 100030, 0, 100210);
-							throw objException;
-						}
-						m_cCalMng.RestoreCalFactData(angle, m_cBackupHead);
-				
-						string msg2 = m_cCulture.GetText("lbl_220007", "Factory Calibration on angle {0} failed!");
-                        msg2 = String.Format(msg2, strAngle);
-						string strMsg3 = m_cCulture.GetText("lbl_501004", " Attention!");
-						//Messagebox anzeigen
-						MessageBox.Show(msg2, strMsg3, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						m_cHead.A1.CopyValues(m_cBackupHead.A1);
+						strRangeFactor = m_cHead.A1.RangeFactor.ToString();
+                        strAngle = m_cHead.A1.AngleName; ;
 					}
+					else if (angle == 2)
+					{
+						m_cHead.A2.CopyValues(m_cBackupHead.A2);
+						strRangeFactor = m_cHead.A2.RangeFactor.ToString();
+                        strAngle = m_cHead.A2.AngleName; ;
+					}
+					else if (angle == 3)
+					{
+						m_cHead.A3.CopyValues(m_cBackupHead.A3);
+						strRangeFactor = m_cHead.A3.RangeFactor.ToString();
+                        strAngle = m_cHead.A3.AngleName; ;
+					}
+
+					//internal 
+					if (m_cCalMng.RestoreFlashData(angle, m_cBackupHead)[0] != "0")
+					{
+						lorsaTecException objException = new lorsaTecException(100030, 100030, 0, 100210);
+						throw objException;
+					}
+					m_cCalMng.RestoreCalFactData(angle, m_cBackupHead);
+			
+					string msg2 = m_cCulture.GetText("lbl_220007", "Factory Calibration on angle {0} failed!");
+                    msg2 = String.Format(msg2, strAngle);
+					string strMsg3 = m_cCulture.GetText("lbl_501004", " Attention!");
+					//Messagebox anzeigen
+					MessageBox.Show(msg2, strMsg3, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
                 else
                 {
@@ -1105,6 +1123,16 @@ namespace RaldaZa
 					ShowCalFactSummary(angle, m_cal_resAx, arCal, strRangeFactor);
 				}
 			}
+			return arCal;
+		}
+
+		private string[] AbortCalibration(byte angle, string[] arCal)
+		{
+			m_cCalMng.RestoreFlashData(angle, m_cBackupHead);
+			m_cCalMng.RestoreCalFactData(angle, m_cBackupHead);
+			string strAngle = angle == 1 ? m_cHead.A1.AngleName : (angle == 2 ? m_cHead.A2.AngleName : m_cHead.A3.AngleName);
+			string strMsg = String.Format(m_cCulture.GetText("lbl_220007", "Factory calibration failed for angle {0}!"), strAngle);
+			MessageBox.Show(strMsg, m_cCulture.GetText("lbl_501004", " Attention!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return arCal;
 		}
 
