@@ -1003,7 +1003,7 @@ namespace RaldaZa
 			bool fwError = false;
 
 			result = mobjComm.SetFlash(504, "1"); //aktiviert Kalibrierung
-			result = mobjComm.SetFlash(105, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
+			result = mobjComm.SetFlash(205, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
 			result = mobjComm.GetFlash(225);
 			if(result[2] == "0")
 			{
@@ -1092,7 +1092,7 @@ namespace RaldaZa
 			bool fwError = false;
 
 			result = mobjComm.SetFlash(504, "1"); //aktiviert Kalibrierung
-			result = mobjComm.SetFlash(105, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
+			result = mobjComm.SetFlash(305, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
 			result = mobjComm.GetFlash(325);
 			if(result[2] == "0")
 			{
@@ -1343,7 +1343,7 @@ namespace RaldaZa
 			bool fwError = false;
 
 			result = mobjComm.SetFlash(504, "1"); //aktiviert Kalibrierung
-			result = mobjComm.SetFlash(105, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
+			result = mobjComm.SetFlash(205, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
 			result = mobjComm.GetFlash(225);
 			if(result[2] == "0")
 			{
@@ -1454,7 +1454,7 @@ namespace RaldaZa
 			bool fwError = false;
 
 			result = mobjComm.SetFlash(504, "1"); //aktiviert Kalibrierung
-			result = mobjComm.SetFlash(105, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
+			result = mobjComm.SetFlash(305, "00.00.00"); //setzt Benutzer kalibrierdatum zurück
 			result = mobjComm.GetFlash(325);
 			if(result[2] == "0")
 			{
