@@ -136,7 +136,7 @@ namespace RaldaZa
         bool GetIsButtonDisabledAll(LineFitData lfd)
         {
             // This is true when no angle is enabled, including when there are no angles.
-            return lfd.LineFitGeos.Where(x => x.IsEnabled).Count() <= 0;
+            return lfd == null || lfd.LineFitGeos.Where(x => x.IsEnabled).Count() <= 0;
         }
 
         string GetTextButtonEnable(LineFitData lfd)
