@@ -272,10 +272,12 @@ namespace RaldaZa
       string strProjectName = txtProjectName.Text;
       // Separators are rejected as well because the name becomes a single folder level under the
       // chosen location, not a sub-path.
-      char[] charArray = new char[4] { Path.AltDirectorySeparatorChar, 
+      char[] charArray = new char[6] { Path.AltDirectorySeparatorChar, 
                                        Path.DirectorySeparatorChar, 
                                        Path.PathSeparator, 
-                                       Path.VolumeSeparatorChar };   
+                                       Path.VolumeSeparatorChar,
+                                       '*',
+                                       '?' };   
 
       // project name must not be empty and must not contain invalid characters
       if (strProjectName.Trim().ToString() == "" ||
@@ -290,7 +292,7 @@ namespace RaldaZa
       else
       {
           btnBrowse.Enabled = true;
-          btnOK.Enabled = true;
+          btnOK.Enabled = txtProjectPath.Text.Trim().ToString() != "";
       }
 
       // The label previews the project file as <location>\<name>\<name>.gtp, the same layout
@@ -304,12 +306,12 @@ namespace RaldaZa
       // project path must not be empty
       if (txtProjectPath.Text.Trim().ToString() == "")
       {
-          // This only checks the path; it can re-enable OK even when the name is invalid, because
-          // the name rules are applied only in txtProjectName_ValueChanged.
+          // This checks the path; the name rules are applied in txtProjectName_ValueChanged,
+          // which keeps Browse enabled only while the name is valid.
           btnOK.Enabled = false;
       }
       else
-          btnOK.Enabled = true;
+          btnOK.Enabled = btnBrowse.Enabled;
 
       string strProjectPath = txtProjectPath.Text + "\\" + txtProjectName.Text;
       lblLocation.Text = strProjectPath + "\\" + txtProjectName.Text + ".gtp";
