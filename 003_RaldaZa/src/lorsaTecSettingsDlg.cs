@@ -1310,6 +1310,8 @@ namespace RaldaZa
 		/// </summary>
 		private void cmbLanguage_ValueChanged(object sender, System.EventArgs e)
 		{
+			if (this.cmbLanguage.SelectedIndex < 0)
+				return;
 			string[] language = (string[])this.mobjCulture.Languages[this.cmbLanguage.SelectedIndex.ToString()];
 			this.mobjCulture.SetCulture(language[1].ToString());
 			this.mobjAppSettings.User.Language = this.mobjCulture.Culture;
@@ -1696,6 +1698,7 @@ namespace RaldaZa
 		{
 			this.UpdCurrHeadTab(true);
 			this.UpdGeneralTab(true);
+			this.txtGraphShowMax_ValueChanged(this, EventArgs.Empty);
 			this.UpdAdvancedTab(true); 
 			if (this.mobjProject != null)
 			{
