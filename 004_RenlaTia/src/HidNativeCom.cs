@@ -168,6 +168,7 @@ namespace RenlaTia
                     mQueueReceive = new QueueHold<byte[]>();
                     mEnteredQueueThread = false;
                     mThread = new Thread((ThreadStart)(ReportListenRead));
+                    mThread.IsBackground = true;
                     mThread.Start();
                 }
             }
@@ -267,7 +268,16 @@ namespace RenlaTia
                     if (mIsAsync)
                     {
                         mHidDevice = device;
-                        Listen();
+                        try
+                        {
+                            Listen();
+                        }
+                        catch
+                        {
+                            mListenEnabled = false;
+                            mHidDevice = null;
+                            throw;
+                        }
                         // Gives the listening read a moment to start before first use.
                         Thread.Sleep(250);
                     }
