@@ -15,6 +15,7 @@ namespace RenlaTia
         private readonly T cDefaultValue;
         private Queue<T> mQueue;
         private ManualResetEvent mManualResetEvent;
+        private bool mReleased;
 
         public QueueHold()
         {
@@ -47,11 +48,14 @@ namespace RenlaTia
             // Reset before counting so an Add after the count still wakes the wait below.
             mManualResetEvent.Reset();
             int queueCount;
+            bool released;
             lock (mLock)
             {
                 queueCount = mQueue.Count;
+                released = mReleased;
+                mReleased = false;
             }
-            if (queueCount <= 0)
+            if (queueCount <= 0 && !released)
             {
                 mManualResetEvent.WaitOne();
             }
@@ -62,6 +66,10 @@ namespace RenlaTia
                     // After Release with an empty queue, default(T) is returned.
                     retVal = mQueue.Dequeue();
                 }
+                else
+                {
+                    mReleased = false;
+                }
             }
             return retVal;
         }
@@ -71,6 +79,10 @@ namespace RenlaTia
         /// </summary>
         public void Release()
         {
+            lock (mLock)
+            {
+                mReleased = true;
+            }
             mManualResetEvent.Set();
         }
     }
