@@ -33,7 +33,7 @@ namespace RenlaTia
 
         QueueWait<string> mQueueFromPc;
         /// <summary>
-        /// Plain Queue filled on the dispatch thread and read by callers without a lock.
+        /// Plain Queue filled on the dispatch thread and read by callers; access is locked on the queue.
         /// </summary>
         Queue<string> mQueueFormDev;
 
@@ -127,11 +127,14 @@ namespace RenlaTia
 
         public string ReadStringDev()
         {
-            if (mQueueFormDev.Count <= 0)
+            lock (mQueueFormDev)
             {
-                return null;
+                if (mQueueFormDev.Count <= 0)
+                {
+                    return null;
+                }
+                return mQueueFormDev.Dequeue();
             }
-            return mQueueFormDev.Dequeue();
         }
 
         public void Release()
@@ -222,7 +225,7 @@ namespace RenlaTia
                             // When DisableDevMeasure is set, only "28|" lines are still kept.
                             if ((!DisableDevMeasure) || (filtered == cIsOnStdStartsWith))
                             {
-                                mQueueFormDev.Enqueue(rxed);
+                                lock (mQueueFormDev) { mQueueFormDev.Enqueue(rxed); }
                             }
                         }
                         else if (IsScan(rxed))
