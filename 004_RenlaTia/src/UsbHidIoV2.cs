@@ -44,7 +44,7 @@ namespace RenlaTia
         {
             // Drops unread host replies so that the next ReadStringPc returns an answer to this
             // command.
-            mQueueFromPc.Clear();
+            lock (mQueueFromPc) mQueueFromPc.Clear();
             return mHidNativeCom.WriteOnly(OutputString);
         }
 
@@ -117,8 +117,9 @@ namespace RenlaTia
             string returnValue = null;
             for (int wait = timeout; mQueueFromPc.Count <= 0 && wait > 0; wait--)
                 Thread.Sleep(1);
-            if (mQueueFromPc.Count > 0)
-                returnValue = mQueueFromPc.Dequeue();
+            lock (mQueueFromPc)
+                if (mQueueFromPc.Count > 0)
+                    returnValue = mQueueFromPc.Dequeue();
             return returnValue;
         }
 
@@ -128,9 +129,12 @@ namespace RenlaTia
         /// </summary>
         public string ReadStringDev()
         {
-            if (mQueueFormDev.Count <= 0)
-                return null;
-            return mQueueFormDev.Dequeue();
+            lock (mQueueFormDev)
+            {
+                if (mQueueFormDev.Count <= 0)
+                    return null;
+                return mQueueFormDev.Dequeue();
+            }
         }
 
         string GetTid(string data)
@@ -204,7 +208,7 @@ namespace RenlaTia
                             // DisableDevMeasure suppresses only "2|" measurements. "28|" messages
                             // are always queued.
                             if(!DisableDevMeasure || oType == cIsOnStdStartsWith)
-                                mQueueFormDev.Enqueue(data);
+                                lock (mQueueFormDev) mQueueFormDev.Enqueue(data);
                         }
                         else if(IsScan(data))
                         {
@@ -219,7 +223,7 @@ namespace RenlaTia
                     }
                     else
                     {
-                        mQueueFromPc.Enqueue(data);
+                        lock (mQueueFromPc) mQueueFromPc.Enqueue(data);
                     }
                     mLifeSign++;
                 }
