@@ -517,10 +517,10 @@ namespace DallaLio
                     pal[2] = Color.Red;
                     ctlChart.ColorModel.CustomPalette = pal;
 
-                    // Clears earlier exclusions, then excludes columns 0 to 39 before re-including
+                    // Clears earlier exclusions, then excludes columns 0 to 40 before re-including
                     // the designator's columns.
                     ctlChart.Data.excludedColumns.Clear();
-                    for(int i=0; i<40; ++i)
+                    for(int i=0; i<=40; ++i)
                     {
                         ctlChart.Data.IncludeColumn(i, false);
                     }
@@ -553,7 +553,7 @@ namespace DallaLio
 
                     ctlChart.Data.excludedColumns.Clear();
 
-                    for(int i=0; i<40; ++i)
+                    for(int i=0; i<=40; ++i)
                     {
                         ctlChart.Data.IncludeColumn(i, false);
                     }
