@@ -65,7 +65,10 @@ namespace DallaLio
 			//		0 = Green
 			//		1 = Blue
 			// 		2 = Red
-			this.Controls.Clear();
+			while (this.Controls.Count > 0)
+			{
+				this.Controls[0].Dispose();
+			}
 
 			// Every value must be a lorsaTecStatus, otherwise the cast throws.
 			foreach (lorsaTecStatus objStatus in StatusCollection.Values)
