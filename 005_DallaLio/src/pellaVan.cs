@@ -276,6 +276,8 @@ namespace DallaLio
         private void pellaVan_Load(object sender, EventArgs e)
         {
             mblnLoaded = true;
+            if (mblnModePending)
+                cmbValueDisplayStyle.SelectedIndex = mbteValueDisplayStyle;
         }
         #endregion
 
@@ -341,15 +343,18 @@ namespace DallaLio
                 cmbValueDisplayStyle.Items[0].DisplayText = mstrValueDisplayModeText[0];
                 cmbValueDisplayStyle.Items[1].DisplayText = mstrValueDisplayModeText[1];
                 cmbValueDisplayStyle.Items[2].DisplayText = mstrValueDisplayModeText[2];
-                // Before Load the requested mode is dropped entirely, not stored: the getter keeps
-                // returning the old value and the combo stays unselected until set again after
-                // Load.
+                // Before Load the requested mode is stored and the combo is selected at Load.
                 if (mblnLoaded)
                 {
                     // Setting SelectedIndex raises SelectionChanged, which writes the same value
                     // back and fires RangeValuesChanged, so the host is notified by its own
                     // assignment too. The value must be 0 to 2 to match the three items.
                     cmbValueDisplayStyle.SelectedIndex = mbteValueDisplayStyle = value;
+                }
+                else
+                {
+                    mbteValueDisplayStyle = value;
+                    mblnModePending = true;
                 }
             }
         }
@@ -366,6 +371,7 @@ namespace DallaLio
 
         private byte mbteValueDisplayStyle;
         private bool mblnLoaded = false;
+        private bool mblnModePending = false;
         private Infragistics.Win.UltraWinEditors.UltraComboEditor cmbValueDisplayStyle;
         private System.Windows.Forms.GroupBox groupBox2;
         public System.Windows.Forms.Label lblValueDisplayModeText;
