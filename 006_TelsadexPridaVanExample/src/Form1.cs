@@ -640,10 +640,14 @@ namespace Telsadex.PridaVanExample
             // Calibration
             PridaVanCalibrate cal = mSelectedDevice.Calibrate(mbteCalAngleNo, calVal);
             // A Detail of 2 on a failed calibration is taken to mean the meter was not on its
-            // working standard; other failures are not reported here.
+            // working standard; other failures are reported with their detail code.
             if (!cal.IsValid && (cal.Detail == 2))
             {
                 MessageBox.Show("Please place glossmeter on its corresponding working standard!");
+            }
+            else if (!cal.IsValid)
+            {
+                MessageBox.Show("Calibration failed! Detail: " + cal.Detail.ToString());
             }
 
             // Set cursor as default arrow
@@ -822,10 +826,11 @@ namespace Telsadex.PridaVanExample
         /// </summary>
         private void InitializeGeometrySelection()
         {
-            // The active angles are taken from the check boxes before they are rewritten from
-            // SupportedAngles; the rewrite then raises CheckedChanged, which adds or subtracts
-            // each bit again.
-            mSelectedDevice.ActiveAngles = GetSelectedAngles();
+            // The check boxes are rewritten from SupportedAngles with their CheckedChanged
+            // handlers detached; the active angles are then taken from the check boxes.
+            chkAngle1.CheckedChanged -= new System.EventHandler(this.chkAngle1_CheckedChanged);
+            chkAngle2.CheckedChanged -= new System.EventHandler(this.chkAngle2_CheckedChanged);
+            chkAngle3.CheckedChanged -= new System.EventHandler(this.chkAngle3_CheckedChanged);
 
             // Pass this value to control
             if ((mSelectedDevice.SupportedAngles & 0x01) == 0x01)
@@ -852,6 +857,10 @@ namespace Telsadex.PridaVanExample
             {
                 chkAngle3.Checked = false;
             }
+            chkAngle1.CheckedChanged += new System.EventHandler(this.chkAngle1_CheckedChanged);
+            chkAngle2.CheckedChanged += new System.EventHandler(this.chkAngle2_CheckedChanged);
+            chkAngle3.CheckedChanged += new System.EventHandler(this.chkAngle3_CheckedChanged);
+            mSelectedDevice.ActiveAngles = GetSelectedAngles();
         }
 
         /// <summary>
@@ -1050,16 +1059,15 @@ namespace Telsadex.PridaVanExample
         {
             if ((mSelectedDevice != null) && (mSelectedDevice.IsOpen == true))
             {
-                // Adding or subtracting the bit assumes the box state and ActiveAngles agree; an
-                // unsupported angle always takes the subtract branch, even when the box is being
-                // checked.
+                // The bit is set or cleared; an unsupported angle always takes the clear branch,
+                // even when the box is being checked.
                 if (chkAngle1.Checked && ((mSelectedDevice.SupportedAngles & 0x01) == 0x01))
                 {
-                    mSelectedDevice.ActiveAngles += 1;
+                    mSelectedDevice.ActiveAngles |= 1;
                 }
                 else
                 {
-                    mSelectedDevice.ActiveAngles -= 1;
+                    mSelectedDevice.ActiveAngles &= ~1;
                 }
                 // At least one angle must stay active; when the last one is cleared the box is
                 // checked again, which raises this handler once more and adds the bit back.
@@ -1081,11 +1089,11 @@ namespace Telsadex.PridaVanExample
             {
                 if (chkAngle2.Checked && ((mSelectedDevice.SupportedAngles & 0x02) == 0x02))
                 {
-                    mSelectedDevice.ActiveAngles += 2;
+                    mSelectedDevice.ActiveAngles |= 2;
                 }
                 else
                 {
-                    mSelectedDevice.ActiveAngles -= 2;
+                    mSelectedDevice.ActiveAngles &= ~2;
                 }
                 if (mSelectedDevice.ActiveAngles == 0)
                 {
@@ -1106,11 +1114,11 @@ namespace Telsadex.PridaVanExample
             {
                 if (chkAngle3.Checked && ((mSelectedDevice.SupportedAngles & 0x04) == 0x04))
                 {
-                    mSelectedDevice.ActiveAngles += 4;
+                    mSelectedDevice.ActiveAngles |= 4;
                 }
                 else
                 {
-                    mSelectedDevice.ActiveAngles -= 4;
+                    mSelectedDevice.ActiveAngles &= ~4;
                 }
                 if (mSelectedDevice.ActiveAngles == 0)
                 {
