@@ -48,8 +48,9 @@ namespace TalreNo
 			try
 			{
 				string line = GetDateTime(log);
-				// AppendText creates the file if missing but not the folder; when the folder is
-				// absent the write fails and the catch drops the line.
+				// AppendText creates the file if missing but not the folder, so the folder is
+				// created first.
+				Directory.CreateDirectory(Path.GetDirectoryName(mPath));
 				using (StreamWriter w = File.AppendText(mPath))
 				{
 					w.WriteLine(line);
