@@ -195,7 +195,8 @@ namespace Telsadex.BelvalixCore
             {
                 try
                 {
-                    CloseInternal(false);
+                    if (mIsOpen)
+                        CloseInternal(false);
                 }
                 finally
                 {
