@@ -94,11 +94,14 @@ namespace Telsadex.BelvalixCore
                     mMonitorItem.IncrementTimeout();
             }
 
+            bool collected = mPendingCmd != null && mPendingCmd.Completed;
+            ResetInternal();
+
             if (!isOk) return new BelvalixComResult();
 
             // Without a completed multi-frame collector, the single reply is interpreted against
             // the sent command text.
-            if (mPendingCmd == null || !mPendingCmd.Completed)
+            if (!collected)
                 return GetComResult(resData, text);
 
             return new BelvalixComResult()
@@ -137,11 +140,24 @@ namespace Telsadex.BelvalixCore
         }
 
         /// <summary>
-        /// Runs on the reader's callback. Frames with fewer than three fields are ignored and not
-        /// counted.
+        /// Runs on the reader's callback. Outside an active collector, frames with fewer than three
+        /// fields are ignored and not counted.
         /// </summary>
         private void event_DataRead(object sender, string res)
         {
+            PendingCmd pending = mPendingCmd;
+            if (pending != null && !pending.Completed && res != null)
+            {
+                string[] output = null;
+                bool last = false;
+                if (pending.ReadData(Encoding.UTF8.GetBytes(res), ref output, ref last) == true)
+                {
+                    if (last)
+                        mListenQueue.Add(output);
+                    return;
+                }
+            }
+
             string[] data = GetData(res);
             if (data != null && data.Length > 2)
             {
