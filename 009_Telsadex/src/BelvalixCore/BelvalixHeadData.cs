@@ -252,7 +252,9 @@ namespace Telsadex.BelvalixCore
                 for (int i = 0; i < geos; i++)
                 {
                     var index = list.IndexOf(list.First(x => x.GetVarCode() == (cAngleMin * (i + 1) + 2)));
-                    list[index].Value = null;
+                    var copy = BelvalixHeadBaseItem.Create(list[index].GetDeviceAssignVarCode(), list[index].GetAngle());
+                    copy.Value = null;
+                    list[index] = copy;
                 }
 
                 var loader = new HeadXmlHelper();
