@@ -209,7 +209,7 @@ namespace Telsadex.BelvalixCore.Extensions
 			if (!string.IsNullOrWhiteSpace(path)) {
 				try {
 					var directory = Path.GetDirectoryName(path);
-					if (!Directory.Exists(directory))
+					if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
 						Directory.CreateDirectory(directory);
 
 					using (var file = new FileStream(path, FileMode.Create)) {
