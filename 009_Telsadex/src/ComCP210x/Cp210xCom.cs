@@ -191,6 +191,7 @@ namespace Telsadex.ComCP210x
                         int result = SIUSBXP.SI_SetBaudRate(hOpenEach, (uint)mCp210xConfig.Baudrate);
                         if (result != 0)
                         {
+                            SIUSBXP.SI_Close(hOpenEach);
                             continue;
                         }
                     }
@@ -198,6 +199,7 @@ namespace Telsadex.ComCP210x
                         int result = SIUSBXP.SI_SetLineControl(hOpenEach, (ushort)mCp210xConfig.LineControl);
                         if (result != 0)
                         {
+                            SIUSBXP.SI_Close(hOpenEach);
                             continue;
                         }
                     }
@@ -207,6 +209,7 @@ namespace Telsadex.ComCP210x
                         int result = SetTimeouts(mCp210xConfig.TimeoutRead, mCp210xConfig.TimeoutRead);
                         if (result != 0)
                         {
+                            SIUSBXP.SI_Close(hOpenEach);
                             continue;
                         }
                     }
