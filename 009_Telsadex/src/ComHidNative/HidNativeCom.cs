@@ -346,8 +346,16 @@ namespace Telsadex.ComHidNative
                     if (mIsAsync)
                     {
                         mHidDevice = device;
-                        Listen();
-                        Thread.Sleep(250);
+                        try
+                        {
+                            Listen();
+                            Thread.Sleep(250);
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            mListenEnabled = false;
+                            mHidDevice = null;
+                        }
                     }
                     else if (device != null)
                     {
