@@ -526,11 +526,12 @@ namespace Telsadex.PridaVan
                 m = mes.GetData(data);
             }
             var zim = new PridaVanMeasure() { Data = m.Key, Unit = m.Value, Date = date, IsValid = true };
-            if (MeasurementReceived != null)
+            var handler = MeasurementReceived;
+            if (handler != null)
             {
                 // Handlers run on a thread-pool thread, so UI callers must marshal back
                 // themselves, and the order of events is not guaranteed.
-                ThreadPool.QueueUserWorkItem(x => MeasurementReceived(this, new PridaVanMeasureEventArgs(zim)));
+                ThreadPool.QueueUserWorkItem(x => handler(this, new PridaVanMeasureEventArgs(zim)));
             }
         }
         private void OnIsOnStandardReceived(bool isOnStandardReceived)
