@@ -685,8 +685,8 @@ namespace RenlaTia.LansaTor
                             {                                                                     // Convert to lower characters and get substring of name that will include VID / PID
                                 // The search key is the ID in lowercase hex, padded to four
                                 // digits. For 0x7FD it becomes "Pid_07fd" on the product side.
-                                // IndexOf is case-sensitive here, so the path must contain exactly
-                                // this spelling.
+                                // IndexOf ignores case here, so any spelling of the key in the
+                                // path matches.
                                 string search = Strings.LCase(Conversion.Hex(mintVendorID[i - 1]));
 
                                 while (search.Length < 4)
@@ -694,7 +694,7 @@ namespace RenlaTia.LansaTor
 
                                 search = "Vid_" + search;
 
-                                int substringPos = devicePathName.IndexOf(search);
+                                int substringPos = devicePathName.IndexOf(search, StringComparison.OrdinalIgnoreCase);
 
                                 // A hit at positions 0 to 5 is not counted. Only a match further
                                 // into the path sets the flag.
@@ -723,7 +723,7 @@ namespace RenlaTia.LansaTor
                                 search = "Pid_" + search;
 
 
-                                int substringPos = devicePathName.IndexOf(search);
+                                int substringPos = devicePathName.IndexOf(search, StringComparison.OrdinalIgnoreCase);
 
                                 if (substringPos > 5)
                                 {
@@ -817,7 +817,7 @@ namespace RenlaTia.LansaTor
 
                                 search = "Vid_" + search;
 
-                                int substringPos = mydevicePathName.IndexOf(search);
+                                int substringPos = mydevicePathName.IndexOf(search, StringComparison.OrdinalIgnoreCase);
 
                                 if (substringPos > 5)
                                 {
@@ -845,7 +845,7 @@ namespace RenlaTia.LansaTor
 
                                 search = "Pid_" + search;
 
-                                int substringPos = mydevicePathName.IndexOf(search);
+                                int substringPos = mydevicePathName.IndexOf(search, StringComparison.OrdinalIgnoreCase);
 
                                 if (substringPos > 5)
                                 {
@@ -981,7 +981,7 @@ namespace RenlaTia.LansaTor
                     case WindowsApiDeclarations.WAIT_TIMEOUT:
                         {
                             // cancel pending read as we are reusing the same handle...
-                            Result = ApiDeclarations.CancelIo(mobjCurrentDevice.Handle);
+                            Result = ApiDeclarations.CancelIo(mobjCurrentDevice.ReadHandle);
                             FunctionName = "CancelIo";
                             DisplayResultOfAPICall(ref FunctionName);
 
