@@ -354,9 +354,9 @@ namespace RenlaTia
                     }
                 }
             }
-                // Reached when the device is null, its path is empty or the port fails to open; a
-                // null Device with no earlier current device throws here.
-                mobjCurrentDevice.IsCurrentDevice = false;
+                // Reached when the device is null, its path is empty or the port fails to open; only
+                // a failed open clears the current flag.
+                if (Device != null && Device.USBPath != "") mobjCurrentDevice.IsCurrentDevice = false;
             return false;
 
         }
