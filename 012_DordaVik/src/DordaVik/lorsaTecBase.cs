@@ -126,10 +126,12 @@ namespace DordaVik
                         (!currProcName.Equals("devenv")) &&
                         (!currProcName.Equals("GlossTools")))
                     {
+                        try
+                        {
                         processes = Process.GetProcessesByName(currProcName);
 
                         // Listing modules of another process can throw, for example when access is
-                        // denied; the outer catch then turns that into 0.
+                        // denied; such a process is skipped and the scan goes on.
                         ProcessModuleCollection sMods = processes[0].Modules;
 
                         //Search for DordaVik.dll in all modules
@@ -140,6 +142,9 @@ namespace DordaVik
                             if (modFile.IndexOf("dordavik.dll", 0, modFile.Length) >= 0)
                                 return 4;
                         } // foreach (ProcessModule mod in sMods)
+                        }
+                        catch (Exception)
+                        { }
                     }
                 } // foreach (Process proc in Process.GetProcesses())
                 return 0;
@@ -372,13 +377,9 @@ namespace DordaVik
 
                     tmpHead.USBDevice = tmpDev;
 
-                    // The version is only read here when it is still unknown (-1); otherwise the
-                    // version left from the previous device is used.
-                    if (mobjUSBComm.CommProtocolVersion == -1)
-                    {
-                        string[] commProtocolEssentials = mobjUSBComm.GetCommProtocolEssentials();
-                        mobjUSBComm.CommProtocolVersion = tmpHead.GetCommProtocolVersion(commProtocolEssentials[0], commProtocolEssentials[1]);
-                    }
+                    // The version is read for each new head before the details and angle reads.
+                    string[] commProtocolEssentials = mobjUSBComm.GetCommProtocolEssentials();
+                    mobjUSBComm.CommProtocolVersion = tmpHead.GetCommProtocolVersion(commProtocolEssentials[0], commProtocolEssentials[1]);
 
                     readdetails = mobjUSBComm.GetDeviceDetails();
 
