@@ -188,7 +188,7 @@ namespace DordaVik {
 					mobjExceptionHandler.ReportTheException(objError, ClassCode, "101010",
 							 "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage, true);
 				}
-				returnvalue = cal_result;
+				returnvalue = null;
 			}
 			return returnvalue;
 		}
@@ -403,7 +403,7 @@ namespace DordaVik {
 					mobjExceptionHandler.ReportTheException(objError, ClassCode, "101010",
 							 "101010", "101010", "101010", lorsaTecExceptionHandler.ReportMode.WriteLogAndShowMessage, true);
 				}
-				returnvalue = cal_result;
+				returnvalue = null;
 			}
 			return returnvalue;
 		}
@@ -1164,6 +1164,11 @@ namespace DordaVik {
 						//if we are below the BAM Value, we need a larger LED setting, thus we add the difference in value
 						//to the orignial lightvalue setting
 						BFactor = Convert.ToDouble(200)/(Convert.ToDouble(iLSTmp2) - Convert.ToDouble(iLSTmp));
+						if (double.IsInfinity(BFactor) || double.IsNaN(BFactor)) {
+							index = addrOffSet + 33;
+							cal_result[0] = index.ToString();
+							return cal_result;
+						}
 
 						Gain = Convert.ToInt32((BAMCalValue - iLSTmp) * BFactor );
 
@@ -1228,6 +1233,11 @@ namespace DordaVik {
 					//▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔
 					//END calibration for 1180
 					//write the count at calibration
+					if (counterAfterCal == 0) {
+						index = addrOffSet + 24;
+						cal_result[0] = index.ToString();
+						return cal_result;
+					}
 					resultComm = m_cUSBComm.SetFlash(addrOffSet + 24, counterAfterCal.ToString());
 					if (resultComm[2] == "0") {
 						index = addrOffSet + 24;
