@@ -656,9 +656,9 @@ namespace DordaVik
 			bool blnIsTemp = false;
 			blnIsTemp = CheckIsTempVarCode(VarCode);
 
-			// For temperature variables the raw value is multiplied by 10. This also runs when the
-			// read failed, so [3] must still parse as an integer.
-			if ((blnIsTemp) && (CommProtocolVersion < 2) && (CommProtocolVersion >= 1))
+			// For temperature variables the raw value is multiplied by 10. This runs only when the
+			// read succeeded.
+			if ((strResult[2] == NO_ERROR) && (blnIsTemp) && (CommProtocolVersion < 2) && (CommProtocolVersion >= 1))
 			{
 				int iTemp = Convert.ToInt32(strResult[3]);
 				iTemp = iTemp * 10;
@@ -2095,7 +2095,7 @@ namespace DordaVik
 			{
 				// A failed read here sets the error only when [3] is not "700" and [4] is not "2".
 				// Otherwise the slot is left empty and the result still counts as good.
-				if (strResult[3] != "700" && strResult[4] != "2")
+				if (strResult[3] != "700" && (strResult.Length < 5 || strResult[4] != "2"))
 				{
 					blnHasError = true;
 				}
@@ -2114,7 +2114,7 @@ namespace DordaVik
 
 			if (strResult[2] != NO_ERROR)
 			{
-				if (strResult[3] != "700" && strResult[4] != "2")
+				if (strResult[3] != "700" && (strResult.Length < 5 || strResult[4] != "2"))
 				{
 					blnHasError = true;
 				}
@@ -2768,7 +2768,7 @@ namespace DordaVik
 
 				if (blnHasError)
 				{
-				binwrt.Write ( bBuffer);
+				binwrt.Write ( bBuffer, 0, Math.Min(bBuffer.Length, intFileLength - intOffset));
 				intOffset += 64;
 
 				//Sent last packet
