@@ -67,7 +67,7 @@ namespace DordaVik
 
             // ColOrder 0 is taken to be the start, so n visible rows give n-1 slots; for example 4
             // rows fill slots for orders 1 to 3. This array is local and is not kept.
-            string[] columns = new string[n-1];
+            string[] columns = new string[Math.Max(n - 1, 0)];
             for (int i = 1; i < n; i++)
             {
 		        foreach(DataRow drRow in m_dsConstr.Tables[0].Rows)
