@@ -229,10 +229,16 @@ namespace DordaVik
                 if (mblnHasRS232Received)
                 {
                     mblnHasRS232Received = false;
-                    // If TransmitReceive throws, the flag stays false and every later RS-232
-                    // command is skipped silently.
-                    Command.ReadString = mobjRS232IO.TransmitReceive(Command.WriteString);
-                    mblnHasRS232Received = true;
+                    // If TransmitReceive throws, the flag is set again before the exception
+                    // leaves this method.
+                    try
+                    {
+                        Command.ReadString = mobjRS232IO.TransmitReceive(Command.WriteString);
+                    }
+                    finally
+                    {
+                        mblnHasRS232Received = true;
+                    }
                 }
 
             }
@@ -506,11 +512,12 @@ namespace DordaVik
 
             mblnDeviceWithInvalidSerialNumberDetected = false;
 
-            for (int i = 0; i < objFoundDevices.Count; i++)
+            List<string> devicePaths = new List<string>();
+            while (enumerator.MoveNext()) devicePaths.Add(((DictionaryEntry)enumerator.Current).Key.ToString());
+
+            for (int i = 0; i < devicePaths.Count; i++)
             {
-                enumerator.MoveNext();
-                DictionaryEntry pair = (DictionaryEntry)enumerator.Current;
-                mobjCurrentDevice = objFoundDevices.get_ItemByUSBPath(pair.Key.ToString());
+                mobjCurrentDevice = objFoundDevices.get_ItemByUSBPath(devicePaths[i]);
 
                 mobjCurrentDevice.CommTimeoutEvent = mobjCommunication.DeviceSettings.USBCP210xDevice.TimeOutEvent;
                 mobjCurrentDevice.CommTimeoutDefault = mobjCommunication.DeviceSettings.USBCP210xDevice.TimeOutDefault;
