@@ -85,9 +85,8 @@ namespace DordaVik
                 SetHeadExpiredStatus(ThisHead);
                 
 
-                // Invoke is called directly, so a StatusReceived handler must be attached while
-                // the manager is enabled.
-                StatusReceivedEvent.Invoke();
+                // Handlers are invoked only when at least one StatusReceived handler is attached.
+                StatusReceivedEvent?.Invoke();
             }
         }
 
