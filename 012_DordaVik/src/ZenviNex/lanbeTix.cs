@@ -1655,11 +1655,12 @@ namespace ZenviNex {
                 return mblnIsActiveHead;
 
             }
-            // The write condition checks IsActiveHead after the field is assigned. Setting false
-            // therefore never writes to flash; only true is written.
+            // The write condition also accepts a head that was active before the assignment, so
+            // setting false on an active head is written to flash as well as setting true.
             set {
+                bool blnWasActive = mblnIsActiveHead;
                 mblnIsActiveHead = value;
-                if (Attached && IsActiveHead && VersionID != 4400) {
+                if (Attached && (IsActiveHead || blnWasActive) && VersionID != 4400) {
                     string strBuff = "0";
                     if (mblnIsActiveHead == false) {
                         strBuff = "0";
