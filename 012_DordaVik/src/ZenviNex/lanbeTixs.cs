@@ -532,8 +532,8 @@ namespace ZenviNex {
 				mdtac = mdsAngles.Tables[0];
 
 				// Get favorite settings for this angle combination.
-				hd.LowerFavorite = Convert.ToDouble(dra[0].ItemArray[5].ToString());
-				hd.UpperFavorite = Convert.ToDouble(dra[0].ItemArray[6].ToString());
+				hd.LowerFavorite = Convert.ToDouble(dra[0].ItemArray[5].ToString(),mobjInvariantFormat);
+				hd.UpperFavorite = Convert.ToDouble(dra[0].ItemArray[6].ToString(),mobjInvariantFormat);
 				hd.FavoriteBaseAngle = Convert.ToInt32(dra[0].ItemArray[7].ToString());
 				// Only version "2" combination files carry FavoriteStopHigh in column 8; the
 				// length check guards files that claim the version but lack the column.
