@@ -838,6 +838,10 @@ namespace ZenviNex
       mtblStatistics.Rows.Add(newrow);
 
       // The statistics table is added after the main table, so Tables[0] remains the measurements.
+      if (mdsProjectData.Tables.Contains("Statistics"))
+      {
+        mdsProjectData.Tables.Remove("Statistics");
+      }
       mdsProjectData.Tables.Add(mtblStatistics);
     }
 
