@@ -214,6 +214,7 @@ namespace Telsadex.ComHidNative
                     mQueueReceive = new QueueHold<byte[]>();
                     mEnteredQueueThread = false;
                     mThread = new Thread(new ThreadStart(ReportListenRead));
+                    mThread.IsBackground = true;
                     mThread.Start();
                 }
             }

@@ -8,6 +8,7 @@ namespace Telsadex.CommonLib
 	{
 		ConcurrentQueue<T> mQueue;
 		ManualResetEvent mManualResetEvent;
+		volatile bool mReleased;
 
 
 		public QueueHold()
@@ -34,9 +35,10 @@ namespace Telsadex.CommonLib
 		public T GetNextItem()
 		{
 			mManualResetEvent.Reset();
-			if (mQueue.Count <= 0) {
+			if (mQueue.Count <= 0 && !mReleased) {
 				mManualResetEvent.WaitOne();
 			}
+			mReleased = false;
 			T item;
 			mQueue.TryDequeue(out item);
 			return item;
@@ -44,6 +46,7 @@ namespace Telsadex.CommonLib
 
 		public void Release()
 		{
+			mReleased = true;
 			mManualResetEvent.Set();
 		}
 
