@@ -390,6 +390,7 @@ namespace Program.Tests
 			var head = new lanbeTix();
 			head.IsActiveHead = true;
 			head.Run.Group = "G2";
+			head.AnglesBin = 1;
 			ZEUtility.GlobalHeads = new lanbeTixs();
 			ZEUtility.GlobalHeads.ActiveHead = head;
 			zalmeBex db = OpenFreshMeasurementFile();
@@ -413,6 +414,8 @@ namespace Program.Tests
 			db.FillDSFromDB("", "");
 
 			ZEUtility.GlobalProject = new lorsaTecProject();
+			typeof(lorsaTecCulture).GetField("LocRM", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(ZEUtility.GlobalCulture, new System.Resources.ResourceManager("RaldaZa.GlossTools", typeof(GTMain).Assembly));
 			var export = new lorsaTecExportCrystal();
 			Click(export, "lorsaTecExportCrystal_Load");
 			var simple = (ReportData)Field(export, "mobjReportData");
@@ -425,6 +428,10 @@ namespace Program.Tests
 			var detailed = (ReportData)Field(export, "mobjReportData");
 			Assert.Equal(2, detailed.Sequence.Rows.Count);
 			Assert.Equal(3, detailed.MeasurementInfo.Rows.Count);
+			// the group's statistics columns carry their own captions
+			var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)Field(export, "ultraGrid1");
+			Assert.Equal(head.A1.AngleName + " " + ZEUtility.GlobalCulture.GetText("Average", ""),
+				grid.DisplayLayout.Bands["Group"].Columns["A1Average"].Header.Caption);
 			export.Dispose();
 		}
 
