@@ -74,6 +74,19 @@ namespace Program.Tests
 						Click(details, "cmdHotDeviceDetails");
 						DataTable shown = (DataTable)Field<DataGrid>(details, "dataGrid1").DataSource;
 						deviceName = shown.Select("Name = 'DeviceName'")[0]["Value"].ToString();
+						// the head's data written to an XML file reads back into the form
+						string xml = Path.Combine(mDir, "Head1120.xml");
+						Field<SaveFileDialog>(details, "saveFileDialog1").FileName = xml;
+						ConfirmFileDialog();
+						Click(details, "btnWriteDeviceXML");
+						Assert.True(File.Exists(xml));
+						int versions = details.Head.SW.Rows.Count;
+						shown.Select("Name = 'DeviceName'")[0]["Value"] = "";
+						Field<OpenFileDialog>(details, "openFileDialog1").FileName = xml;
+						ConfirmFileDialog();
+						Click(details, "btnReadDeviceValuesFromXML");
+						Assert.Equal(deviceName, shown.Select("Name = 'DeviceName'")[0]["Value"].ToString());
+						Assert.Equal(versions, details.Head.SW.Rows.Count);
 
 						WhenShown<RaldaZa.lorsaTecLineFit2>(fit =>
 						{
@@ -215,6 +228,12 @@ namespace Program.Tests
 		private void AcceptBox(string typeName = "MessageBoxForm")
 		{
 			WhenShown<Form>(box => box.DialogResult = DialogResult.OK, typeName);
+		}
+
+		/// <summary>Confirms the next file dialog with its Save or Open button, keeping the file name set before.</summary>
+		private void ConfirmFileDialog()
+		{
+			WhenShown<Form>(box => All(box).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick(), "DialogForm");
 		}
 
 		// Job 11: Administration > Factory Set IDs (role 23, no head attached) unpacks the
