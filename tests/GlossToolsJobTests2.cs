@@ -194,11 +194,13 @@ namespace Program.Tests
 		{
 			using (StandInHead head = StandInHead.Start("1120", "hid"))
 			{
+				head.Send("set 105 01.01.26");
 				Run(() =>
 				{
 					Start(23);
 					string read = null;
 					string temperature = null;
+					string a1Date = null;
 					WhenShown<RaldaZa.lorsaTecFactDirectLink>(link =>
 					{
 						Field<TextBox>(link, "txtSetFlashVarCode").Text = "401";
@@ -213,6 +215,21 @@ namespace Program.Tests
 						Click(link, "cmdGo");
 						ListBox result = Field<ListBox>(link, "lstResult");
 						temperature = result.Items[result.Items.Count - 1].ToString();
+
+						// the factory calibration of A2, with the offered count and standard, resets A2's
+						// user calibration date and leaves A1's
+						Action<Form> ok = input => All(input).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+						WhenShown<Form>(count =>
+						{
+							WhenShown<Form>(standard =>
+							{
+								WhenShown<Form>(done => { AcceptBox(); done.DialogResult = DialogResult.OK; }, "MessageBoxForm");
+								ok(standard);
+							}, "Form");
+							ok(count);
+						}, "Form");
+						Click(link, "cmdFactCalA2");
+						a1Date = ZEUtility.GlobalCommunication.GetFlash(105)[3];
 					});
 					Menu("FactoryDirectLink");
 					Check();
@@ -220,6 +237,7 @@ namespace Program.Tests
 					Assert.Equal("Paint Shop", read);
 					// the head's temperature, 23.5 °C in tenths
 					Assert.Equal("235", temperature);
+					Assert.Equal("01.01.26", a1Date);
 				});
 			}
 		}
