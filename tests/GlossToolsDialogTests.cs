@@ -13,7 +13,7 @@ using ZenviNex;
 namespace Program.Tests
 {
 	/// <summary>
-	/// GlossTools' dialogs (issue 11/12) doing their jobs through the core calls they make. Each
+	/// GlossTools' dialogs doing their jobs through the core calls they make. Each
 	/// test gets its own application data folder (XDG_CONFIG_HOME) seeded from AppDataDefaults.
 	/// Dialog handlers are invoked as the buttons would; no dialog is shown modally.
 	/// </summary>

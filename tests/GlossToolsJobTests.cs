@@ -119,7 +119,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 1: a new project (folder, .gtp, data file from the template), closed, opened again
+		// A new project (folder, .gtp, data file from the template), closed, opened again
 		// from the recent-files list, the list cleared.
 		[Fact]
 		public void Project_NewCloseOpenRecentAndClearTheList()
@@ -169,7 +169,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 2: the tree lists the found head and fills the head panel; the active head stays
+		// The tree lists the found head and fills the head panel; the active head stays
 		// checked; unplugged, a refresh shows it detached and measuring is withdrawn; plugged back,
 		// a refresh attaches it again.
 		[Fact]
@@ -204,7 +204,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 2: with two heads attached (a 1120 on CP2110 and a 1130 on HID) the tree lists both;
+		// With two heads attached (a 1120 on CP2110 and a 1130 on HID) the tree lists both;
 		// checking the other head makes it the active one and unchecks the first.
 		[Fact]
 		public void Heads_CheckingAnotherHeadMakesItActive()
@@ -230,7 +230,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 3: a single measurement, a sequence of three in continuous mode, and one asked for
+		// A single measurement, a sequence of three in continuous mode, and one asked for
 		// from the head's button; rows land in the project's file with group and sample name,
 		// the displays show the last values.
 		[Fact]
@@ -286,7 +286,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 4: the grid's commands on a selected row: not stored / stored again, its detail
+		// The grid's commands on a selected row: not stored / stored again, its detail
 		// edited, deleted from the menu and with the Delete key.
 		[Fact]
 		public void Grid_StoreDontStoreEditAndDelete()
@@ -337,7 +337,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 5: Edit > Delete Group opens the group viewer; a group renamed there is stored on OK.
+		// Edit > Delete Group opens the group viewer; a group renamed there is stored on OK.
 		[Fact]
 		public void Groups_RenameAGroup()
 		{
@@ -368,7 +368,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 6: a reference made in Manage References, picked in the references pane: its
+		// A reference made in Manage References, picked in the references pane: its
 		// ranges are shown there and stored with the next measurement.
 		[Fact]
 		public void References_ManagePickAndRangesShown()
@@ -406,7 +406,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 7: Action > Calibration on a 1120: the standard values entered, calibrated and
+		// Action > Calibration on a 1120: the standard values entered, calibrated and
 		// accepted; the head keeps the new standard values.
 		[Fact]
 		public void UserCalibration1120_CalibratesAndAcceptsOnTheStandard()
@@ -440,7 +440,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 7: Action > Calibration on a 1110 (CP210x): the same wizard has the head calibrate
+		// Action > Calibration on a 1110 (CP210x): the same wizard has the head calibrate
 		// itself on the entered standard values.
 		[Fact]
 		public void UserCalibration1110_HeadCalibratesItselfOnTheStandard()
@@ -476,7 +476,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 7: with automatic calibration on (the head does not ignore its standard), placing
+		// With automatic calibration on (the head does not ignore its standard), placing
 		// the head on its standard opens the calibration wizard.
 		[Fact]
 		public void UserCalibration_OpensWhenTheHeadIsPlacedOnItsStandard()
@@ -497,7 +497,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 7: the 1130 (HID) gets its own calibration wizard; it calibrates on the head's
+		// The 1130 (HID) gets its own calibration wizard; it calibrates on the head's
 		// standard and accepts.
 		[Fact]
 		public void UserCalibration1130_CalibratesAndAccepts()
@@ -526,7 +526,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 8: Administration > Factory Calibration on a 1120 (4384): the BAM value asked,
+		// Administration > Factory Calibration on a 1120 (4384): the BAM value asked,
 		// the head adjusted and calibrated on its working standard, the summary shown; the device
 		// report is exported as .xls and .xml.
 		[Fact]
@@ -566,7 +566,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 8: on a 1110 (4368, over CP210x) Factory Calibration opens the 1110's wizard: the
+		// On a 1110 (4368, over CP210x) Factory Calibration opens the 1110's wizard: the
 		// amplifier gain is set on the BAM standard, the head calibrated on its working standard
 		// and the summary shown.
 		[Fact]

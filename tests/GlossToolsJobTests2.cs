@@ -53,7 +53,7 @@ namespace Program.Tests
 			return mMain;
 		}
 
-		// Job 9: Administration > Factory Initialisation on a 1120 opens its device details; the
+		// Administration > Factory Initialisation on a 1120 opens its device details; the
 		// head's device block is read into the grid, and its Line Fit measures a fit row on the head.
 		[Fact]
 		public void FactoryInitialisation1120_ReadsTheHeadAndLineFitMeasuresARow()
@@ -107,7 +107,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 9: on a 1110 (CP210x) Factory Initialisation opens the 1110's device details, which
+		// On a 1110 (CP210x) Factory Initialisation opens the 1110's device details, which
 		// read the head's device block over the bridge and show the 1110 defaults.
 		[Fact]
 		public void FactoryInitialisation1110_ReadsTheHeadOverCp210x()
@@ -138,7 +138,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 9: the 1110's device details open its Language Manager, which imports a language
+		// The 1110's device details open its Language Manager, which imports a language
 		// file into the language folder of a fresh install and writes it (its firmware compatible)
 		// into a language block of the head over CP210x.
 		[Fact]
@@ -187,7 +187,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 10: Administration > Factory Direct Link sets and gets flash values and runs a
+		// Administration > Factory Direct Link sets and gets flash values and runs a
 		// command from its list.
 		[Fact]
 		public void FactoryDirectLink_SetsAndGetsFlashAndRunsACommand()
@@ -254,7 +254,7 @@ namespace Program.Tests
 			WhenShown<Form>(box => All(box).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick(), "DialogForm");
 		}
 
-		// Job 11: Administration > Factory Set IDs (role 23, no head attached) unpacks the
+		// Administration > Factory Set IDs (role 23, no head attached) unpacks the
 		// customisation utility's archive shipped beside the exe into the data folder and starts
 		// the utility (its stand-in) from there.
 		[Fact]
@@ -292,7 +292,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 12: Data > Data Import on a 1110 (CP210x) reads the measurements stored on the head
+		// Data > Data Import on a 1110 (CP210x) reads the measurements stored on the head
 		// into the open project; the last group imported is selected.
 		[Fact]
 		public void DataImport1110_ReadsTheHeadsMeasurementsIntoTheProject()
@@ -328,7 +328,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 12: on a 1130 (HID) Data Import opens the 1130's wizard, which reads the head's
+		// On a 1130 (HID) Data Import opens the 1130's wizard, which reads the head's
 		// storage from a folder the user picks.
 		[Fact]
 		public void DataImport1130_ReadsAPickedFolderIntoTheProject()
@@ -365,7 +365,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 13: Data > Excel Export writes the project's measurements into an .xls that opens
+		// Data > Excel Export writes the project's measurements into an .xls that opens
 		// again; Data > XML Export writes the project's data set.
 		[Fact]
 		public void ExcelAndXmlExport_WriteTheProjectsMeasurements()
@@ -426,7 +426,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 14: Tools > Options renames the head (written to its flash) and switches the unit
+		// Tools > Options renames the head (written to its flash) and switches the unit
 		// to %; both are applied when the dialog closes with OK.
 		[Fact]
 		public void Options_RenameTheHeadAndSwitchTheUnit()
@@ -455,7 +455,7 @@ namespace Program.Tests
 			}
 		}
 
-		// Job 15: the role-gated menus follow the saved role; Tools > User Roles logs in as the
+		// The role-gated menus follow the saved role; Tools > User Roles logs in as the
 		// plain user (no password), which saves role 99 and hides the administration menu.
 		[Fact]
 		public void UserRoles_MenusFollowTheSavedRoleAndTheLoginChangesIt()
@@ -484,7 +484,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 15: Tools > Lock Software locks the open project's options and roles behind a
+		// Tools > Lock Software locks the open project's options and roles behind a
 		// password of the user's; the same menu unlocks them again with it.
 		[Fact]
 		public void LockSoftware_LocksAndUnlocksWithThePassword()
@@ -517,7 +517,7 @@ namespace Program.Tests
 			});
 		}
 
-		// Job 16: Help > About lists the program's parts; Help > Manuals starts the manual's PDF
+		// Help > About lists the program's parts; Help > Manuals starts the manual's PDF
 		// shipped beside the exe; the status list shows the active head's state; File > Quit
 		// closes, and the clean-up after it saves the settings and unlocks the head.
 		[Fact]
