@@ -200,7 +200,7 @@ namespace RaldaZa
 				mobjDB=new ZenviNex.zalmeBex();
 				ZEUtility.GlobalDataBase=mobjDB;
 				mobjDB.OpenConnection(mobjActiveProject.General.Path + "\\data\\",mobjAppSettings.Path.DBFile,mobjAppSettings.DBType);
-				ArrayList larrLocalSerialNumbers = mobjDB.GetSerialNumbers(); //203401
+				ArrayList larrLocalSerialNumbers = mobjDB.GetSerialNumbers();
 				// The grid shows the newest measurement first, while the angle graphs and values
 				// run in ascending ID order.
 				mobjDB.FilteredData.Sort="ID DESC";
@@ -233,9 +233,9 @@ namespace RaldaZa
 				#endregion
 				// The middle area is left as it is here; it is opened further below, after the
 				// active head has been set.
-				LockProject(true,false); //202375
+				LockProject(true,false);
 				
-				#region Pannel intitalisierung 202404 
+				#region Pannel intitalisierung
 				// aktueller Kopf abfragen
 				SetActiveHead();
 				// A null, empty or missing serial becomes null, so the serial-number comparison
@@ -253,7 +253,7 @@ namespace RaldaZa
 				panel2.Visible=true;
 				this.Controls.Remove(lorsaTecStartPage1);
 
-				SetAngleDisplaysValues(); //202377
+				SetAngleDisplaysValues();
 
 				#region compara with device
 				lblWait.Hide();
@@ -426,23 +426,23 @@ namespace RaldaZa
 				ultraToolbarsManager1.Tools["Full screen"].SharedProps.Enabled=true;
 				ultraToolbarsManager1.Tools["Reset Windows"].SharedProps.Enabled=true;
 				ultraToolbarsManager1.Tools["Data"].SharedProps.Enabled=true;
-				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=true; // 203104
-				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=true; // 203117
+				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=true;
+				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=true;
 				if (AttachedHead)
 				{
 					btnMeasure.Enabled=true;
 					btnCancelMaes.Enabled=false;
-					ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=true; // 203104
-					ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=true; // 203117
+					ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=true;
+					ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=true;
 					ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=true;
 				}
 				else
 				{
 					btnMeasure.Enabled=false;
 					btnCancelMaes.Enabled=false;					
-					ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=false; // 203104
-					ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=false; // 203117
-					ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=false; // 203397
+					ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=false;
+					ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=false;
+					ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=false;
 				}
 				
 			}
@@ -455,12 +455,12 @@ namespace RaldaZa
 				ultraToolbarsManager1.Tools["Full screen"].SharedProps.Enabled=false;
 				ultraToolbarsManager1.Tools["Reset Windows"].SharedProps.Enabled=false;
 				ultraToolbarsManager1.Tools["Data"].SharedProps.Enabled=false;
-				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=false; // 203104
-				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=false; // 203117
+				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=false;
+				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=false;
 				ultraToolbarsManager1.Tools["ManageReferences"].SharedProps.Enabled=false;
-				ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=false; // 203397
-				btnMeasure.Enabled=false; // 203346
-				btnCancelMaes.Enabled=false; // 203346
+				ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=false;
+				btnMeasure.Enabled=false;
+				btnCancelMaes.Enabled=false;
 			}
 			UpdateAdminMenu();
 		}
@@ -490,10 +490,10 @@ namespace RaldaZa
 				ultraToolbarsManager1.Tools["Full screen"].SharedProps.Enabled=true;
 				ultraToolbarsManager1.Tools["Reset Windows"].SharedProps.Enabled=true;
 				ultraToolbarsManager1.Tools["Data"].SharedProps.Enabled=true;
-				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=true; // 203104
+				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=true;
 				ultraToolbarsManager1.Tools["ManageReferences"].SharedProps.Enabled=true;
-				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=true; // 203117
-				ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=true; // 203397
+				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=true;
+				ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=true;
 			}
 			else
 			{
@@ -507,10 +507,10 @@ namespace RaldaZa
 				ultraToolbarsManager1.Tools["Full screen"].SharedProps.Enabled=false;
 				ultraToolbarsManager1.Tools["Reset Windows"].SharedProps.Enabled=false;
 				ultraToolbarsManager1.Tools["Data"].SharedProps.Enabled=false;
-				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=false; // 203104
+				ultraToolbarsManager1.Tools["Action"].SharedProps.Enabled=false;
 				ultraToolbarsManager1.Tools["ManageReferences"].SharedProps.Enabled=false;
-				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=false; // 203117
-				ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=false; // 203397
+				ultraToolbarsManager1.Tools["Measurement"].SharedProps.Enabled=false;
+				ultraToolbarsManager1.Tools["Calibrate"].SharedProps.Enabled=false;
 			}
 
 			UpdateAdminMenu();
@@ -555,12 +555,12 @@ namespace RaldaZa
 
 		private void btnNewProject_Click(object sender, System.EventArgs e)
 		{
-			ProjectNew(); //202284
+			ProjectNew();
 		}
 
 		private void btnOpenProject_Click(object sender, System.EventArgs e)
 		{
-			ProjectOpen(); //202284
+			ProjectOpen();
 		}
 
 		private void lorsaTecStartPage1_StartPageMRUListClicked(string Path)
@@ -582,7 +582,7 @@ namespace RaldaZa
 				SetGeometrie();
 				SetMeasureAngles();
 				SetHeadInfo();
-				FillAnglesCombo(); //202366
+				FillAnglesCombo();
 				string lstrSN ="";
 				if (mobjActiveHead!=null)
 					lstrSN = mobjActiveHead.SerialID;
@@ -604,7 +604,7 @@ namespace RaldaZa
 					FillGroupsCombo();
 					GridCulture();
 					FillReferencesCombo();
-					SetMeasureMode(); //202349
+					SetMeasureMode();
 					SetGroupSequenceMode();
 					mobjStatusManager.UpdateHeadStatus(mobjActiveHead);
 					
@@ -612,17 +612,16 @@ namespace RaldaZa
 					{
 						if (mobjActiveHead.Attached)
 						{
-							LockMeasureBtns(false); //202341 
+							LockMeasureBtns(false);
 							mobjUSBComm.AllowPolling=true;
 							mobjUSBComm.GetEvent();
 						}
-						LockNoActiveHead(true,mobjActiveHead.Attached); //202340
+						LockNoActiveHead(true,mobjActiveHead.Attached);
 						// The serial is saved with the project so SetActiveProject can bring this
 						// head back when the project is opened again.
 						mobjActiveProject.General.LastHead=mobjActiveHead.SerialID;
 						mobjActiveProject.SaveData();
 
-						//Done 204158
 						mobjActiveHead.Run.SequenceMeasCountFinal = mobjActiveProject.Mode.SequenceCount;
 					}
 					else
