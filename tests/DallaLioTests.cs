@@ -15,14 +15,14 @@ namespace Program.Tests
 	/// <summary>
 	/// The angle display's value and graph parts (005), fed from a fresh measurement file the way
 	/// GTMain feeds them: per-angle views sorted by ID, filtered to a group, with the group's
-	/// statistics computed by zalmeBex.
+	/// statistics computed by lorsaTecDataBase.
 	/// </summary>
 	public class DallaLioTests : IDisposable
 	{
 		private readonly string mDir;
 		private readonly Form mForm = new Form();
 		private readonly lorsaTecAngleDisplay mDisplay = new lorsaTecAngleDisplay();
-		private zalmeBex mDB;
+		private lorsaTecDataBase mDB;
 
 		public DallaLioTests()
 		{
@@ -58,7 +58,7 @@ namespace Program.Tests
 			ZEUtility.GlobalAppSettings = settings;
 			ZEUtility.GlobalExceptionHandler = new lorsaTecExceptionHandler(new lorsaTecCulture());
 			File.Copy(mDir + "/Telsadex/GlossTools/" + settings.Path.DBPth + settings.Path.DBTemplateFile, mDir + "/Project.mdb");
-			mDB = new zalmeBex();
+			mDB = new lorsaTecDataBase();
 			Assert.True(mDB.OpenConnection(mDir + "/", "Project.mdb", "mdb"));
 			ZEUtility.GlobalDataBase = mDB;
 

@@ -47,7 +47,7 @@ namespace Program.Tests
 			mBase.CheckDevicesAndSetHeadState();
 		}
 
-		private lanbeTix ActiveHead
+		private lorsaTecHead ActiveHead
 		{
 			get { return ZEUtility.GlobalHeads.ActiveHead; }
 		}
@@ -106,7 +106,7 @@ namespace Program.Tests
 		public void Measure_SingleReadingWithAnOverflowedAngle()
 		{
 			StartCore();
-			zalmeBex db = new zalmeBex();
+			lorsaTecDataBase db = new lorsaTecDataBase();
 			File.Copy(ZEUtility.GlobalAppSettings.Path.AppPath + "Database/Template.mdb", mDir + "/Measurements.mdb");
 			Assert.True(db.OpenConnection(mDir + "/", "Measurements.mdb", "mdb"));
 			db.FillDSFromDB("", "");
@@ -211,7 +211,7 @@ namespace Program.Tests
 		{
 			StartCore();
 			lorsaTecCommunication comm = ZEUtility.GlobalCommunication;
-			var backup = new lanbeTix();
+			var backup = new lorsaTecHead();
 			backup.A3.CalValue = 95.5;
 			backup.A3.CalStandValue = 97.6;
 			backup.A3.Cal2StandValue = 50.2;

@@ -104,18 +104,18 @@ namespace Program.Tests
 		/// <summary>
 		/// Opens a fresh copy of the shipped template the way the new-project dialog makes one.
 		/// </summary>
-		private zalmeBex OpenFreshMeasurementFile(string name)
+		private lorsaTecDataBase OpenFreshMeasurementFile(string name)
 		{
 			ZEUtility.GlobalAppSettings = LoadSettings();
 			ZEUtility.GlobalExceptionHandler = new lorsaTecExceptionHandler(new lorsaTecCulture());
 			string template = AppPath + ZEUtility.GlobalAppSettings.Path.DBPth + ZEUtility.GlobalAppSettings.Path.DBTemplateFile;
 			File.Copy(template, mDir + "/" + name);
-			var db = new zalmeBex();
+			var db = new lorsaTecDataBase();
 			Assert.True(db.OpenConnection(mDir + "/", name, "mdb"));
 			return db;
 		}
 
-		private static void AddMeasurement(zalmeBex db, string group, string sequence, double a1, double a2)
+		private static void AddMeasurement(lorsaTecDataBase db, string group, string sequence, double a1, double a2)
 		{
 			DataRow row = db.ProjectData.Tables[0].NewRow();
 			row["SerialID"] = "112000017";
@@ -132,7 +132,7 @@ namespace Program.Tests
 		[Fact]
 		public void MeasurementFile_InsertFilterStatisticsAndDelete()
 		{
-			zalmeBex db = OpenFreshMeasurementFile("Measurements.mdb");
+			lorsaTecDataBase db = OpenFreshMeasurementFile("Measurements.mdb");
 			db.FillDSFromDB("", "");
 			Assert.Equal(0, db.ProjectData.Tables[0].Rows.Count);
 			AddMeasurement(db, "G1", "001", 90, 80);
@@ -143,7 +143,7 @@ namespace Program.Tests
 			db.AcceptChanges();
 			db.CloseConnection();
 
-			db = new zalmeBex();
+			db = new lorsaTecDataBase();
 			Assert.True(db.OpenConnection(mDir + "/", "Measurements.mdb", "mdb"));
 			db.FillDSFromDB("TOP 2", "WHERE Grp = 'G1'");
 			DataRowCollection rows = db.ProjectData.Tables[0].Rows;
@@ -178,17 +178,17 @@ namespace Program.Tests
 		[Fact]
 		public void MeasurementFile_OlderFileWithoutUnitGetsTheColumnOnOpen()
 		{
-			zalmeBex db = OpenFreshMeasurementFile("Old.mdb");
+			lorsaTecDataBase db = OpenFreshMeasurementFile("Old.mdb");
 			db.CloseConnection();
 			var drop = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sqlite3",
 				"\"" + mDir + "/Old.mdb\" \"ALTER TABLE tblMeasurement DROP COLUMN Unit\"") { UseShellExecute = false });
 			drop.WaitForExit();
 			Assert.Equal(0, drop.ExitCode);
 
-			db = new zalmeBex();
+			db = new lorsaTecDataBase();
 			Assert.True(db.OpenConnection(mDir + "/", "Old.mdb", "mdb"));
 			db.FillDSFromDB("", "");
-			Assert.True(db.ProjectData.Tables[0].Columns.Contains(zalmeBex.cColumnUnit));
+			Assert.True(db.ProjectData.Tables[0].Columns.Contains(lorsaTecDataBase.cColumnUnit));
 			db.CloseConnection();
 		}
 	}

@@ -80,14 +80,14 @@ namespace Program.Tests
 		/// Core started as GlossTools starts it, with the stand-in head found and active; the
 		/// search is kept to the head's transport (0 USB HID, 2 CP210x).
 		/// </summary>
-		private lanbeTix InitWithHead(int detectionMode)
+		private lorsaTecHead InitWithHead(int detectionMode)
 		{
 			mBase = new lorsaTecBase();
 			mBase.InitAppSettings();
 			ZEUtility.GlobalAppSettings.Devices.Configuration.DeviceDetectionMode = new[] { detectionMode };
 			Assert.True(mBase.Init());
 			mBase.CheckDevicesAndSetHeadState();
-			lanbeTix head = ZEUtility.GlobalHeads.ActiveHead;
+			lorsaTecHead head = ZEUtility.GlobalHeads.ActiveHead;
 			Assert.NotNull(head);
 			Assert.True(head.Attached);
 			ZEUtility.GlobalCommunication.AllowPolling = false;
@@ -117,11 +117,11 @@ namespace Program.Tests
 		}
 
 		/// <summary>A fresh copy of the shipped measurement template, opened as the project's file.</summary>
-		private zalmeBex OpenFreshMeasurementFile()
+		private lorsaTecDataBase OpenFreshMeasurementFile()
 		{
 			string template = ZEUtility.GlobalAppSettings.Path.AppPath + ZEUtility.GlobalAppSettings.Path.DBPth + ZEUtility.GlobalAppSettings.Path.DBTemplateFile;
 			File.Copy(template, mDir + "/Measurements.mdb");
-			var db = new zalmeBex();
+			var db = new lorsaTecDataBase();
 			Assert.True(db.OpenConnection(mDir + "/", "Measurements.mdb", "mdb"));
 			db.FillDSFromDB("", "");
 			ZEUtility.GlobalDataBase = db;
@@ -159,10 +159,10 @@ namespace Program.Tests
 		public void ReferenceViewer_AddEditAndRemoveAreSavedToTheProjectReferences()
 		{
 			InitOffline();
-			var head = new lanbeTix();
+			var head = new lorsaTecHead();
 			head.AnglesBin = 3;
 			head.IsActiveHead = true;
-			ZEUtility.GlobalHeads = new lanbeTixs();
+			ZEUtility.GlobalHeads = new lorsaTecHeads();
 			ZEUtility.GlobalHeads.ActiveHead = head;
 			ZEUtility.GlobalProject = new lorsaTecProject();
 			ZEUtility.GlobalProject.General.Path = mDir;
@@ -213,9 +213,9 @@ namespace Program.Tests
 				standIn.Send("store Batch-7 S1 Panel B");
 				standIn.Send("store Batch-7 S2 Panel C");
 				standIn.Send("store Other S1 Panel D");
-				lanbeTix head = InitWithHead(2);
+				lorsaTecHead head = InitWithHead(2);
 				ZEUtility.GlobalProject = new lorsaTecProject();
-				zalmeBex db = OpenFreshMeasurementFile();
+				lorsaTecDataBase db = OpenFreshMeasurementFile();
 
 				string folder = Path.Combine(mDir, "import");
 				Assert.True((bool)typeof(lorsaTecDataImportWiz).GetMethod("ReadFromHead", BindingFlags.NonPublic | BindingFlags.Static)
@@ -246,9 +246,9 @@ namespace Program.Tests
 		{
 			using (StandInHead standIn = StandInHead.Start("1130", "hid"))
 			{
-				lanbeTix head = InitWithHead(0);
+				lorsaTecHead head = InitWithHead(0);
 				ZEUtility.GlobalProject = new lorsaTecProject();
-				zalmeBex db = OpenFreshMeasurementFile();
+				lorsaTecDataBase db = OpenFreshMeasurementFile();
 				string storage = Path.Combine(mDir, "storage");
 				Directory.CreateDirectory(Path.Combine(storage, "Batch-9"));
 				File.WriteAllText(Path.Combine(storage, "Batch-9", "S1.TXT"), "14.12.2026;10:00:00;Door;93.1;-1;-1\r\n14.12.2026;10:01:00;Hood;92.4;-1;-1\r\n");
@@ -280,7 +280,7 @@ namespace Program.Tests
 			using (StandInHead standIn = StandInHead.Start("1120", "hid"))
 			{
 				standIn.Send("standard 1");
-				lanbeTix head = InitWithHead(0);
+				lorsaTecHead head = InitWithHead(0);
 				var wiz = new lorsaTecCalibrationWiz();
 				Click(wiz, "lorsaTecCalibrationWiz_Load");
 				string counter = ZEUtility.GlobalCommunication.GetFlash(127)[3];
@@ -310,7 +310,7 @@ namespace Program.Tests
 			using (Cp210xDriverEntry())
 			{
 				standIn.Send("standard 1");
-				lanbeTix head = InitWithHead(2);
+				lorsaTecHead head = InitWithHead(2);
 				var wiz = new lorsaTecCalibrationWiz();
 				Click(wiz, "lorsaTecCalibrationWiz_Load");
 				string before = ZEUtility.GlobalCommunication.GetFlash(124)[3];
@@ -387,13 +387,13 @@ namespace Program.Tests
 		public void ReportJob_FillsOnlyTheChosenGroupForTheSimpleAndTheDetailedReport()
 		{
 			InitOffline();
-			var head = new lanbeTix();
+			var head = new lorsaTecHead();
 			head.IsActiveHead = true;
 			head.Run.Group = "G2";
 			head.AnglesBin = 1;
-			ZEUtility.GlobalHeads = new lanbeTixs();
+			ZEUtility.GlobalHeads = new lorsaTecHeads();
 			ZEUtility.GlobalHeads.ActiveHead = head;
-			zalmeBex db = OpenFreshMeasurementFile();
+			lorsaTecDataBase db = OpenFreshMeasurementFile();
 			DataTable table = db.ProjectData.Tables[0];
 			foreach (string[] m in new[] { new[] { "G1", "001", "90" }, new[] { "G2", "001", "50" }, new[] { "G2", "002", "52" }, new[] { "G2", "002", "54" } })
 			{

@@ -395,7 +395,7 @@ namespace Program.Tests
 					var select = Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(mMain, "cmbReferenceSelect");
 					select.SelectedItem = select.Items.Cast<Infragistics.Win.ValueListItem>().First(i => "Black".Equals(i.DataValue));
 					Application.DoEvents();
-					var ranges = Field<DallaLio.pellaVan>(mMain, "ctlA1DisplayRanges");
+					var ranges = Field<DallaLio.lorsaTecDisplayRanges>(mMain, "ctlA1DisplayRanges");
 					Assert.Equal("90", ranges.txtMidRange.Text);
 					Assert.Equal("2", ranges.txtUpperRange.Text);
 					Assert.Equal("3", ranges.txtLowerRange.Text);

@@ -14,9 +14,9 @@ namespace Program.Tests
 			using (StandInHead head = StandInHead.Start("1120", "rs232"))
 			{
 				var io = new Rs232Io(115200);
-				var found = new welriTecs();
+				var found = new cZEDevices();
 				io.GetFoundDevices(ref found);
-				welriTec device = found.get_ItemByUSBPath(StandInHead.RsPortName);
+				cZEDevice device = found.get_ItemByUSBPath(StandInHead.RsPortName);
 				Assert.NotNull(device);
 				Assert.Equal(1, device.CommMode);
 				Assert.True(io.SetCurrentDevice(device));

@@ -43,7 +43,7 @@ namespace Program.Tests
             using (StandInHead head = StandInHead.Start("1120", "hid"))
             {
                 var io = new UsbHidIoSync();
-                welriTec device = io.GetFoundDevices().get_ItemByCount(0);
+                cZEDevice device = io.GetFoundDevices().get_ItemByCount(0);
                 Assert.True(io.SetCurrentDevice(device));
                 try
                 {
@@ -65,7 +65,7 @@ namespace Program.Tests
             using (StandInHead head = StandInHead.Start("1130", "hid"))
             {
                 var io = new UsbHidIoAsync();
-                welriTec device = io.GetFoundDevices().get_ItemByCount(0);
+                cZEDevice device = io.GetFoundDevices().get_ItemByCount(0);
                 Assert.Equal(4400, device.VersionID);
                 Assert.True(io.SetCurrentDevice(device));
                 try
@@ -97,7 +97,7 @@ namespace Program.Tests
             {
                 Environment.SetEnvironmentVariable("HEAD_CP2110_VID", "1771");
                 var io = new cZECP2110IO();
-                welriTec device = io.GetFoundDevices().get_ItemByCount(0);
+                cZEDevice device = io.GetFoundDevices().get_ItemByCount(0);
                 Assert.Equal(2, device.DeviceVersion);
                 Assert.True(io.SetCurrentDevice(device));
                 try
@@ -122,7 +122,7 @@ namespace Program.Tests
                 var io = new cZEUSBCP210xIO(115200, 1000, new RenlaTia.LansaTor.USBHIDIO());
                 io.VendorID = new int[] { 0x1781 };
                 io.ProductID = new int[] { 0x07F9 };
-                welriTec device = io.GetFoundDevices().get_ItemByCount(0);
+                cZEDevice device = io.GetFoundDevices().get_ItemByCount(0);
                 Assert.Equal((int)ZEDeviceCommMode.eUSBCP210x, device.CommMode);
                 Assert.True(io.SetCurrentDevice(device));
                 try
@@ -144,8 +144,8 @@ namespace Program.Tests
         {
             Environment.SetEnvironmentVariable(HidDevices.cEnvironmentVariable, cHidPath + "=" + mPty.AppPath);
             var io = new UsbHidIoSync();
-            welriTecs found = io.GetFoundDevices();
-            welriTec device = found.get_ItemByUSBPath(cHidPath);
+            cZEDevices found = io.GetFoundDevices();
+            cZEDevice device = found.get_ItemByUSBPath(cHidPath);
             Assert.Equal(0x07F8, device.ProductID);
             Assert.True(io.SetCurrentDevice(device));
             try
@@ -314,13 +314,13 @@ namespace Program.Tests
             /// <summary>
             /// A serial device on the pty: the code opens "COM" + USBPath, so ./COM/&lt;name&gt; links to it.
             /// </summary>
-            public welriTec ComDevice()
+            public cZEDevice ComDevice()
             {
                 string name = Path.GetFileName(mDir);
                 Directory.CreateDirectory("COM");
                 mComLink = Path.GetFullPath(Path.Combine("COM", name));
                 Process.Start(new ProcessStartInfo("ln", "-sfn " + AppPath + " " + mComLink) { UseShellExecute = false }).WaitForExit();
-                var device = new welriTec();
+                var device = new cZEDevice();
                 device.CommMode = 1;
                 device.USBPath = "/" + name;
                 return device;

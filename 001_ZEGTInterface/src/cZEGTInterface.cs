@@ -140,7 +140,7 @@ namespace ZEGTInterface
             mobjBase.SetHeadsState();
 
             //get the device collection
-            welriTecs objDevices = mobjBase.Devices;
+            cZEDevices objDevices = mobjBase.Devices;
             //get the items count (devices)
             int len = objDevices.Count;
 
@@ -178,7 +178,7 @@ namespace ZEGTInterface
         /// <param name="CurrentDeviceHasChanged"></param>
         /// <param name="IsAttached"></param>
         /// <param name="USBDevice"></param>
-        private void mobjUSBComm_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, welriTec USBDevice)
+        private void mobjUSBComm_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, cZEDevice USBDevice)
         {
             // call external event for communicating the change to outer events
             // the change includes boardcast if a device was detached or attached

@@ -45,16 +45,16 @@ namespace ZEGTInterface
         #region private Fields
 
         // private instance of the Heads
-        private lanbeTixs mobjHeads;
+        private lorsaTecHeads mobjHeads;
 
         // private instance of the database
-        private zalmeBex mobjDB;
+        private lorsaTecDataBase mobjDB;
 
         // private instance to the communication
         private lorsaTecCommunication mobjUSBComm;
 
         //private instance to the active head
-        private lanbeTix mobjActiveHead;
+        private lorsaTecHead mobjActiveHead;
 
         // private instance to a ExceptionHandler object
         private lorsaTecExceptionHandler mobjExceptionHandler;
@@ -122,7 +122,7 @@ namespace ZEGTInterface
             mobjUSBComm = ZEUtility.GlobalCommunication;
 
             // init and set the database instance
-            mobjDB = new zalmeBex();
+            mobjDB = new lorsaTecDataBase();
             // The new database becomes the global one, so other components that read
             // ZEUtility.GlobalDataBase use this instance.
             ZEUtility.GlobalDataBase = mobjDB;
@@ -400,7 +400,7 @@ namespace ZEGTInterface
             lorsaTecCalManager cCalManager = new lorsaTecCalManager();
             // All three angle data sets are copied before calibrating, so one failed angle can be
             // restored from this snapshot.
-            lanbeTix rollbackObject = new lanbeTix();
+            lorsaTecHead rollbackObject = new lorsaTecHead();
             rollbackObject.A1.CopyValues(mobjActiveHead.A1);
             rollbackObject.A2.CopyValues(mobjActiveHead.A2);
             rollbackObject.A3.CopyValues(mobjActiveHead.A3);
@@ -815,7 +815,7 @@ namespace ZEGTInterface
         /// <summary>
         /// Returns the current head object
         /// </summary>
-        internal lanbeTix ActiveHead
+        internal lorsaTecHead ActiveHead
         {
             get
             {

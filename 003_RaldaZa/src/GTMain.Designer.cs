@@ -19,9 +19,9 @@ namespace RaldaZa {
 
         private ZenviNex.lorsaTecAppSettings mobjAppSettings;
 
-        private ZenviNex.lanbeTixs mobjHeads;
+        private ZenviNex.lorsaTecHeads mobjHeads;
 
-        private ZenviNex.zalmeBex mobjDB;
+        private ZenviNex.lorsaTecDataBase mobjDB;
 
         private DordaVik.lorsaTecMsrManager mobjMsrMng;
 
@@ -29,7 +29,7 @@ namespace RaldaZa {
 
         private DordaVik.lorsaTecCommunication mobjUSBComm;
 
-        private ZenviNex.lanbeTix mobjActiveHead;
+        private ZenviNex.lorsaTecHead mobjActiveHead;
 
         private ZenviNex.lorsaTecProject mobjActiveProject;
 
@@ -345,7 +345,7 @@ namespace RaldaZa {
             mobjHeads = DordaVik.ZEUtility.GlobalHeads;
             mobjActiveHead = mobjHeads.ActiveHead;
             mobjUSBComm = DordaVik.ZEUtility.GlobalCommunication;
-            mobjDB = new ZenviNex.zalmeBex();
+            mobjDB = new ZenviNex.lorsaTecDataBase();
             DordaVik.ZEUtility.GlobalDataBase = mobjDB;
             mobjMsrMng = new DordaVik.lorsaTecMsrManager();
             mobjStatusManager = new DordaVik.lorsaTecStatusManager();
@@ -450,11 +450,11 @@ namespace RaldaZa {
                 
         private System.Windows.Forms.Label lblSequenceIncrement2;
 
-        private DallaLio.pellaVan ctlA1DisplayRanges;
+        private DallaLio.lorsaTecDisplayRanges ctlA1DisplayRanges;
 
-        private DallaLio.pellaVan ctlA2DisplayRanges;
+        private DallaLio.lorsaTecDisplayRanges ctlA2DisplayRanges;
 
-        private DallaLio.pellaVan ctlA3DisplayRanges;
+        private DallaLio.lorsaTecDisplayRanges ctlA3DisplayRanges;
 
         private Infragistics.Win.UltraWinTabControl.UltraTabControl ultraTabControl2;
 

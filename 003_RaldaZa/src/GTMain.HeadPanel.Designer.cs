@@ -133,9 +133,9 @@ namespace RaldaZa
             this.btnDisplaySingleSeq = new System.Windows.Forms.RadioButton();
             this.btnDisplayEntireGroup = new System.Windows.Forms.RadioButton();
             this.Angles = new System.Windows.Forms.Panel();
-            this.ctlA3DisplayRanges = new DallaLio.pellaVan();
-            this.ctlA2DisplayRanges = new DallaLio.pellaVan();
-            this.ctlA1DisplayRanges = new DallaLio.pellaVan();
+            this.ctlA3DisplayRanges = new DallaLio.lorsaTecDisplayRanges();
+            this.ctlA2DisplayRanges = new DallaLio.lorsaTecDisplayRanges();
+            this.ctlA1DisplayRanges = new DallaLio.lorsaTecDisplayRanges();
             this.pnlReferenceSelect = new System.Windows.Forms.Panel();
             this.btnReferenceManage = new System.Windows.Forms.LinkLabel();
             this.lblReferenceSelect = new System.Windows.Forms.Label();

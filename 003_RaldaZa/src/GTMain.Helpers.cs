@@ -325,7 +325,7 @@ namespace RaldaZa
             lstHeadTree.Nodes["BlankNode"].Expanded = true;
             foreach (object o in mobjHeads.Keys)
             {
-                lanbeTix Head = (lanbeTix)mobjHeads[o];
+                lorsaTecHead Head = (lorsaTecHead)mobjHeads[o];
                 UltraTreeNode HeadNode = new UltraTreeNode(Head.SerialID.ToString(), Head.FriendlyName);
                 HeadNode.Override.NodeAppearance.Image = 0;
                 HeadNode.Override.NodeStyle = NodeStyle.CheckBox;
@@ -373,7 +373,7 @@ namespace RaldaZa
             // next loop, so it ends up first.
             foreach (object o in mobjHeads.Keys)
             {
-                lanbeTix Head = (lanbeTix)mobjHeads[o];
+                lorsaTecHead Head = (lorsaTecHead)mobjHeads[o];
                 if (Head.Attached)
                 {
                     lstHeadTree.Nodes["BlankNode"].Nodes[Head.SerialID.ToString()].Reposition(lstHeadTree.Nodes["BlankNode"].Nodes, 0);
@@ -390,7 +390,7 @@ namespace RaldaZa
 
             foreach (object o in mobjHeads.Keys)
             {
-                lanbeTix Head = (lanbeTix)mobjHeads[o];
+                lorsaTecHead Head = (lorsaTecHead)mobjHeads[o];
                 if (Head.IsActiveHead)
                 {
                     lstHeadTree.Nodes["BlankNode"].Nodes[Head.SerialID.ToString()].Reposition(lstHeadTree.Nodes["BlankNode"].Nodes, 0);
@@ -433,7 +433,7 @@ namespace RaldaZa
                     SetActiveHead();
                     foreach (object o in mobjHeads.Keys)
                     {
-                        lanbeTix Head = (lanbeTix)mobjHeads[o];
+                        lorsaTecHead Head = (lorsaTecHead)mobjHeads[o];
                         UltraTreeNode Node = lstHeadTree.Nodes["BlankNode"].Nodes[Head.SerialID];
                         SetNodeAppearance(ref Node, Head);
                     }
@@ -445,7 +445,7 @@ namespace RaldaZa
             }
         }
 
-        private void SetNodeAppearance(ref UltraTreeNode TreeNode, lanbeTix Head)
+        private void SetNodeAppearance(ref UltraTreeNode TreeNode, lorsaTecHead Head)
         {
             bool Attached = Head.Attached;
             bool Active = Head.IsActiveHead;

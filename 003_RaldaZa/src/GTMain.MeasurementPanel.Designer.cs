@@ -712,7 +712,7 @@ namespace RaldaZa {
 			"None",
 			"Flat circle",
 			"3D pyramid"};
-			this.ctlA3DisplayRanges.RangeValuesChanged += new DallaLio.pellaVan.RangeValuesChangedHandler(this.ctlA3DisplayRanges_RangeValuesChanged);
+			this.ctlA3DisplayRanges.RangeValuesChanged += new DallaLio.lorsaTecDisplayRanges.RangeValuesChangedHandler(this.ctlA3DisplayRanges_RangeValuesChanged);
 			this.ctlA2DisplayRanges.Dock = System.Windows.Forms.DockStyle.Top;
 			this.ctlA2DisplayRanges.Location = new System.Drawing.Point(0, 265);
 			this.ctlA2DisplayRanges.LowerRange = 0D;
@@ -726,7 +726,7 @@ namespace RaldaZa {
 			"None",
 			"Flat circle",
 			"3D pyramid"};
-			this.ctlA2DisplayRanges.RangeValuesChanged += new DallaLio.pellaVan.RangeValuesChangedHandler(this.ctlA2DisplayRanges_RangeValuesChanged);
+			this.ctlA2DisplayRanges.RangeValuesChanged += new DallaLio.lorsaTecDisplayRanges.RangeValuesChangedHandler(this.ctlA2DisplayRanges_RangeValuesChanged);
 			this.ctlA1DisplayRanges.Dock = System.Windows.Forms.DockStyle.Top;
 			this.ctlA1DisplayRanges.Location = new System.Drawing.Point(0, 95);
 			this.ctlA1DisplayRanges.LowerRange = 0D;
@@ -740,7 +740,7 @@ namespace RaldaZa {
 			"None",
 			"Flat circle",
 			"3D pyramid"};
-			this.ctlA1DisplayRanges.RangeValuesChanged += new DallaLio.pellaVan.RangeValuesChangedHandler(this.ctlA1DisplayRanges_RangeValuesChanged);
+			this.ctlA1DisplayRanges.RangeValuesChanged += new DallaLio.lorsaTecDisplayRanges.RangeValuesChangedHandler(this.ctlA1DisplayRanges_RangeValuesChanged);
 			this.pnlReferenceSelect.Controls.Add(this.btnReferenceManage);
 			this.pnlReferenceSelect.Controls.Add(this.lblReferenceSelect);
 			this.pnlReferenceSelect.Controls.Add(this.cmbReferenceSelect);

@@ -197,7 +197,7 @@ namespace RaldaZa
 				// ZEUtility.GlobalDataBase before it opens, so shared code reaches the project
 				// database.
 				mobjDB=null;
-				mobjDB=new ZenviNex.zalmeBex();
+				mobjDB=new ZenviNex.lorsaTecDataBase();
 				ZEUtility.GlobalDataBase=mobjDB;
 				mobjDB.OpenConnection(mobjActiveProject.General.Path + "\\data\\",mobjAppSettings.Path.DBFile,mobjAppSettings.DBType);
 				ArrayList larrLocalSerialNumbers = mobjDB.GetSerialNumbers();
@@ -221,7 +221,7 @@ namespace RaldaZa
 				if (mobjActiveProject.General.LastHead!=null)
 				{
 					//zuletzt benutzen Kopf holen
-					ZenviNex.lanbeTix lobjLast=mobjHeads.GetHeadByID(mobjActiveProject.General.LastHead);
+					ZenviNex.lorsaTecHead lobjLast=mobjHeads.GetHeadByID(mobjActiveProject.General.LastHead);
 					if (lobjLast!=null)
 					{
 						//der zuletzt benutzte Kopf ist nicht aktiv

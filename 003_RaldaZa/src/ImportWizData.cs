@@ -7,7 +7,7 @@ namespace RaldaZa
     /// </summary>
     public struct ImportWizData
     {
-        public ZenviNex.lanbeTix LastImportHead;
+        public ZenviNex.lorsaTecHead LastImportHead;
         public string LastImportGroupName;
     }
 }

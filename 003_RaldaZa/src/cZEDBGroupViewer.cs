@@ -49,7 +49,7 @@ public class cZEDBGroupViewer : System.Windows.Forms.Form
 	private System.Collections.Queue mcolGroupsCollection = new System.Collections.Queue();
 	private System.Collections.Queue mcolSequencesCollection = new System.Collections.Queue();
 	private lorsaTecCulture mobjCulture;
-	private zalmeBex mobjDB;
+	private lorsaTecDataBase mobjDB;
 	private Infragistics.Win.Misc.UltraButton btnOK;
 	private System.Windows.Forms.ListView lstSeqs;
 	private System.Windows.Forms.ColumnHeader columnHeader1;

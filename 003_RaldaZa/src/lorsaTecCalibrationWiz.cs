@@ -35,8 +35,8 @@ namespace RaldaZa
         private lorsaTecCalManager m_cCalMng;
         private lorsaTecCommunication m_cUSBComm;
 
-        private lanbeTix m_cHead;
-        private lanbeTix m_cBackupHead;
+        private lorsaTecHead m_cHead;
+        private lorsaTecHead m_cBackupHead;
 
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label lblTitle;
@@ -72,7 +72,7 @@ namespace RaldaZa
         #region Constructor
         public lorsaTecCalibrationWiz()
         {
-            m_cBackupHead = new lanbeTix();
+            m_cBackupHead = new lorsaTecHead();
             InitializeComponent();
 
             m_cCulture = ZEUtility.GlobalCulture;

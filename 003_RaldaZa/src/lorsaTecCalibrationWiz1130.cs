@@ -36,8 +36,8 @@ namespace RaldaZa
         private lorsaTecCalManager m_cCalMng;
         private lorsaTecCommunication m_cUSBComm;
 
-        private lanbeTix m_cHead;
-        private lanbeTix m_cBackupHead;
+        private lorsaTecHead m_cHead;
+        private lorsaTecHead m_cBackupHead;
 
         private DordaVik.lorsaTecExceptionHandler mobjExceptionHandler;
 
@@ -47,7 +47,7 @@ namespace RaldaZa
 		/// </summary>
         public lorsaTecCalibrationWiz1130()
         {
-            m_cBackupHead = new lanbeTix();
+            m_cBackupHead = new lorsaTecHead();
             InitializeComponent();
 
             m_cCulture = ZEUtility.GlobalCulture;

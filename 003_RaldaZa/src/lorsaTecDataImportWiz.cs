@@ -34,7 +34,7 @@ namespace RaldaZa
 
 		private lorsaTecCulture mobjCulture;
 		private lorsaTecCommunication mobjUSBComm;
-		private lanbeTix mobjActiveHead;
+		private lorsaTecHead mobjActiveHead;
 		private lorsaTecImportGroups mobjGroups = new lorsaTecImportGroups();
 		#endregion
 
@@ -248,7 +248,7 @@ namespace RaldaZa
 		/// <summary>
 		/// Imports the checked groups, then shows the last one in the import preview.
 		/// </summary>
-		internal static ImportWizData ImportCheckedGroups(CheckedListBox list, lorsaTecImportGroups groups, lanbeTix head, zalmeBex db)
+		internal static ImportWizData ImportCheckedGroups(CheckedListBox list, lorsaTecImportGroups groups, lorsaTecHead head, lorsaTecDataBase db)
 		{
 			ImportWizData importData = new ImportWizData();
 			foreach (int index in list.CheckedIndices)
@@ -272,7 +272,7 @@ namespace RaldaZa
 		/// rows of the head, numbered on from the group's highest GrpSeed. Returns the number of
 		/// rows written.
 		/// </summary>
-		internal static int ImportGroup(lorsaTecImportGroup group, lanbeTix head, zalmeBex db)
+		internal static int ImportGroup(lorsaTecImportGroup group, lorsaTecHead head, lorsaTecDataBase db)
 		{
 			DataTable table = db.ProjectData.Tables[0];
 			object maxSeed = table.Compute("Max(GrpSeed)", "SerialID = '" + head.SerialID.Replace("'", "''") + "' AND Grp = '" + group.GroupName.Replace("'", "''") + "'");

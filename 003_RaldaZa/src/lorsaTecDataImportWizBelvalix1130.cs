@@ -29,7 +29,7 @@ namespace RaldaZa
 		private System.ComponentModel.Container components = null;
 
 		private lorsaTecCulture mobjCulture;
-		private lanbeTix mobjActiveHead;
+		private lorsaTecHead mobjActiveHead;
 		private lorsaTecImportGroups mobjGroups = new lorsaTecImportGroups();
 		#endregion
 

@@ -29,7 +29,7 @@ namespace RaldaZa
 
 		private DordaVik.Head mdsHead;
 		private DordaVik.lorsaTecCulture mobjCulture;
-		private ZenviNex.lanbeTix m_cHead;
+		private ZenviNex.lorsaTecHead m_cHead;
 		private string ClassCode = "242";
 
 		private string strInitialDirectory="";

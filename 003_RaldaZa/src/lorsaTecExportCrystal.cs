@@ -34,9 +34,9 @@ namespace RaldaZa
 		private const string GROUP		 = "Group";
 		private const string SEQUENCE    = "Sequence";
 		private const string MEASUREMENT = "MeasurementInfo";
-        private lanbeTix		mobjActiveHead	= null;
+        private lorsaTecHead		mobjActiveHead	= null;
         private lorsaTecCulture	mobjCulture		= null;
-        private zalmeBex mobjDB			= null;
+        private lorsaTecDataBase mobjDB			= null;
 
 		private int mintLastDataBinding = 0;
 		private string ClassCode = "232";

@@ -40,11 +40,11 @@ namespace RaldaZa
 		String ClassCode = "230";
 		private String strGroupOrSequence = "";
 		private System.ComponentModel.Container components = null;
-		private ZenviNex.zalmeBex mobjDB;
+		private ZenviNex.lorsaTecDataBase mobjDB;
 		private DordaVik.lorsaTecCulture mobjCulture;
 		private DordaVik.ReportDataExcel mobjReportData;
         private System.Windows.Forms.Panel panel3;
-		private ZenviNex.lanbeTix mobjActiveHead;
+		private ZenviNex.lorsaTecHead mobjActiveHead;
 		private int mintActDataBinding;
 		private string mstrGroupName = "";
 		private int mintLastDataBinding = -1;

@@ -60,8 +60,8 @@ namespace RaldaZa
 		private lorsaTecMsrManager m_cMsrMng;
 		private lorsaTecCalManager m_cCalMng;
 		private lorsaTecCommunication m_cUSBComm;
-		private lanbeTix m_cHead;
-		private lanbeTix m_cBackupHead = new lanbeTix();
+		private lorsaTecHead m_cHead;
+		private lorsaTecHead m_cBackupHead = new lorsaTecHead();
 
 		private lorsaTecExceptionHandler mobjExceptionHandler;
 

@@ -51,7 +51,7 @@ namespace RaldaZa
 		private System.Windows.Forms.Button cmdMeasureValue3;
 		private System.Windows.Forms.Label lblDeviceChange;
 
-		private welriTecs mobjDevices;
+		private cZEDevices mobjDevices;
 		private System.Windows.Forms.ComboBox comboBox1;
 		private System.Windows.Forms.ComboBox comboBox2;
 		private System.Windows.Forms.ComboBox comboBox3;
@@ -771,7 +771,7 @@ namespace RaldaZa
 
 		}
 
-		private void mobjComm_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, welriTec USBDevice)
+		private void mobjComm_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, cZEDevice USBDevice)
 		{
 			if(CurrentDeviceHasChanged)
 			{

@@ -54,7 +54,7 @@ namespace RaldaZa {
 		private string mstrDestLanguageDirectory;
 
 		private lorsaTecAppSettings mobjAppSettings;
-		private lanbeTixs mobjHeads;
+		private lorsaTecHeads mobjHeads;
 		private lorsaTecCommunication mobjUSBComm;
 		private lorsaTecCulture mobjCulture;
 		private lorsaTecLanguageGroup mobjGTLanguages = new lorsaTecLanguageGroup("GlossToolsLanguages");
@@ -63,7 +63,7 @@ namespace RaldaZa {
 
 		private System.Windows.Forms.GroupBox groupBox1;
 		private Infragistics.Win.Misc.UltraButton btnClose;
-		private ZenviNex.lanbeTix mobjActiveHead;
+		private ZenviNex.lorsaTecHead mobjActiveHead;
 
 		public lorsaTecLanguageManager() { 
 

@@ -36,7 +36,7 @@ namespace RaldaZa
 		private System.ComponentModel.Container components = null;
 		private DordaVik.lorsaTecCulture mobjCulture  = null; // For Language
         private lorsaTecReferences mobjReferences;
-        private ZenviNex.lanbeTix mobjActiveHead;
+        private ZenviNex.lorsaTecHead mobjActiveHead;
         /// <summary>Name of the reference shown, null for a new one.</summary>
         private string mstrOldName = null;
 

@@ -27,8 +27,8 @@ namespace RaldaZa
 		public bool					m_blRsChanged;
         public bool                 m_blMeasUnitChanged;
       	private bool				mblnSetActiveHeadNecessary		= false;
-		private lanbeTix				mobjHead;
-		private lanbeTix				mobjDefaultHead;
+		private lorsaTecHead				mobjHead;
+		private lorsaTecHead				mobjDefaultHead;
 		private lorsaTecAppSettings		mobjAppSettings;
 		private lorsaTecCulture			mobjCulture;
 		private lorsaTecProject			mobjProject;

@@ -48,7 +48,7 @@ namespace RenlaTia
             return mHidNativeCom.WriteOnly(OutputString);
         }
 
-        public bool SetCurrentDevice(welriTec device)
+        public bool SetCurrentDevice(cZEDevice device)
         {
             Shutdown();
             var info = new HidNativeInfo()
@@ -84,14 +84,14 @@ namespace RenlaTia
             }
         }
 
-        public welriTecs GetFoundDevices()
+        public cZEDevices GetFoundDevices()
         {
-            welriTecs List = new welriTecs();
+            cZEDevices List = new cZEDevices();
             var helper = new ComHidNativeHelper();
             var array = helper.GetDevices(cVid, cPid);
             foreach (var device in array)
             {
-                var item = new welriTec();
+                var item = new cZEDevice();
                 item.USBPath = device.DevicePath.ToString();
                 // Serial number is random per enumeration, so it cannot identify a device between
                 // calls.

@@ -29,7 +29,7 @@ namespace RenlaTia
             return read;
         }
 
-        public bool SetCurrentDevice(welriTec device)
+        public bool SetCurrentDevice(cZEDevice device)
         {
             // Closes any previous device first; on a failed open mHidNativeCom becomes null and
             // writes then throw.
@@ -62,15 +62,15 @@ namespace RenlaTia
             }
         }
 
-        public welriTecs GetFoundDevices()
+        public cZEDevices GetFoundDevices()
         {
-            welriTecs List = new welriTecs();
+            cZEDevices List = new cZEDevices();
             var helper = new ComHidNativeHelper();
             ushort PId = cPid;
             var array = helper.GetDevices(cVid, PId);
             foreach (var device in array)
             {
-                var item = new welriTec();
+                var item = new cZEDevice();
                 item.USBPath = device.DevicePath.ToString();
                 // Serial number is random per enumeration, so it cannot identify a device between
                 // calls.

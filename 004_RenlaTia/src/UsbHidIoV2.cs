@@ -51,7 +51,7 @@ namespace RenlaTia
         /// <summary>
         /// Closes any open device first. On failure no device is left set and false is returned.
         /// </summary>
-        public bool SetCurrentDevice(welriTec device)
+        public bool SetCurrentDevice(cZEDevice device)
         {
             this.Shutdown();
 
@@ -86,16 +86,16 @@ namespace RenlaTia
         /// Returns null rather than an empty list when nothing is found. SerialNo is random, so it
         /// differs on each call.
         /// </summary>
-        public welriTecs GetFoundDevices()
+        public cZEDevices GetFoundDevices()
         {
-            welriTecs devList = new welriTecs();
+            cZEDevices devList = new cZEDevices();
             HidNativeInfo[] hidNativeInfos = new ComHidNativeHelper().GetDevices(cVid, cPid);
             foreach (HidNativeInfo hni in hidNativeInfos)
             {
-                welriTec dev = new welriTec();
+                cZEDevice dev = new cZEDevice();
                 dev.USBPath = hni.DevicePath.ToString();
                 dev.SerialNo = "Serial" + Guid.NewGuid();
-                dev.CommMode = (welriTec.cDevCommMode)welriTec.cDevCommMode.CommModeUsbHid;
+                dev.CommMode = (cZEDevice.cDevCommMode)cZEDevice.cDevCommMode.CommModeUsbHid;
                 dev.ProductID = hni.Pid;
                 dev.VendorID = hni.Vid;
                 dev.VersionID = 4400;

@@ -44,7 +44,7 @@ namespace RenlaTia
 			}
 		}
 
-		public void GetFoundDevices(ref welriTecs Devices)
+		public void GetFoundDevices(ref cZEDevices Devices)
 		{
 			string[] Ports = SerialPort.GetPortNames();
 			foreach (string PortName in Ports)
@@ -53,7 +53,7 @@ namespace RenlaTia
 			}
 		}
 
-		public void GetFoundDevices(ref welriTecs Devices, int port)
+		public void GetFoundDevices(ref cZEDevices Devices, int port)
 		{
 			string sport = cCom + port;
 			string[] ports = SerialPort.GetPortNames();
@@ -64,25 +64,25 @@ namespace RenlaTia
 			}
 		}
 
-		private void GetFoundDevices(ref welriTecs Devices, string port)
+		private void GetFoundDevices(ref cZEDevices Devices, string port)
 		{
-			welriTec Device = GetFoundDevice(port);
+			cZEDevice Device = GetFoundDevice(port);
 			if (Device != null)
 			{
 				Devices.Add(Device);
 			}
 		}
 
-		private welriTec GetFoundDevice(string port)
+		private cZEDevice GetFoundDevice(string port)
 		{
-			welriTec foundDevice = null;
+			cZEDevice foundDevice = null;
 			ComRs.SerialConfig sc = GetSerialConfig(port);
 			// A port counts as a device whenever it opens, without any exchange with the
 			// instrument; the probe port is always closed again.
 			if (CanOpenPort(sc))
 			{
 				string sComPort = port.Replace(cCom, "");
-				foundDevice = new welriTec();
+				foundDevice = new cZEDevice();
 				foundDevice.CommMode = 1;
 				foundDevice.USBPath = sComPort;
 				foundDevice.SerialNo = "Serial" + sComPort;
@@ -148,7 +148,7 @@ namespace RenlaTia
 			return RxString;
 		}
 
-		public bool SetCurrentDevice(welriTec Device)
+		public bool SetCurrentDevice(cZEDevice Device)
 		{
 			string port = cCom + Device.USBPath;
 			// A new ComRs is built only when the port name changes; otherwise the existing one is

@@ -1,5 +1,5 @@
 // Stand-in for the Jet OLE DB provider ("Microsoft.Jet.OLEDB.4.0") behind the System.Data.OleDb
-// classes that zalmeBex uses for the per-project measurement file. OLE DB does not exist under
+// classes that lorsaTecDataBase uses for the per-project measurement file. OLE DB does not exist under
 // Mono, so the file is an SQLite database opened with Mono.Data.Sqlite. Jet's "SELECT TOP n" is
 // turned into "LIMIT n" and GetSchema("COLUMNS") is answered from SQLite's schema; all other SQL
 // is passed on unchanged. Compiled into DordaVik as source, where these classes win over

@@ -56,7 +56,7 @@ namespace RenlaTia
         /// </summary>
         /// <param name="device">The USB Device associated with the slotcar to open the stream to</param>
         /// <returns>True if stream was opened successfully, false otherwise</returns>
-        private bool Open(welriTec device)
+        private bool Open(cZEDevice device)
         {
             bool bReturnValue = false;
             if (device != null)
@@ -227,7 +227,7 @@ namespace RenlaTia
         /// </summary>
         /// <param name="device">The device to open a stream to</param>
         /// <returns>True if stream was opened successfully, false otherwise</returns>
-        public bool SetCurrentDevice(welriTec device)
+        public bool SetCurrentDevice(cZEDevice device)
         {
             return Open(device);
         }
@@ -250,15 +250,15 @@ namespace RenlaTia
         /// Gets names of all serial ports associated with USB devices
         /// </summary>
         /// <returns>Array of serial port names associated with USB devices</returns>
-        public welriTecs GetFoundDevices()
+        public cZEDevices GetFoundDevices()
         {
             // Only devices with this class's fixed vendor and product IDs are listed.
-            welriTecs foundDevices = new welriTecs();
-            welriTec[] HidDevices = GetDevices(cVid, cPid);
+            cZEDevices foundDevices = new cZEDevices();
+            cZEDevice[] HidDevices = GetDevices(cVid, cPid);
 
             if (HidDevices != null)
             {
-                foreach (welriTec HidDevice in HidDevices)
+                foreach (cZEDevice HidDevice in HidDevices)
                 {
                     foundDevices.Add(HidDevice);
                 }
@@ -279,7 +279,7 @@ namespace RenlaTia
         /// <param name="vid">Vendor ID</param>
         /// <param name="pid">Product ID</param>
         /// <returns>Array of HID devices (null if no devices are found)</returns>
-        private welriTec[] GetDevices(ushort vid, ushort pid)
+        private cZEDevice[] GetDevices(ushort vid, ushort pid)
         {
             ArrayList arlHidDevices = new ArrayList();
             uint uiNumConnectedDevices = 0;
@@ -304,7 +304,7 @@ namespace RenlaTia
                             // empty USBPath for that entry.
                             res = Methods.HidUart_GetOpenedString(mDeviceHandle, sbDevicePath, (uint)HidStringOption.HID_UART_OPENED_PATH_STR);
 
-                            welriTec hidDevice = new welriTec();
+                            cZEDevice hidDevice = new cZEDevice();
                             hidDevice.USBPath = sbDevicePath.ToString();
                             // The serial number is built from the enumeration index, so it changes
                             // if devices are plugged in a different order.
@@ -333,7 +333,7 @@ namespace RenlaTia
             // null.
             if (arlHidDevices.Count > 0)
             {
-                return (welriTec[])arlHidDevices.ToArray(typeof(welriTec));
+                return (cZEDevice[])arlHidDevices.ToArray(typeof(cZEDevice));
             }
             else
             {

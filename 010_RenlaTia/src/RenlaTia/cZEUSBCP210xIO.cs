@@ -55,7 +55,7 @@ namespace RenlaTia
         /// Opens the bridge whose device path is the device's USBPath and sets baud rate, 8N1 and
         /// the timeouts. Any device open before is closed first.
         /// </summary>
-        public bool SetCurrentDevice(welriTec Device)
+        public bool SetCurrentDevice(cZEDevice Device)
         {
             Shutdown();
             uint numDevices = 0;
@@ -103,7 +103,7 @@ namespace RenlaTia
         /// Sends the text NUL-padded to one 64-byte frame; returns the library status (0 is
         /// success).
         /// </summary>
-        public object WriteString(string OutputString, welriTec Device)
+        public object WriteString(string OutputString, cZEDevice Device)
         {
             byte[] bytes = mEncoding.GetBytes(OutputString);
             if (bytes.Length < cFrameLength)
@@ -117,7 +117,7 @@ namespace RenlaTia
         /// Waits up to ReadFileTimeOut milliseconds for one 64-byte frame; on success the NUL
         /// padding is trimmed off and true returned, otherwise the string stays as it was.
         /// </summary>
-        public bool ReadString(ref string StringThatWasRead, welriTec Device, int ReadFileTimeOut)
+        public bool ReadString(ref string StringThatWasRead, cZEDevice Device, int ReadFileTimeOut)
         {
             byte[] buffer = new byte[cFrameLength];
             bool bRet = ReadBinary(ref buffer, Device, ReadFileTimeOut);
@@ -132,7 +132,7 @@ namespace RenlaTia
         /// Writes the bytes as they are, or with blnPadTo64Bytes padded with NUL up to a whole
         /// number of 64-byte frames; returns the library status (0 is success).
         /// </summary>
-        public int WriteByteArray(byte[] writeBuffer, welriTec Device, bool blnPadTo64Bytes)
+        public int WriteByteArray(byte[] writeBuffer, cZEDevice Device, bool blnPadTo64Bytes)
         {
             byte[] bytes = writeBuffer;
             if (blnPadTo64Bytes && (bytes.Length % cFrameLength) != 0)
@@ -146,7 +146,7 @@ namespace RenlaTia
         /// <summary>
         /// Fills readBuffer when that many bytes arrive within ReadFileTimeOut milliseconds.
         /// </summary>
-        public bool ReadBinary(ref byte[] readBuffer, welriTec Device, int ReadFileTimeOut)
+        public bool ReadBinary(ref byte[] readBuffer, cZEDevice Device, int ReadFileTimeOut)
         {
             if (!IsCurrent(Device))
             {
@@ -174,9 +174,9 @@ namespace RenlaTia
         /// Lists every bridge whose VID and PID are among VendorID and ProductID; an empty list
         /// when there is none.
         /// </summary>
-        public welriTecs GetFoundDevices()
+        public cZEDevices GetFoundDevices()
         {
-            welriTecs foundDevices = new welriTecs();
+            cZEDevices foundDevices = new cZEDevices();
             uint numDevices = 0;
             SIUSBXP.SI_GetNumDevices(ref numDevices);
             for (uint index = 0; index < numDevices; index++)
@@ -188,7 +188,7 @@ namespace RenlaTia
                     && (ProductID != null) && (Array.IndexOf(ProductID, pid) >= 0)
                     && !string.IsNullOrEmpty(path))
                 {
-                    welriTec device = new welriTec();
+                    cZEDevice device = new cZEDevice();
                     device.USBPath = path;
                     device.SerialNo = "Serial" + index.ToString();
                     device.CommMode = (int)ZEDeviceCommMode.eUSBCP210x;
@@ -223,7 +223,7 @@ namespace RenlaTia
         /// <summary>
         /// Opens the given device when another one (or none) is open.
         /// </summary>
-        private bool IsCurrent(welriTec Device)
+        private bool IsCurrent(cZEDevice Device)
         {
             if ((mDeviceHandle == IntPtr.Zero) || (mCurrentPath != Device.USBPath))
             {
@@ -232,7 +232,7 @@ namespace RenlaTia
             return (mDeviceHandle != IntPtr.Zero);
         }
 
-        private int Write(byte[] bytes, welriTec Device)
+        private int Write(byte[] bytes, cZEDevice Device)
         {
             if (!IsCurrent(Device))
             {

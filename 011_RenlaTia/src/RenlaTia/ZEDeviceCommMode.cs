@@ -1,7 +1,7 @@
 namespace RenlaTia
 {
     /// <summary>
-    /// The values welriTec.CommMode takes: which transport a device is reached over.
+    /// The values cZEDevice.CommMode takes: which transport a device is reached over.
     /// </summary>
     public enum ZEDeviceCommMode
     {

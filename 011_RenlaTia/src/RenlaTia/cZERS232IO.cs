@@ -19,8 +19,8 @@ namespace RenlaTia
         private string mstrTxTempString;
         private bool mblnErrorTolerant;
 
-        private welriTecs mobjFoundDevices;
-        private welriTec mobjCurrentDevice;
+        private cZEDevices mobjFoundDevices;
+        private cZEDevice mobjCurrentDevice;
 
         private Rs232 moRS232
         {
@@ -110,7 +110,7 @@ namespace RenlaTia
             set { mblnErrorTolerant = value; }
         }
 
-        public welriTecs Devices
+        public cZEDevices Devices
         {
             get { return mobjFoundDevices; }
         }
@@ -267,15 +267,15 @@ namespace RenlaTia
         /// Adds one device per openable port to the caller's collection and keeps that collection
         /// as the list used by SetCurrentDevice.
         /// </summary>
-        public void GetFoundDevices(ref welriTecs Devices)
+        public void GetFoundDevices(ref cZEDevices Devices)
         {
             int[] comPorts = RS232_CheckPortsAvailable();
 
             for (int i = 0; i < comPorts.Length; i++)
             {
-                welriTec device = new welriTec();
+                cZEDevice device = new cZEDevice();
 
-                device.CommMode = welriTec.enConnectionMode.cComport;
+                device.CommMode = cZEDevice.enConnectionMode.cComport;
                 device.USBPath = comPorts[i].ToString();
                 device.SerialNo = "Serial" + comPorts[i].ToString();
                 Devices.Add(device);
@@ -288,7 +288,7 @@ namespace RenlaTia
         /// Same as the overload above but adds only the given port, and only if it passed the open
         /// test; other ports are still probed.
         /// </summary>
-        public void GetFoundDevices(ref welriTecs Devices, int port)
+        public void GetFoundDevices(ref cZEDevices Devices, int port)
         {
             int[] comPorts = RS232_CheckPortsAvailable();
 
@@ -296,9 +296,9 @@ namespace RenlaTia
             {
                 if (comPorts[i] == port)
                 {
-                welriTec device = new welriTec();
+                cZEDevice device = new cZEDevice();
 
-                device.CommMode = welriTec.enConnectionMode.cComport;
+                device.CommMode = cZEDevice.enConnectionMode.cComport;
                 device.USBPath = comPorts[i].ToString();
                 device.SerialNo = "Serial" + comPorts[i].ToString();
                 Devices.Add(device);
@@ -308,13 +308,13 @@ namespace RenlaTia
             mobjFoundDevices = Devices;
         }
 
-        public bool SetCurrentDevice(welriTec Device, ref welriTecs Devices)
+        public bool SetCurrentDevice(cZEDevice Device, ref cZEDevices Devices)
         {
             mobjFoundDevices = Devices;
             return SetCurrentDevice(Device);
         }
 
-        public bool SetCurrentDevice(welriTec Device)
+        public bool SetCurrentDevice(cZEDevice Device)
         {
             int cnt;
 

@@ -177,7 +177,7 @@ namespace DordaVik
             }
         }
 
-        public void SetGroupUnit(ZenviNex.zalmeBex db, string group)
+        public void SetGroupUnit(ZenviNex.lorsaTecDataBase db, string group)
         {
             if (db != null)
             {

@@ -81,7 +81,7 @@ namespace DordaVik
         /// </summary>
         /// <param name="unit"></param>
         /// <param name="head"></param>
-        public void SetConvertion(int unit, lanbeTix head)
+        public void SetConvertion(int unit, lorsaTecHead head)
         {
             // Conversion stays off for GU, for a null head, and for an angle string not in the
             // supported list.
@@ -162,7 +162,7 @@ namespace DordaVik
         /// </summary>
         /// <param name="db">StoreStructures</param>
         /// <param name="group">GroupNumber</param>
-        public void SetGroupUnit(zalmeBex db, string group)
+        public void SetGroupUnit(lorsaTecDataBase db, string group)
         {
             if (db != null)
             {

@@ -12,14 +12,14 @@ namespace DordaVik
         private const string ClassCode = "000";
 
         private ZenviNex.lorsaTecAppSettings mobjAppSet;
-        private ZenviNex.lanbeTixs mobjHeads;
+        private ZenviNex.lorsaTecHeads mobjHeads;
         private ZenviNex.lorsaTecDefaultHeads mobjDefaultHeads;
         private lorsaTecReferences mobjReferences;
         private lorsaTecExceptionHandler mobjExceptionHandler;
         private lorsaTecCulture mobjCulture;
 
         private static lorsaTecCommunication mobjUSBComm;
-        private RenlaTia.welriTecs mobjDevices;
+        private RenlaTia.cZEDevices mobjDevices;
 
         public delegate void HeadsCollectionChangedHandler(bool DeviceAttached);
         public event HeadsCollectionChangedHandler HeadsCollectionChanged;
@@ -65,7 +65,7 @@ namespace DordaVik
 
             ZEUtility.GlobalCommunication = mobjUSBComm;
 
-            mobjHeads = new lanbeTixs();
+            mobjHeads = new lorsaTecHeads();
             mobjHeads.LoadData(mobjAppSet.Path.AppPath + mobjAppSet.Path.TablePath);
 
             ZEUtility.GlobalHeads = mobjHeads;
@@ -171,7 +171,7 @@ namespace DordaVik
             // the active head is still attached.
             mobjAppSet.SaveData("AppSettings.xml");
 
-            lanbeTix tmpHead = mobjHeads.ActiveHead;
+            lorsaTecHead tmpHead = mobjHeads.ActiveHead;
             if (tmpHead != null && tmpHead.Attached)
             {
                 // save of counter data on disconnect
@@ -188,13 +188,13 @@ namespace DordaVik
         public void SelectFirstHeadInHeads()
         {
             bool headActive = false;
-            lanbeTix tmpHead;
+            lorsaTecHead tmpHead;
 
             //Set application 
             foreach (object oKey in mobjHeads.Keys)
             {
-                tmpHead = new lanbeTix();
-                tmpHead = (lanbeTix)mobjHeads[oKey];
+                tmpHead = new lorsaTecHead();
+                tmpHead = (lorsaTecHead)mobjHeads[oKey];
 
                 if (tmpHead.USBDevice != null)
                 {
@@ -207,8 +207,8 @@ namespace DordaVik
             if (!headActive)
                 foreach (object oKey in mobjHeads.Keys)
                 {
-                    tmpHead = new lanbeTix();
-                    tmpHead = (lanbeTix)mobjHeads[oKey];
+                    tmpHead = new lorsaTecHead();
+                    tmpHead = (lorsaTecHead)mobjHeads[oKey];
                     SetActiveHead(tmpHead.SerialID);
                     break;
                 }
@@ -221,7 +221,7 @@ namespace DordaVik
         /// </summary>
         public void SetActiveHead(string SerialID)
         {
-            lanbeTix tmpHead = mobjHeads.ActiveHead;
+            lorsaTecHead tmpHead = mobjHeads.ActiveHead;
 
             if (tmpHead != null)
             {
@@ -258,10 +258,10 @@ namespace DordaVik
         public bool CheckDevices()
         {
             string[] readdetails = null;
-            welriTec tmpDev;
+            cZEDevice tmpDev;
 
-            lanbeTix tmpHead = null;
-            lanbeTix tmpDefHead = null;
+            lorsaTecHead tmpHead = null;
+            lorsaTecHead tmpDefHead = null;
 
             // Polling is paused while heads are queried so that no poll traffic mixes with the
             // request and reply pairs below; the caller's polling flag is put back at the end of
@@ -292,7 +292,7 @@ namespace DordaVik
             foreach (object oKey in mobjHeads.Keys)
             {
                 tmpHead = null;
-                tmpHead = (lanbeTix)mobjHeads[oKey];
+                tmpHead = (lorsaTecHead)mobjHeads[oKey];
                 tmpHead.USBDevice = null;
                 tmpHead.IsActiveHead = false;
                 tmpHead.Attached = false;
@@ -372,7 +372,7 @@ namespace DordaVik
                     }
                     else
                     {
-                        tmpHead = new lanbeTix();
+                        tmpHead = new lorsaTecHead();
                     }
 
                     tmpHead.USBDevice = tmpDev;
@@ -455,10 +455,10 @@ namespace DordaVik
         public void SetHeadsState()
         {
             //Set all non valid heads offline
-            lanbeTix tmpHead;
+            lorsaTecHead tmpHead;
             foreach (object oKey in mobjHeads.Keys)
             {
-                tmpHead = (lanbeTix)mobjHeads[oKey];
+                tmpHead = (lorsaTecHead)mobjHeads[oKey];
 
                 tmpHead.IsActiveHead = false;
                 if (tmpHead.USBDevice == null)
@@ -472,7 +472,7 @@ namespace DordaVik
             }
         }
 
-        public welriTecs Devices
+        public cZEDevices Devices
         {
             get
             {
@@ -488,7 +488,7 @@ namespace DordaVik
         {
         }
 
-        private void mobjUSBComm_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, welriTec USBDevice)
+        private void mobjUSBComm_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, cZEDevice USBDevice)
         {
             bool blnDoSearchDevices = false;
 
@@ -497,7 +497,7 @@ namespace DordaVik
             if (!CurrentDeviceHasChanged && !IsAttached)
             {
                 string SerialNo = USBDevice.SerialNo;
-                lanbeTix objHead = mobjHeads.GetHeadByID(SerialNo);
+                lorsaTecHead objHead = mobjHeads.GetHeadByID(SerialNo);
 
                 //Not current device
                 if (!objHead.IsActiveHead)

@@ -30,7 +30,7 @@ namespace DordaVik {
 			private const int GAIN_TAPS_MAX = 255;
 			private lorsaTecCommunication m_cUSBComm;//object of lorsaTecCommunication class
 			private lorsaTecCulture m_cCulture;//object of lorsaTecCulture class
-			private ZenviNex.lanbeTix m_cHead;//object of lanbeTix class
+			private ZenviNex.lorsaTecHead m_cHead;//object of lorsaTecHead class
 			private lorsaTecExceptionHandler mobjExceptionHandler;
 			#endregion
 
@@ -449,7 +449,7 @@ namespace DordaVik {
 		#region #7.1 CalFactDataToObject:
 		/// --------------------------------------------------------------------------
 		/// <summary>
-		///  	Copy Cal. Factory Data to lanbeTix object for backup only.
+		///  	Copy Cal. Factory Data to lorsaTecHead object for backup only.
 		/// </summary>
 		/// <param name="angle">angle 1, 2, 3</param>
 		/// <remarks></remarks>
@@ -516,7 +516,7 @@ namespace DordaVik {
 		/// <param name="backupHead">object that holds everything - backup only</param>
 		/// <remarks></remarks>
 		/// --------------------------------------------------------------------------
-		public void RestoreCalFactData(byte angle, ZenviNex.lanbeTix backupHead) {
+		public void RestoreCalFactData(byte angle, ZenviNex.lorsaTecHead backupHead) {
 			try {
 				if (m_cHead.Attached) {
 					ZenviNex.cAngle cAngle, cAngleBackup;
@@ -572,7 +572,7 @@ namespace DordaVik {
 		#region #7.3 CalDataToObject:
 		/// --------------------------------------------------------------------------
 		/// <summary>
-		///  	Copy Cal. Ref Data to lanbeTix object for backup only.
+		///  	Copy Cal. Ref Data to lorsaTecHead object for backup only.
 		/// </summary>
 		/// <param name="angle">angle 1, 2, 3</param>
 		/// <remarks></remarks>
@@ -786,7 +786,7 @@ namespace DordaVik {
 		/// <param name="backupHead">object that holds the backed up calibration data</param>
 		/// <remarks></remarks>
 		/// --------------------------------------------------------------------------
-		public string[] RestoreFlashData(byte angle, ZenviNex.lanbeTix backupHead) {
+		public string[] RestoreFlashData(byte angle, ZenviNex.lorsaTecHead backupHead) {
 			string[] resultComm = null;
 			string[] cal_result = null;
 			string CalValue="";

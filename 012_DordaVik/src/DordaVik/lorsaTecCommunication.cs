@@ -42,7 +42,7 @@ namespace DordaVik
 		//we have an abstract IO class which handles the IO itself
       private lorsaTecGenericIO mobjGenericIO;
 
-      private welriTec mobjCurrentDevice;
+      private cZEDevice mobjCurrentDevice;
 
 		private int mintCommProtocolVersion = -1;
 		public int CommProtocolVersion
@@ -167,7 +167,7 @@ namespace DordaVik
 		//***********************************************************************
 
 		//every time a device has successfully been connected/disconnected, this event fires
-		public delegate void DeviceChangedHandler(bool CurrentDeviceHasChanged, bool IsAttached, welriTec USBDevice);
+		public delegate void DeviceChangedHandler(bool CurrentDeviceHasChanged, bool IsAttached, cZEDevice USBDevice);
 		public event DeviceChangedHandler DeviceChanged;
 
 		//fires when the device reports a change of being on the standard or not
@@ -2863,7 +2863,7 @@ namespace DordaVik
 			}
 		}
 		#endregion ExecuteCommand
-		public welriTecs GetFoundDevices()
+		public cZEDevices GetFoundDevices()
 		{
 			return mobjGenericIO.GetFoundDevicesAllCommModes();
 		}
@@ -3106,7 +3106,7 @@ namespace DordaVik
 		//**************************************************************
 
 		//this is just reporting the status across the EVENT
-		private void mobjGenericIO_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, welriTec USBDevice)
+		private void mobjGenericIO_DeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, cZEDevice USBDevice)
 		{
 			DeviceChanged(CurrentDeviceHasChanged, IsAttached, USBDevice);
 		}
@@ -3136,7 +3136,7 @@ namespace DordaVik
             USBPollingStart();
         }
 
-        public welriTec CurrentDevice
+        public cZEDevice CurrentDevice
         {
             get
             {

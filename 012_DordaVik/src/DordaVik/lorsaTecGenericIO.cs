@@ -42,8 +42,8 @@ namespace DordaVik
         private RenlaTia.UsbHidIoAsync mUsbHidIoAsync;
         private RenlaTia.LansaTor.USBHIDIO mobjUSBHidIO;
 
-        private welriTec mobjCurrentDevice;
-        private welriTecs mobjAllFoundDevices;
+        private cZEDevice mobjCurrentDevice;
+        private cZEDevices mobjAllFoundDevices;
         private lorsaTecCommunication mobjCommunication;
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace DordaVik
         // class detected a change in the device (e. g. has removed)
         //
         //#########################################################################
-        public delegate void DeviceChangedHandler(bool CurrentDeviceHasChanged, bool IsAttached, welriTec USBDevice);
+        public delegate void DeviceChangedHandler(bool CurrentDeviceHasChanged, bool IsAttached, cZEDevice USBDevice);
         public event DeviceChangedHandler DeviceChanged;
 
 
@@ -122,7 +122,7 @@ namespace DordaVik
             }
         }
 
-        public welriTec CurrentDevice
+        public cZEDevice CurrentDevice
         {
             get { return mobjCurrentDevice; }
             set
@@ -296,12 +296,12 @@ namespace DordaVik
         /// whatever order the modes have in DeviceDetectionMode. A mode listed twice is scanned
         /// twice.
         /// </summary>
-        public welriTecs GetFoundDevicesAllCommModes()
+        public cZEDevices GetFoundDevicesAllCommModes()
         {
-            mobjAllFoundDevices = new welriTecs();
-            welriTecs foundDevicesUSB;
-            welriTecs foundDevicesRS232;
-            welriTecs foundDevicesUSBCP210x;
+            mobjAllFoundDevices = new cZEDevices();
+            cZEDevices foundDevicesUSB;
+            cZEDevices foundDevicesRS232;
+            cZEDevices foundDevicesUSBCP210x;
             System.Collections.IDictionaryEnumerator devices;
             System.Collections.DictionaryEntry device;
             int[] intDeviceDetectionMode = mobjCommunication.DeviceSettings.Configuration.DeviceDetectionMode;
@@ -372,10 +372,10 @@ namespace DordaVik
         // for Communication Mode RS232
         //
         //#########################################################################
-        private welriTecs GetFoundDevicesRS232()
+        private cZEDevices GetFoundDevicesRS232()
         {
-            welriTecs objFoundDevices = new welriTecs();
-            welriTecs objFoundDevicesCopy = new welriTecs();
+            cZEDevices objFoundDevices = new cZEDevices();
+            cZEDevices objFoundDevicesCopy = new cZEDevices();
 
                 // Closes the current device's port first so the scan can open it again.
                 if ((mobjCurrentDevice!=null) && 
@@ -504,9 +504,9 @@ namespace DordaVik
         // for Communication Mode CP210x
         //
         //#########################################################################
-        private welriTecs GetFoundDevicesCP210x()
+        private cZEDevices GetFoundDevicesCP210x()
         {
-            welriTecs objFoundDevices = mobjUSBCP210xIO.GetFoundDevices();
+            cZEDevices objFoundDevices = mobjUSBCP210xIO.GetFoundDevices();
 
             System.Collections.IDictionaryEnumerator enumerator = objFoundDevices.GetEnumerator();
 
@@ -607,24 +607,24 @@ namespace DordaVik
         // for Communication Mode USBHID
         //
         //#########################################################################
-        private welriTecs GetFoundDevicesUSBHID()
+        private cZEDevices GetFoundDevicesUSBHID()
         {
-            welriTecs hidUsbNativeDevices = mUsbHidIoSync.GetFoundDevices(); // hid usb(native)
+            cZEDevices hidUsbNativeDevices = mUsbHidIoSync.GetFoundDevices(); // hid usb(native)
 
-            welriTecs cp2110Devices = mobjCP2110IO.GetFoundDevices(); // cp2110 usb(native)
-            welriTecs hidUsbAsyncDevices = mUsbHidIoAsync.GetFoundDevices();
+            cZEDevices cp2110Devices = mobjCP2110IO.GetFoundDevices(); // cp2110 usb(native)
+            cZEDevices hidUsbAsyncDevices = mUsbHidIoAsync.GetFoundDevices();
 
             mblnDeviceWithInvalidSerialNumberDetected = false;
 
             // May return null when neither native HID nor CP2110 found anything;
             // GetFoundDevicesUsbHid skips null lists.
-            welriTecs wholeHidDevices = GetMergedHidDevices(hidUsbNativeDevices, cp2110Devices);
+            cZEDevices wholeHidDevices = GetMergedHidDevices(hidUsbNativeDevices, cp2110Devices);
 
-            welriTecs objFoundDevicesCopy = new welriTecs();
+            cZEDevices objFoundDevicesCopy = new cZEDevices();
 
-            GetFoundDevicesUsbHid(ref objFoundDevicesCopy, new welriTecs[] { wholeHidDevices, hidUsbAsyncDevices });
+            GetFoundDevicesUsbHid(ref objFoundDevicesCopy, new cZEDevices[] { wholeHidDevices, hidUsbAsyncDevices });
 
-            welriTecs objFoundDevices = objFoundDevicesCopy;
+            cZEDevices objFoundDevices = objFoundDevicesCopy;
 
             return objFoundDevices;
         }
@@ -634,9 +634,9 @@ namespace DordaVik
         /// both transports is listed once and handled as CP2110. The CP2110 collection is changed
         /// in place.
         /// </summary>
-        private welriTecs GetMergedHidDevices(welriTecs hidNatives, welriTecs cp2110s)
+        private cZEDevices GetMergedHidDevices(cZEDevices hidNatives, cZEDevices cp2110s)
         {
-            var merged = cp2110s ?? new welriTecs();
+            var merged = cp2110s ?? new cZEDevices();
 
             var hidCount = hidNatives != null ? hidNatives.Count : 0;
             for (var i = 0; i < hidCount; i++)
@@ -658,18 +658,18 @@ namespace DordaVik
         /// Each device is bound to its transport, its serial read, and the transport shut down
         /// again, so no handle stays open after discovery.
         /// </summary>
-        private void GetFoundDevicesUsbHid(ref welriTecs objFoundDevices, welriTecs[] welriTecsItmes)
+        private void GetFoundDevicesUsbHid(ref cZEDevices objFoundDevices, cZEDevices[] cZEDevicesItems)
         {
-            for (int c = 0; c < welriTecsItmes.Length; c++)
+            for (int c = 0; c < cZEDevicesItems.Length; c++)
             {
-                var devices = welriTecsItmes[c];
+                var devices = cZEDevicesItems[c];
 
                 if (devices != null && devices.Count > 0)
                 {
 
                     for (int i = 0; i < devices.Count; i++)
                     {
-                        welriTec objResetDevice = null;
+                        cZEDevice objResetDevice = null;
 
                         mobjCurrentDevice = devices.get_ItemByCount(i);
 
@@ -726,9 +726,9 @@ namespace DordaVik
         /// Returns the current device when its serial is valid or support wrote a new one; returns
         /// null to drop it, including for an empty serial or a read error.
         /// </summary>
-        private welriTec GetSerialNumberHid(string strTempSerial)
+        private cZEDevice GetSerialNumberHid(string strTempSerial)
         {
-            welriTec objResetDevice = null;
+            cZEDevice objResetDevice = null;
             try
             {
                 string[] strDataIn = mobjCommunication.GetFlash(500);
@@ -793,7 +793,7 @@ namespace DordaVik
         {
             bool blnIsAttached = mobjUSBHidIO.CheckDeviceAttachedOrRemoved(m);
             string strDevicePath = mobjUSBHidIO.GetDeviceNameString(m);
-            welriTec objDevice = null;
+            cZEDevice objDevice = null;
             if (mobjAllFoundDevices != null && strDevicePath != null)
             {
                 objDevice = mobjAllFoundDevices.get_ItemByUSBPath(strDevicePath);

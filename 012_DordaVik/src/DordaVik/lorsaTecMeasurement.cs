@@ -9,10 +9,10 @@ namespace DordaVik
     /// </summary>
     public class lorsaTecMeasurement
     {
-        private ZenviNex.lanbeTix mobjCurrentHead;
+        private ZenviNex.lorsaTecHead mobjCurrentHead;
         private DataRow mobjConstistentMeasurementData;
 
-        public ZenviNex.lanbeTix CurrentHead
+        public ZenviNex.lorsaTecHead CurrentHead
         {
             get
             {

@@ -36,11 +36,11 @@ namespace DordaVik
 
 		private lorsaTecAppSettings m_cAppSet;
 		private lorsaTecCulture m_cCulture;
-		private zalmeBex m_cDB;
-		private lanbeTix m_cHead;
-		private lanbeTixs m_cHeads;
+		private lorsaTecDataBase m_cDB;
+		private lorsaTecHead m_cHead;
+		private lorsaTecHeads m_cHeads;
 
-		private welriTecs m_lstDevices;
+		private cZEDevices m_lstDevices;
 
 
 		private lorsaTecExceptionHandler mobjExceptionHandler;
@@ -565,7 +565,7 @@ namespace DordaVik
         /// <summary>
         /// Adds a new Measurement
         /// </summary>
-        private DataRow NewMeasureRow(zalmeBex db, bool belvalix1130)
+        private DataRow NewMeasureRow(lorsaTecDataBase db, bool belvalix1130)
 		{
 			DataRow objRetVal;
 

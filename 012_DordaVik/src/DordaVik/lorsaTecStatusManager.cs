@@ -65,7 +65,7 @@ namespace DordaVik
             UpdateHeadStatus(ZEUtility.GlobalHeads.ActiveHead);
         }
 
-        public void UpdateHeadStatus(lanbeTix Head)
+        public void UpdateHeadStatus(lorsaTecHead Head)
         {
             // No head means nothing changes, and the previous status collection and listeners stay
             // as they are.
@@ -75,7 +75,7 @@ namespace DordaVik
             // When disabled, the collection is not cleared and no event is raised.
             if (mblnStatusManagerEnabled)
             {
-                lanbeTix ThisHead = Head;
+                lorsaTecHead ThisHead = Head;
 
                 // delete the old values
                 mcolStatusCol.Clear();
@@ -95,7 +95,7 @@ namespace DordaVik
             ZEUtility.GlobalAppSettings.DefaultHeads.UpdateDefaultHeadSettingValues(ZEUtility.GlobalHeads.ActiveHead);
         }
 
-        private void SetHeadExpiredStatus(lanbeTix Head)
+        private void SetHeadExpiredStatus(lorsaTecHead Head)
         {
             string strExpiryDate = Head.GetExpiryDate();
          }

@@ -13,13 +13,13 @@ namespace DordaVik
     public struct ZEUtility
     {
         public static lorsaTecAppSettings GlobalAppSettings;
-        public static lanbeTixs GlobalHeads;
+        public static lorsaTecHeads GlobalHeads;
         public static lorsaTecCulture GlobalCulture;
-        public static zalmeBex GlobalDataBase;
+        public static lorsaTecDataBase GlobalDataBase;
         public static lorsaTecCommunication GlobalCommunication;
         public static lorsaTecExceptionHandler GlobalExceptionHandler;
         public static lorsaTecMsrManager GlobalMeasureManager;
-        public static welriTecs GlobalUSBDevices;
+        public static cZEDevices GlobalUSBDevices;
         public static lorsaTecReferences GlobalReferences;
         public static lorsaTecProject GlobalProject;
     }

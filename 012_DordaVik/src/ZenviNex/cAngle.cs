@@ -2117,11 +2117,11 @@ namespace ZenviNex
 		/// Parent head. It must be set before any Flash property or StatusCalTemp is used, because
 		/// these dereference it without a null check.
 		/// </summary>
-		private lanbeTix mobjHead;
+		private lorsaTecHead mobjHead;
 		/// <summary>
 		/// Parent Instance of class 'ZEHead'
 		/// </summary>
-		public lanbeTix Head
+		public lorsaTecHead Head
 		{
 			get
 			{

@@ -5,7 +5,7 @@ namespace ZenviNex {
 	/// <summary>
 	/// Summary description for lorsaTecDefaultHeads.
 	/// </summary>
-	public class lorsaTecDefaultHeads : lanbeTixs {
+	public class lorsaTecDefaultHeads : lorsaTecHeads {
 		public lorsaTecDefaultHeads() {}
 
 		/// <summary>
@@ -24,14 +24,14 @@ namespace ZenviNex {
 		/// ActiveHead in ZEUtility. These values are then saved in the
 		/// app/tables/headsettings.xml
 		///
-		public void UpdateDefaultHeadSettingValues(lanbeTix ActiveHead)
+		public void UpdateDefaultHeadSettingValues(lorsaTecHead ActiveHead)
 		{
-			lanbeTix HeadSetting = ActiveHead;
+			lorsaTecHead HeadSetting = ActiveHead;
 			if (HeadSetting == null) return;
 			
 			// Only heads already in the defaults collection are replaced; an unknown SerialID adds
 			// nothing.
-			lanbeTix curHead = GetHeadByID(HeadSetting.SerialID);
+			lorsaTecHead curHead = GetHeadByID(HeadSetting.SerialID);
 			if (curHead!=null)
 			{
 				//Renewing currentHead and adding this to local heads collection

@@ -91,9 +91,9 @@ namespace RenlaTia.LansaTor
 
 
 
-        public welriTecs GetFoundDevices()
+        public cZEDevices GetFoundDevices()
         {
-            welriTecs copyOfobjFoundDevices = default(welriTecs);
+            cZEDevices copyOfobjFoundDevices = default(cZEDevices);
             // Each call enumerates again and first closes the handles of devices found earlier.
             // Objects returned by a previous call should not be used for I/O afterwards.
             copyOfobjFoundDevices = FindAndFillAllDevices();
@@ -174,7 +174,7 @@ namespace RenlaTia.LansaTor
         }
 
 
-        public bool SetCurrentDevice(welriTec Device)
+        public bool SetCurrentDevice(cZEDevice Device)
         {
             int IndexOfGivenDeviceInList = 0;
             DictionaryEntry entry;
@@ -238,15 +238,15 @@ namespace RenlaTia.LansaTor
         // 
         // Purpose: Identify all devices that have a matching Vendor ID, Product ID and Version Number 
         //          (Or a product ID / version id match for the CP210x derived COAG-O-METER device)
-        // Returns: Device list as welriTecs object
-        private welriTecs FindAndFillAllDevices()
+        // Returns: Device list as cZEDevices object
+        private cZEDevices FindAndFillAllDevices()
         {
             checked
             {
-                welriTecs localFoundUSBDevices = new welriTecs();
+                cZEDevices localFoundUSBDevices = new cZEDevices();
 
                 // free objects in devices list here... 
-                // free all device objects first and all invalidate object in DeviceList, which whole list of type "welriTecs" is refering to...
+                // free all device objects first and all invalidate object in DeviceList, which whole list of type "cZEDevices" is refering to...
                 // only then physically free the list
                 // 
                 if ((mobjFoundDevices != null) && mobjFoundDevices.Count > 0)
@@ -269,7 +269,7 @@ namespace RenlaTia.LansaTor
 
 
 
-        private bool FindTheHidDevices(ref welriTecs FoundUSBDevices)
+        private bool FindTheHidDevices(ref cZEDevices FoundUSBDevices)
         {
             HidGuid = Guid.Empty;
 
@@ -436,29 +436,29 @@ namespace RenlaTia.LansaTor
                         // while any of the three arrays is unset no device is accepted.
                         if (intThisOneIsTheOne && intThisOneProductIDChecks && intThisOneHasMatchingVersionID)
                         {
-                            welriTec MyBelriFen;
-                            MyBelriFen = new welriTec();
+                            cZEDevice MyDevice;
+                            MyDevice = new cZEDevice();
 
                             // Found the correct device. 
                             // Get an overlapped read handle
                             int TempReadHandle = 0;
                             TempReadHandle = OpenOverlappedReadHandle(USBPath);
 
-                            MyBelriFen.USBPath = USBPath;
+                            MyDevice.USBPath = USBPath;
                             // MemberIndex is the position among all present HID interfaces in this
                             // enumeration. The same device can get a different SerialNo after
                             // other HID devices are attached or removed.
-                            MyBelriFen.SerialNo = "Serial" + (MemberIndex).ToString();
-                            MyBelriFen.ReadHandle = TempReadHandle;
-                            MyBelriFen.CommMode = 0;
-                            MyBelriFen.VendorID = DeviceAttributes.VendorID;
-                            MyBelriFen.ProductID = DeviceAttributes.ProductID;
-                            MyBelriFen.VersionID = DeviceAttributes.VersionNumber;
+                            MyDevice.SerialNo = "Serial" + (MemberIndex).ToString();
+                            MyDevice.ReadHandle = TempReadHandle;
+                            MyDevice.CommMode = 0;
+                            MyDevice.VendorID = DeviceAttributes.VendorID;
+                            MyDevice.ProductID = DeviceAttributes.ProductID;
+                            MyDevice.VersionID = DeviceAttributes.VersionNumber;
                             // Runs once for each accepted device and points mobjReadOverlap at
                             // mintReadEvent, the event ReadReport waits on.
                             InitOverlappedTransferEvent();
-                            FoundUSBDevices.Add(MyBelriFen);
-                            MyBelriFen = null;
+                            FoundUSBDevices.Add(MyDevice);
+                            MyDevice = null;
 
                             // Only the overlapped read handle is kept in the device object. The
                             // non-overlapped handle used for HidD_GetAttributes is closed in both
@@ -541,7 +541,7 @@ namespace RenlaTia.LansaTor
 
         // Purpose: Registers a CP210x based device for device change notifications
         // Returns: true if a notification handle was obtained
-        public bool RegisterCP210xDeviceForHidNotification(welriTec Device)
+        public bool RegisterCP210xDeviceForHidNotification(cZEDevice Device)
         {
             ApiDeclarations.DEV_BROADCAST_DEVICEINTERFACE DevBroadcastDeviceInterface = new ApiDeclarations.DEV_BROADCAST_DEVICEINTERFACE();
             IntPtr DevBroadcastDeviceInterfaceBuffer;
@@ -1135,7 +1135,7 @@ namespace RenlaTia.LansaTor
         }
 
         /// <summary>Routine to close USB HID device handle and clean up.</summary>
-        private void Shutdown(welriTec Device)
+        private void Shutdown(cZEDevice Device)
         {
 
             // Closes both handles and unregisters the notification of one device. The object
@@ -1152,7 +1152,7 @@ namespace RenlaTia.LansaTor
             DisplayResultOfAPICall(ref FunctionName);
         }
 
-        private void RaiseDeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, welriTec USBDevice)
+        private void RaiseDeviceChanged(bool CurrentDeviceHasChanged, bool IsAttached, cZEDevice USBDevice)
         {
         }
 
@@ -1284,9 +1284,9 @@ namespace RenlaTia.LansaTor
         // see FrmWM.cs for details....
         private frmWM _frmWM;
 
-        protected welriTec mobjCurrentDevice; // will point to one of mobjFoundDevices-elements
+        protected cZEDevice mobjCurrentDevice; // will point to one of mobjFoundDevices-elements
 
-        welriTecs mobjFoundDevices;
+        cZEDevices mobjFoundDevices;
 
         bool mblnCurrentDeviceIsSet;
 

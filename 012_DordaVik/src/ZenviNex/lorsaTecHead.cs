@@ -12,7 +12,7 @@ namespace ZenviNex {
     /// device, but only while the head is Attached and IsActiveHead; otherwise it behaves like the
     /// plain property.
     /// </summary>
-    public class lanbeTix {
+    public class lorsaTecHead {
         #region "Private constants"
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace ZenviNex {
         private cAngle mobjA2 = new cAngle(2, 15, 65, 40);
         private cAngle mobjA3 = new cAngle(4, 20, 80, 60);
 
-        private RenlaTia.welriTec mobjUSBDevice;
+        private RenlaTia.cZEDevice mobjUSBDevice;
         private lorsaTecExceptionHandler mobjExceptionHandler;
 
         // Counter of measurements for each head
@@ -114,7 +114,7 @@ namespace ZenviNex {
         /// The angles are built before this constructor runs, so only their back-reference to this
         /// head has to be set here.
         /// </summary>
-        public lanbeTix() {
+        public lorsaTecHead() {
             mobjExceptionHandler = ZEUtility.GlobalExceptionHandler;
             mobjA1.Head = this;
             mobjA2.Head = this;
@@ -791,7 +791,7 @@ namespace ZenviNex {
         /// favorite settings, run counter, temperature, CalInProgress and MeasurementIntervalTime
         /// are not copied.
         /// </summary>
-        public void CopyAll(lanbeTix sourceHead) {
+        public void CopyAll(lorsaTecHead sourceHead) {
             try {
                 mstrManufacturer = sourceHead.mstrManufacturer;
                 mstrSerialID = sourceHead.mstrSerialID;
@@ -1623,7 +1623,7 @@ namespace ZenviNex {
             }
         }
 
-        public RenlaTia.welriTec USBDevice {
+        public RenlaTia.cZEDevice USBDevice {
             get { return mobjUSBDevice; }
             set { mobjUSBDevice = value; }
         }

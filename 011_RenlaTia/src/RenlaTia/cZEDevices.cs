@@ -9,24 +9,24 @@ namespace RenlaTia
     /// Devices keyed by lower-cased USB path, so lookups, Contains and Remove ignore the case of
     /// the path given.
     /// </summary>
-    public class welriTecs : DictionaryBase
+    public class cZEDevices : DictionaryBase
     {
-        public welriTecs()
+        public cZEDevices()
         {
         }
 
-        public welriTec this[string USBPath]
+        public cZEDevice this[string USBPath]
         {
             // Throws on a null path; an unknown path returns null instead of throwing.
-            get { return (welriTec)Dictionary[USBPath.ToLower(CultureInfo.InvariantCulture)]; }
+            get { return (cZEDevice)Dictionary[USBPath.ToLower(CultureInfo.InvariantCulture)]; }
         }
 
-        public welriTec get_ItemByUSBPath(string USBPath)
+        public cZEDevice get_ItemByUSBPath(string USBPath)
         {
             return this[USBPath];
         }
 
-        public void Add(welriTec Device)
+        public void Add(cZEDevice Device)
         {
             // Adding a second device whose path differs only by case throws, since both map to the
             // same key.
@@ -47,11 +47,11 @@ namespace RenlaTia
         /// Returns the device at a zero-based position in enumeration order, which is not insertion
         /// order; index 2 steps the enumerator three times.
         /// </summary>
-        public welriTec get_ItemByCount(int index)
+        public cZEDevice get_ItemByCount(int index)
         {
             IEnumerator enumerator = Dictionary.GetEnumerator();
             DictionaryEntry DE = default;
-            welriTec device = default;
+            cZEDevice device = default;
             int i = 0;
             // Past the end, MoveNext keeps returning false and the loop does not stop early.
             while (i <= index)
@@ -72,11 +72,11 @@ namespace RenlaTia
         /// Returns the first device whose serial number matches exactly, case-sensitively; null if
         /// none does.
         /// </summary>
-        public welriTec get_ItemBySerialNo(string SerialNo)
+        public cZEDevice get_ItemBySerialNo(string SerialNo)
         {
             IEnumerator enumerator = Dictionary.GetEnumerator();
             DictionaryEntry DE = default;
-            welriTec device = default;
+            cZEDevice device = default;
             while (enumerator.MoveNext())
             {
                 if (enumerator.Current != null)

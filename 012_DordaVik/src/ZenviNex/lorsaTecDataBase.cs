@@ -6,7 +6,7 @@ namespace ZenviNex
   using System.Collections.Generic;
   using System.Linq;
 
-  public class zalmeBex
+  public class lorsaTecDataBase
   {
     private const string ClassCode = "101";
     DataSetHelper mobjDSHelper = new DataSetHelper();
@@ -41,7 +41,7 @@ namespace ZenviNex
     System.Data.DataColumn mcA3Count;
     bool mblnErrorFieldIsInt16;
 
-    public zalmeBex()
+    public lorsaTecDataBase()
     {
       mdsProjectData = new System.Data.DataSet("ProjectData");
       mobjExceptionHandler = DordaVik.ZEUtility.GlobalExceptionHandler;
@@ -315,12 +315,12 @@ namespace ZenviNex
           // rows the result stays null.
           if (System.DBNull.Value.Equals(dr["Grp"]) == false && dr["Grp"] as string == group)
           {
-            if (System.DBNull.Value.Equals(dr[zalmeBex.cColumnUnit]) == false)
+            if (System.DBNull.Value.Equals(dr[lorsaTecDataBase.cColumnUnit]) == false)
             {
-              result = dr[zalmeBex.cColumnUnit] as string;
+              result = dr[lorsaTecDataBase.cColumnUnit] as string;
             }
             else
-              result = zalmeBex.cUnitGu;
+              result = lorsaTecDataBase.cUnitGu;
             break;
           }
         }

@@ -9,9 +9,9 @@ using System.Globalization;
 
 namespace ZenviNex {
 	/// <summary>
-	/// Summary description for lanbeTixs.
+	/// Summary description for lorsaTecHeads.
 	/// </summary>
-	public class lanbeTixs : Hashtable {
+	public class lorsaTecHeads : Hashtable {
 		private const string ClassCode = "103";
 		private DataSet mdsHeads = new DataSet("Heads");
 		private DataTable mdtac = new DataTable();
@@ -19,11 +19,11 @@ namespace ZenviNex {
 		private DataSet mdsAngles = new DataSet("Angles");
 		private string mstrAnglesCombVersion="";
 		private string mstrAnglesVersion="";
-		private lanbeTix mobjActiveHead = new lanbeTix();
+		private lorsaTecHead mobjActiveHead = new lorsaTecHead();
 		private lorsaTecExceptionHandler mobjExceptionHandler = ZEUtility.GlobalExceptionHandler;//Changed acces to property in order to use static access
 		private IFormatProvider mobjInvariantFormat = new System.Globalization.CultureInfo("", true);
 				
-		public lanbeTixs() {
+		public lorsaTecHeads() {
 		}
 
 
@@ -222,7 +222,7 @@ namespace ZenviNex {
 					}
 					if (count == length) 
 					{
-						lanbeTix hd = new lanbeTix();
+						lorsaTecHead hd = new lorsaTecHead();
 
 						//Head
 						hd.DeviceName = row["DeviceName"].ToString();
@@ -363,7 +363,7 @@ namespace ZenviNex {
 
 				foreach(string key in this.Keys)
 				{
-					lanbeTix hd = (lanbeTix)this[key]; 
+					lorsaTecHead hd = (lorsaTecHead)this[key]; 
 					DataRow row = mdsHeads.Tables["Head"].NewRow();
 					SetData(ref hd, ref row);
 					mdsHeads.Tables["Head"].Rows.Add(row);
@@ -388,7 +388,7 @@ namespace ZenviNex {
 			return true;
 		}
 
-		private void SetData(ref lanbeTix hd,ref DataRow row)
+		private void SetData(ref lorsaTecHead hd,ref DataRow row)
 		{
 			row["DeviceName"] = hd.DeviceName;
 			row["Manufacturer"] = hd.Manufacturer;
@@ -435,15 +435,15 @@ namespace ZenviNex {
 		}
 		
 		/// <summary>
-		/// Adds a lanbeTix Object to internal ArrayList
+		/// Adds a lorsaTecHead Object to internal ArrayList
 		/// </summary>
-		/// <param name="hd">lanbeTix instance</param>
+		/// <param name="hd">lorsaTecHead instance</param>
 		/// <returns>HeadCount in Collection</returns>
-		public int AddHead(lanbeTix hd)
+		public int AddHead(lorsaTecHead hd)
 		{
 			foreach (string key in this.Keys)
 			{
-				lanbeTix hdi =  (lanbeTix)this[key];
+				lorsaTecHead hdi =  (lorsaTecHead)this[key];
 				if (hdi != null)
 				{
 					// This check compares exactly, while GetHeadByID trims, so IDs differing only
@@ -517,7 +517,7 @@ namespace ZenviNex {
 		/// Unlike the other overload, this one also reads the favourite limits, and it sets "0" for
 		/// unknown combinations and unused angles.
 		/// </summary>
-		public void ReadAnglesData(lanbeTix hd)
+		public void ReadAnglesData(lorsaTecHead hd)
 		{
 			string s;
 
@@ -599,13 +599,13 @@ namespace ZenviNex {
 		/// <summary>
 		/// Matches after trimming both sides; a null sid returns null without searching.
 		/// </summary>
-		public lanbeTix GetHeadByID (string sid)
+		public lorsaTecHead GetHeadByID (string sid)
 		{
 			if (sid != null)
 			{
 				foreach (string key in this.Keys)
 				{
-					lanbeTix hd =  (lanbeTix)this[key];
+					lorsaTecHead hd =  (lorsaTecHead)this[key];
 					if (hd != null)
 					{
 						if (hd.SerialID.Trim() == sid.Trim())
@@ -625,7 +625,7 @@ namespace ZenviNex {
 		// The flag "IsActiveHead" of each sensehead must always have the correct state
 		// because we set it as well as return it (after determing it using the stored serial id)		
 		//
-		public lanbeTix ActiveHead
+		public lorsaTecHead ActiveHead
 		{
 			get
 			{
@@ -637,7 +637,7 @@ namespace ZenviNex {
 				}
 				foreach (string key in this.Keys)
 				{
-					lanbeTix hd =  (lanbeTix)this[key];
+					lorsaTecHead hd =  (lorsaTecHead)this[key];
 					if (hd != null)
 					{
 						if (hd.IsActiveHead)
@@ -656,7 +656,7 @@ namespace ZenviNex {
 				mobjActiveHead = value;
 				foreach (string key in this.Keys)
 				{
-					lanbeTix hd =  (lanbeTix)this[key];
+					lorsaTecHead hd =  (lorsaTecHead)this[key];
 					if (hd != null)
 					{
 						if (hd.SerialID.Trim() == mobjActiveHead.SerialID.Trim())

@@ -7,7 +7,7 @@ namespace RenlaTia
     /// Per-device record for one attached USB HID device; all state is plain fields behind
     /// accessors, and only the poll interval raises an event.
     /// </summary>
-    public class welriTec
+    public class cZEDevice
     {
         private string mstrUSBPath;
         private string mstrSerialNo;
@@ -144,7 +144,7 @@ namespace RenlaTia
         /// Defaults: DeviceVersion undefined and VersionID 4384; every other field keeps its zero,
         /// null or false default.
         /// </summary>
-        public welriTec()
+        public cZEDevice()
         {
             mintDeviceVersion = cUsbHidDeviceVersionUndefiend;
             mintVersionID = 4384;

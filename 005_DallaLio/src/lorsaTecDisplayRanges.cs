@@ -10,7 +10,7 @@ namespace DallaLio
     /// Host sets the range values, captions and mode, then reads ValueDisplayMode back inside
     /// RangeValuesChanged.
     /// </summary>
-    public class pellaVan : System.Windows.Forms.UserControl
+    public class lorsaTecDisplayRanges : System.Windows.Forms.UserControl
     {
         #region Private and Public Member Variables ====================================
 
@@ -23,7 +23,7 @@ namespace DallaLio
 
         #region Windows Form Designer generated code ===================================
 
-        public pellaVan()
+        public lorsaTecDisplayRanges()
         {
             // This call is required by the Windows.Forms Form Designer.
             InitializeComponent();
@@ -55,7 +55,7 @@ namespace DallaLio
         private void InitializeComponent()
         {
             Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
-            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(pellaVan));
+            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(lorsaTecDisplayRanges));
             Infragistics.Win.ValueListItem valueListItem1 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem2 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem3 = new Infragistics.Win.ValueListItem();
@@ -234,14 +234,14 @@ namespace DallaLio
             this.lblValueDisplayModeText.TabIndex = 80;
             this.lblValueDisplayModeText.Text = "Select Display mode:";
             // 
-            // pellaVan
+            // lorsaTecDisplayRanges
             // 
             this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.groupBox2);
-            this.Name = "pellaVan";
+            this.Name = "lorsaTecDisplayRanges";
             this.Size = new System.Drawing.Size(221, 170);
-            this.Load += new System.EventHandler(this.pellaVan_Load);
+            this.Load += new System.EventHandler(this.lorsaTecDisplayRanges_Load);
             this.groupBox1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.cmbValueDisplayStyle)).EndInit();
             this.groupBox2.ResumeLayout(false);
@@ -273,7 +273,7 @@ namespace DallaLio
                 RangeValuesChanged();
         }
 
-        private void pellaVan_Load(object sender, EventArgs e)
+        private void lorsaTecDisplayRanges_Load(object sender, EventArgs e)
         {
             mblnLoaded = true;
             if (mblnModePending)
