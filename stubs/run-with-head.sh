@@ -65,7 +65,7 @@ case $transport in
         ;;
     hid)
         case $model in 1110) pid=07f9 ;; 1130) pid=07fd ;; *) pid=07f8 ;; esac
-        # listed under vid 1775 (004 UsbHidIoSync/Async) and 1781 (009 BelvalixComHid)
+        # listed under vid 1775 (RenlaTia's UsbHidIoSync/Async) and 1781 (Telsadex' BelvalixComHid)
         devs=()
         for vid in 1775 1781; do
             devs+=("\\\\?\\hid#vid_${vid}&pid_${pid}#7&2a4c6e8&0&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}=$dir/app")

@@ -13,7 +13,7 @@ using ZenviNex;
 namespace Program.Tests
 {
 	/// <summary>
-	/// The angle display's value and graph parts (005), fed from a fresh measurement file the way
+	/// The angle display's value and graph parts, fed from a fresh measurement file the way
 	/// GTMain feeds them: per-angle views sorted by ID, filtered to a group, with the group's
 	/// statistics computed by lorsaTecDataBase.
 	/// </summary>

@@ -9,7 +9,7 @@ using ZenviNex;
 namespace Program.Tests
 {
 	/// <summary>
-	/// The core (012) with the head stand-in (a 1120 on HID): discovery, the command layer,
+	/// The core with the head stand-in (a 1120 on HID): discovery, the command layer,
 	/// measuring and calibration flash writes, started as GlossTools starts them (lorsaTecBase).
 	/// </summary>
 	public class DordaVikHeadTests : IDisposable

@@ -8,7 +8,7 @@ using ZenviNex;
 namespace Program.Tests
 {
 	/// <summary>
-	/// The core (012) without a head: settings, references and the measurement file. Each test
+	/// The core without a head: settings, references and the measurement file. Each test
 	/// gets its own application data folder (XDG_CONFIG_HOME), seeded from the AppDataDefaults
 	/// beside the runner as on a first start.
 	/// </summary>

@@ -14,7 +14,7 @@ namespace Program.Tests
 	public sealed class StandInHead : IDisposable
 	{
 		public const string RsPortName = "/dev/ttyUSB9";
-		// 004 (UsbHidIoSync/Async) looks for vid 1775, 009 (BelvalixComHid) for vid 1781: the head is
+		// RenlaTia (UsbHidIoSync/Async) looks for vid 1775, Telsadex (BelvalixComHid) for vid 1781: the head is
 		// listed under both.
 		private static readonly string[] HidVids = { "1775", "1781" };
 

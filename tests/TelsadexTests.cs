@@ -7,7 +7,7 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>
-    /// Telsadex (009) through its public API, PridaVanDevices and PridaVanDevice, against the head
+    /// Telsadex through its public API, PridaVanDevices and PridaVanDevice, against the head
     /// stand-in: first one test per job, then the rules the jobs rest on.
     /// </summary>
     public class TelsadexTests

@@ -9,7 +9,7 @@ using ZEGTInterface;
 namespace Program.Tests
 {
 	/// <summary>
-	/// The client API (001) driving a stand-in head, one test per job of GTInterfaceExample. Each
+	/// The client API driving a stand-in head, one test per job of GTInterfaceExample. Each
 	/// test gets its own application data folder, seeded from the AppDataDefaults beside the runner.
 	/// </summary>
 	public class ZEGTInterfaceTests : IDisposable

@@ -1,6 +1,6 @@
 // Stand-in for the measuring head itself (models 1110, 1120, 1130): its flash variables, its
 // readings and the answers it gives to the text protocol "op| SERIAL|TID|args..." that the suite
-// sends (012 lorsaTecCommunication, 009 BelvalixComTransceiver*). No real head can be attached here.
+// sends (DordaVik's lorsaTecCommunication, Telsadex' BelvalixComTransceiver*). No real head can be attached here.
 using System;
 using System.Collections.Generic;
 using System.Data;

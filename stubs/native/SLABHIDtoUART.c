@@ -1,10 +1,10 @@
-/* Stand-in for SLABHIDtoUART.dll, the library of the CP2110 USB HID-to-UART bridge that 010
- * cZECP2110IO (SLAB_HID_TO_UART.CP2110_DLL) and 009 Cp2110Com call. No bridge can be attached
+/* Stand-in for SLABHIDtoUART.dll, the library of the CP2110 USB HID-to-UART bridge that RenlaTia's
+ * cZECP2110IO (SLAB_HID_TO_UART.CP2110_DLL) and Telsadex' Cp2110Com call. No bridge can be attached
  * here: the one "bridge" is the pty named by the environment variable HEAD_CP2110_PORT (a head
  * stand-in runs on its other end); bytes pass to and from it unchanged. With the variable unset
  * or the pty gone the library lists 0 devices. The bridge answers to pid HEAD_CP2110_PID (hex,
- * default 07F8) and to each vid in HEAD_CP2110_VID (hex, comma-separated, default "1771,1781": 010
- * looks for 1771, 009 for 1781); release number 0x0100.
+ * default 07F8) and to each vid in HEAD_CP2110_VID (hex, comma-separated, default "1771,1781": RenlaTia
+ * looks for 1771, Telsadex for 1781); release number 0x0100.
  *
  *   gcc -shared -fPIC -o libSLABHIDtoUART.so SLABHIDtoUART.c
  */

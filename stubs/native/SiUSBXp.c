@@ -1,5 +1,5 @@
 /* Stand-in for SiUSBXp.dll, the library of the CP210x USB-to-UART bridge (1110 heads) that
- * 009 Cp210xCom and 010 cZEUSBCP210xIO call through the SiUSBXp.SIUSBXP imports, and for the
+ * Telsadex' Cp210xCom and RenlaTia's cZEUSBCP210xIO call through the SiUSBXp.SIUSBXP imports, and for the
  * two kernel32 calls used with its overlapped reads (CloseHandle, WaitForSingleObject). No bridge
  * can be attached here: the one "bridge" is the pty named by the environment variable
  * HEAD_CP210X_PORT (a head stand-in runs on its other end); bytes pass to and from it unchanged.
