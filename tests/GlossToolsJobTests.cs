@@ -511,7 +511,7 @@ namespace Program.Tests
 					head.Send("standard 1");
 					Start();
 					NewProject("Cal1130");
-					Assert.Equal(4400, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
+					Assert.Equal(Codes.VersionIDs.VERSIONID_1130, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
 					bool accepted = false;
 					WhenShown<RaldaZa.lorsaTecCalibrationWiz1130>(wiz =>
 					{
@@ -580,7 +580,7 @@ namespace Program.Tests
 					{
 						head.Send("standard 1");
 						Start(23);
-						Assert.Equal(4368, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
+						Assert.Equal(Codes.VersionIDs.VERSIONID_1110, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
 						string[] summary = null;
 						WhenShown<RaldaZa.lorsaTecFactCalibrationWiz1110>(wiz =>
 						{

@@ -118,7 +118,7 @@ namespace Program.Tests
 				Run(() =>
 				{
 					Start(23);
-					Assert.Equal(4368, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
+					Assert.Equal(Codes.VersionIDs.VERSIONID_1110, ZEUtility.GlobalHeads.ActiveHead.USBDevice.VersionID);
 					string deviceName = null;
 					int defaultRows = 0;
 					WhenShown<RaldaZa.lorsaTecDeviceDetails1110>(details =>

@@ -57,7 +57,7 @@ namespace RaldaZa
 
 					// Version 4400 gets its own calibration wizard; any other version, including
 					// an unknown one, falls through to the generic wizard.
-					if (mobjUSBComm != null && mobjUSBComm.CurrentDevice != null && mobjUSBComm.CurrentDevice.VersionID == 4400)
+					if (mobjUSBComm != null && mobjUSBComm.CurrentDevice != null && mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 					{
 						lorsaTecCalibrationWiz1130 frmCalibWiz1130 = new lorsaTecCalibrationWiz1130();
 						frmCalibWiz1130.ShowDialog();
@@ -94,7 +94,7 @@ namespace RaldaZa
 					}
 					// Only versions 4384 and 4368 have a factory calibration wizard; for any other
 					// version this command does nothing.
-					if (mobjActiveHead.USBDevice.VersionID == 4384)
+					if (mobjActiveHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1120)
 					{
 						ZEUtility.GlobalCommunication.AllowPolling = false;
 						lorsaTecFactCalibrationWiz frmFactCalibWiz = new lorsaTecFactCalibrationWiz();
@@ -110,7 +110,7 @@ namespace RaldaZa
 						ZEUtility.GlobalCommunication.AllowPolling = true;
 						ZEUtility.GlobalCommunication.USBPollingStart();
 					}
-					else if (mobjActiveHead.USBDevice.VersionID == 4368)
+					else if (mobjActiveHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110)
 					{
 						ZEUtility.GlobalCommunication.AllowPolling = false;
 						lorsaTecFactCalibrationWiz1110 frmFactCalibWiz1110 = new lorsaTecFactCalibrationWiz1110();
@@ -139,7 +139,7 @@ namespace RaldaZa
 						break;
 					}
 					
-					if(mobjActiveHead.USBDevice.VersionID == 4384)
+					if(mobjActiveHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1120)
 					{
 						ZEUtility.GlobalCommunication.AllowPolling = false;
 						lorsaTecDeviceDetails frmDeviceDetails = new lorsaTecDeviceDetails();
@@ -154,7 +154,7 @@ namespace RaldaZa
 						ZEUtility.GlobalCommunication.AllowPolling = true;
 						ZEUtility.GlobalCommunication.USBPollingStart();
 					}
-					else if (mobjActiveHead.USBDevice.VersionID == 4368)
+					else if (mobjActiveHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110)
 					{
 						ZEUtility.GlobalCommunication.AllowPolling = false;
 						lorsaTecDeviceDetails1110 frmDeviceDetails = new lorsaTecDeviceDetails1110();
@@ -891,7 +891,7 @@ namespace RaldaZa
                 ImportWizData importData;
                 // With no current device the generic wizard is used. Version 4400 uses the BELVALIX1130 import wizard
                 // and filters by the imported head's serial ID.
-                if (mobjUSBComm.CurrentDevice != null && mobjUSBComm.CurrentDevice.VersionID == 4400)
+                if (mobjUSBComm.CurrentDevice != null && mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                 {
                     lorsaTecDataImportWizBelvalix1130 frmDataImportWiz = new lorsaTecDataImportWizBelvalix1130();
                     frmDataImportWiz.ShowDialog();

@@ -554,7 +554,7 @@ namespace RaldaZa
                 {
                     if (!this.mblnCalibrationWizardIsOpen)
                     {
-                        if (this.mobjUSBComm != null && this.mobjUSBComm.CurrentDevice != null && this.mobjUSBComm.CurrentDevice.VersionID == 4400)
+                        if (this.mobjUSBComm != null && this.mobjUSBComm.CurrentDevice != null && this.mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                         {
                             lorsaTecCalibrationWiz1130 zup = new lorsaTecCalibrationWiz1130();
                             this.mblnCalibrationWizardIsOpen = true;

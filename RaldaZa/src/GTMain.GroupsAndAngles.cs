@@ -438,7 +438,7 @@ namespace RaldaZa
                 
                 // Devices with VersionID 4400 use SuppressHelper. All others use UnitHelper. The
                 // same split appears in cmbGroups_Leave and SetAnglesCal.
-                if (mobjUSBComm.CurrentDevice.VersionID == 4400)
+                if (mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                 {
                     DordaVik.SuppressHelper.Instance.SetGroupUnit(mobjDB, mobjActiveHead.Run.Group);
                     SetUnitDisplay(DordaVik.SuppressHelper.Instance.GroupUnit);
@@ -540,7 +540,7 @@ namespace RaldaZa
                     if (mblnProjectIsLoaded && mobjActiveHead != null && mobjActiveHead.Attached &&
                         mobjUSBComm != null &&
                         mobjUSBComm.CurrentDevice != null)
-                        if (mobjUSBComm.CurrentDevice.VersionID == 4400)
+                        if (mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                         {
                             DordaVik.SuppressHelper.Instance.SetGroupUnit(mobjDB, mobjActiveHead.Run.Group);
                             SetUnitDisplay(DordaVik.SuppressHelper.Instance.GroupUnit);
@@ -736,7 +736,7 @@ namespace RaldaZa
             }
             // Read only after the attached check. mobjUSBComm.CurrentDevice is dereferenced here
             // without a null test.
-            var blnIsUS11 = mobjUSBComm.CurrentDevice.VersionID == 4400;
+            var blnIsUS11 = mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130;
 
             // The three blocks are independent ifs. If two angles share a name, the later block
             // overwrites the fields.

@@ -576,7 +576,7 @@ namespace RaldaZa
                 {
                     if ((mobjUSBComm != null) && (mobjUSBComm.CurrentDevice != null))
                     {
-                        if (mobjUSBComm.CurrentDevice.VersionID == 4400)
+                        if (mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                         {
                             if (SuppressHelper.Instance.IsScanActive)
                             {

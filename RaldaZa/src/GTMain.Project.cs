@@ -339,7 +339,7 @@ namespace RaldaZa
 			// other device uses UnitHelper, which checks only the unit.
 			if (mobjActiveProject != null && mobjUSBComm != null && mobjUSBComm.CurrentDevice != null)
 			{
-				if (mobjUSBComm.CurrentDevice.VersionID == 4400)
+				if (mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 				{
 					if (mobjActiveHead != null)
 					{

@@ -126,7 +126,7 @@ namespace RaldaZa
                 // Devices with VersionID 4400 read the unit check from SuppressHelper, all others
                 // from UnitHelper. With no connected device, no unit check is made and the click
                 // goes straight on.
-                if (mobjUSBComm.CurrentDevice.VersionID == 4400)
+                if (mobjUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                {
                    if (SuppressHelper.Instance.IsUnitUnequal == true)
                    {

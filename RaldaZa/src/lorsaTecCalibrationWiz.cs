@@ -570,7 +570,7 @@ namespace RaldaZa
             // The 1110 calibrates itself on the target (calibrate command); the 1120 is calibrated
             // from a zero-adjusted reading of the standard.
             string[] result;
-            if (m_cUSBComm.CurrentDevice.VersionID == 4368)
+            if (m_cUSBComm.CurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1110)
             {
                 result = m_cCalMng.MakeCalibration1110(angleNo, m_arCalControl, 0, false);
             }

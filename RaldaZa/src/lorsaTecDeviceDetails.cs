@@ -887,7 +887,7 @@ namespace RaldaZa
 				// The line fit fields are read only when the device version is 4384. For other
 				// versions the table stops at XtendThreshold, so cmdWrite_Click writes no line fit
 				// rows for them.
-				if (mobjComm.CurrentDevice.VersionID == 4384)
+				if (mobjComm.CurrentDevice.VersionID == DordaVik.Codes.VersionIDs.VERSIONID_1120)
 				{
 					// These 35 rows must keep this order: enable, length, 16 pairs, then
 					// CalBaseValue. cmdWrite_Click maps them by position to offsets 38 to 72.
@@ -1168,7 +1168,7 @@ namespace RaldaZa
 				ColumnItems[2]="1";
 				this.mdsHead.A2.Rows.Add(ColumnItems);
 				// The same version test as for A1 decides whether line fit rows are added.
-				if (mobjComm.CurrentDevice.VersionID == 4384)
+				if (mobjComm.CurrentDevice.VersionID == DordaVik.Codes.VersionIDs.VERSIONID_1120)
 				{
 					ColumnItems[0]="A2LineFitEnable";
 					ColumnItems[1]=strReadBack[currentPos++];
@@ -1445,7 +1445,7 @@ namespace RaldaZa
 				ColumnItems[2]="1";
 				this.mdsHead.A3.Rows.Add(ColumnItems);
 				// The same version test as for A1 decides whether line fit rows are added.
-				if (mobjComm.CurrentDevice.VersionID == 4384)
+				if (mobjComm.CurrentDevice.VersionID == DordaVik.Codes.VersionIDs.VERSIONID_1120)
 				{
 					ColumnItems[0]="A3LineFitEnable";
 					ColumnItems[1]=strReadBack[currentPos++];

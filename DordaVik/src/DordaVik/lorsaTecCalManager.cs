@@ -982,7 +982,7 @@ namespace DordaVik {
 					}
 
 					//Using the firmware version determine which calibration method to use
-					if (m_cHead.USBDevice.VersionID == 4368) {
+					if (m_cHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
 						//Method for the 1180 with the Difinable PIN diode amplifer.  By varying the GAIN of the amplifier
 						//we force a measure value to be 100PCNT of our target calibration value.  The calibration subroutine
 						//will then take into account this reading and create a CAL factor
@@ -1101,7 +1101,7 @@ namespace DordaVik {
 
 					//then we are in domain of the 1180
 					//▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔▔
-					if (m_cHead.USBDevice.VersionID == 4384) {
+					if (m_cHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1120) {
 						//Method for the original 1180 using Grayhills VREF Supply. By varying the LED Setting of the light sensor
 						//we force a measure value to be 100PCNT of our target calibration value.  The calibration subroutine
 						//will then take into account this reading and create a CAL factor
@@ -1302,10 +1302,10 @@ namespace DordaVik {
 					cal_result[2] = resultComm1[measValIndex];
 					cal_result[3] = resultComm1[measValIndex + 1];
 					cal_result[4] = BAMCalValue.ToString();	
-					if (m_cHead.USBDevice.VersionID == 4384) {
+					if (m_cHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1120) {
 						cal_result[5] = newLedSetTaps.ToString();
 					}
-					if (m_cHead.USBDevice.VersionID == 4368) {
+					if (m_cHead.USBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
 						cal_result[5] = newGAIN_TAPS.ToString();
 					}
 					cal_result[6] = resultComm1[10];

@@ -245,7 +245,7 @@ namespace DordaVik
 
                         // VersionID 4400 is the BELVALIX1130. It reports events on its own through the
                         // V2 HID reader instead of answering opcode 60.
-                        if (mobjCurrentDevice.VersionID == 4400)
+                        if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                     {
                       res = GetEventBelvalix1130();                      
                     }
@@ -962,7 +962,7 @@ namespace DordaVik
 			}
 
 			// WaitMScanX1
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -980,7 +980,7 @@ namespace DordaVik
 			}
 
 			// WaitMScanX2
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -998,7 +998,7 @@ namespace DordaVik
 			}
 
 			// P1D10mmWork
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -1027,7 +1027,7 @@ namespace DordaVik
 			}
 
 			// MU_coefmCor_linear
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				strDevice[iCount++] = "-";
 			}
@@ -1056,7 +1056,7 @@ namespace DordaVik
 			}
 
 			// MU_deadtime
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -1074,7 +1074,7 @@ namespace DordaVik
 			}
 
 			// Track_scan_freq
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -1202,7 +1202,7 @@ namespace DordaVik
 			}
 
 			// P1 Ambient Temp C Max
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -1220,7 +1220,7 @@ namespace DordaVik
 			}
 
 			// P1 Ambient Temp C Min
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -1238,7 +1238,7 @@ namespace DordaVik
 			}
 
 			// P1 Ambient Temp C Average
-			if (mobjCurrentDevice.VersionID == 4400)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 			{
 				iCount++;
 			}
@@ -1256,7 +1256,7 @@ namespace DordaVik
 			}
 
 			// P1COOLING_TEMP_DISABLED
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1274,7 +1274,7 @@ namespace DordaVik
 			}
 
 			// Memory Failure buffer
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1292,7 +1292,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_MIN_SIGNAL_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1310,7 +1310,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_LIGHT_SPEED_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1328,7 +1328,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_APD_TEMP_COMP_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1346,7 +1346,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_MIN_TIME_OF_FLIGHT_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1364,7 +1364,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_DISTANCE_DIVIDER_1_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1382,7 +1382,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_DISTANCE_DIVIDER_2_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1400,7 +1400,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_SEARCH_THRESHOLD
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1418,7 +1418,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_DISTANCE_OK_COUNT_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1436,7 +1436,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_DISTANCE_GAIN_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1454,7 +1454,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_TARGET_VALID_THRESHOLD_DEFAULT
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1472,7 +1472,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_CALIBRATION_DATA_VERSION
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1490,7 +1490,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_CALIBRATION_1_ZERO_BINARY
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1508,7 +1508,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_CALIBRATION_1_LOWER_BINARY
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1526,7 +1526,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_CALIBRATION_1_HIGHER_BINARY
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1544,7 +1544,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_CALIBRATION_2_ZERO_BINARY
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1562,7 +1562,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_CALIBRATION_2_LOWER_BINARY
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1580,7 +1580,7 @@ namespace DordaVik
 			}
 
 			// LIDAR_CALIBRATION_2_HIGHER_BINARY
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1598,7 +1598,7 @@ namespace DordaVik
 			}
 
 			// COMM_PAIR_DEVICE
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -1646,7 +1646,7 @@ namespace DordaVik
 				bool blnHasError = false;
 				strDevice = new string[72];
 
-				if (mobjCurrentDevice.VersionID == 4400)
+				if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
 				{
 					USBPollingStop();
 
@@ -1948,7 +1948,7 @@ namespace DordaVik
 			}
 
 			// MU_TCalbtemp
-			if (mobjCurrentDevice.VersionID != 4368)
+			if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1110)
 			{
 				iCount++;
 			}
@@ -2134,7 +2134,7 @@ namespace DordaVik
 			varCodeHelp.Result = strDevice;
 			varCodeHelp.Index = iCount;
 
-			if (mobjCurrentDevice.VersionID == 4368)
+			if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1110)
 				{
 					varCodeHelp.VarCode = iAngle + 38;
 					GetVarCodes(varCodeHelp);
@@ -2143,7 +2143,7 @@ namespace DordaVik
                     varCodeHelp.VarCode = iAngle + 40;
                     GetVarCodes(varCodeHelp);
 				}
-				else if (mobjCurrentDevice.VersionID == 4384)
+				else if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1120)
 				{
 					if (showAll)
 					{
@@ -2227,7 +2227,7 @@ namespace DordaVik
 			//get all VarCode values from Unit
             switch (protocolVersion)
 			{
-				case 4368:
+				case Codes.VersionIDs.VERSIONID_1110:
 					{
 						string[] res = GetFlash(varCodeHelp.VarCode);
 
@@ -2242,7 +2242,7 @@ namespace DordaVik
 
 						break;
 					}
-				case 4384:
+				case Codes.VersionIDs.VERSIONID_1120:
 					{
 						string[] res = GetFlash(varCodeHelp.VarCode);
 
@@ -2845,7 +2845,7 @@ namespace DordaVik
 		{
 			if (mobjCurrentDevice != null)
 			{
-				if ( mobjCurrentDevice.VersionID != 4400)
+				if ( mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1130)
 				{
 				SetFlash (601, "0");
 				}
@@ -2856,7 +2856,7 @@ namespace DordaVik
 		{
 			if (mobjCurrentDevice != null)
 			{
-                if (mobjCurrentDevice.VersionID != 4400)
+                if (mobjCurrentDevice.VersionID != Codes.VersionIDs.VERSIONID_1130)
 				{
 				SetFlash (601, "1");
 				}

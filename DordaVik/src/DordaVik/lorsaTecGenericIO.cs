@@ -150,7 +150,7 @@ namespace DordaVik
                     {
                         mobjCP2110IO.SetCurrentDevice(mobjCurrentDevice);
                     }
-                    else if (mobjCurrentDevice.VersionID == 4400)
+                    else if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                     {
                         mUsbHidIoAsync.SetCurrentDevice(mobjCurrentDevice);
                     }
@@ -208,7 +208,7 @@ namespace DordaVik
                 }
                 else
                 {
-                    if (mobjCurrentDevice.VersionID == 4400)
+                    if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                     {
                         mUsbHidIoAsync.WriteString(Command.WriteString);
                         // The async HID path returns the reply string directly and takes the
@@ -697,7 +697,7 @@ namespace DordaVik
                             objResetDevice = GetSerialNumberHid(tmpSerial);
                             mobjCP2110IO.Shutdown();
                         }
-                        else if (mobjCurrentDevice.VersionID == 4400)
+                        else if (mobjCurrentDevice.VersionID == Codes.VersionIDs.VERSIONID_1130)
                         {
                             mUsbHidIoAsync.SetCurrentDevice(mobjCurrentDevice);
                             objResetDevice = GetSerialNumberHid(tmpSerial);

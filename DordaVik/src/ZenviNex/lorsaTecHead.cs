@@ -281,13 +281,13 @@ namespace ZenviNex {
                     // 4368 is what the DeviceName setter produces for "BELVALIX 1110": the digits
                     // "1110" read as hex give 0x1110 = 4368. In the same way, 4384 corresponds to
                     // "BELVALIX 1120".
-                    if (VersionID == 4368) {
+                    if (VersionID == Codes.VersionIDs.VERSIONID_1110) {
                         dr = dstKnowledge.Tables["tblCommProtocolLookup"].Select(fieldHeadName + " = 'BELVALIX 1110' AND " + fieldFirmware + " = 'Default'");
                         if (dr.Length > 0) {
                             strVersion = dr[0].ItemArray[2].ToString();
                             intVersion = Convert.ToInt32(strVersion);
                         }
-                    } else if (VersionID == 4384) {
+                    } else if (VersionID == Codes.VersionIDs.VERSIONID_1120) {
                         dr = dstKnowledge.Tables["tblCommProtocolLookup"].Select(fieldHeadName + " = 'BELVALIX 1120' AND " + fieldFirmware + " = 'Default'");
                         if (dr.Length > 0) {
                             strVersion = dr[0].ItemArray[2].ToString();
@@ -316,13 +316,13 @@ namespace ZenviNex {
                         intVersion = Convert.ToInt32(strVersion);
                     } else {
                         // Device.Name is not defined in database
-                        if (VersionID == 4368) {
+                        if (VersionID == Codes.VersionIDs.VERSIONID_1110) {
                             dr = dstKnowledge.Tables["tblCommProtocolLookup"].Select(fieldHeadName + " = 'BELVALIX 1110' AND " + fieldFirmware + " = 'Default'");
                             if (dr.Length > 0) {
                                 strVersion = dr[0].ItemArray[2].ToString();
                                 intVersion = Convert.ToInt32(strVersion);
                             }
-                        } else if (VersionID == 4384) {
+                        } else if (VersionID == Codes.VersionIDs.VERSIONID_1120) {
                             dr = dstKnowledge.Tables["tblCommProtocolLookup"].Select(fieldHeadName + " = 'BELVALIX 1120' AND " + fieldFirmware + " = 'Default'");
                             if (dr.Length > 0) {
                                 strVersion = dr[0].ItemArray[2].ToString();
@@ -381,7 +381,7 @@ namespace ZenviNex {
             try {
                 // mobjUSBDevice must be set before this call. A null device throws here, the catch
                 // sets AnglesBin to 0, and the remaining fields are still read.
-                if (mobjUSBDevice.VersionID == 4400) {
+                if (mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1130) {
                     // For this device family, combination ids 36 and 37 are read as 15 and 30
                     // before the lookup in AnglesCombinations.
                     if (mstrAngles == "36") {
@@ -1641,7 +1641,7 @@ namespace ZenviNex {
             get {
                 // For VersionID 4400, flash address 601 is neither read nor written, and only the
                 // local flag changes.
-                if (Attached && IsActiveHead && VersionID != 4400) {
+                if (Attached && IsActiveHead && VersionID != Codes.VersionIDs.VERSIONID_1130) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(601);
                     if (res[2] == "1") {
@@ -1660,7 +1660,7 @@ namespace ZenviNex {
             set {
                 bool blnWasActive = mblnIsActiveHead;
                 mblnIsActiveHead = value;
-                if (Attached && (IsActiveHead || blnWasActive) && VersionID != 4400) {
+                if (Attached && (IsActiveHead || blnWasActive) && VersionID != Codes.VersionIDs.VERSIONID_1130) {
                     string strBuff = "0";
                     if (mblnIsActiveHead == false) {
                         strBuff = "0";
@@ -1686,7 +1686,7 @@ namespace ZenviNex {
                 // Settings gated on mobjUSBDevice.VersionID exist in flash only for that device
                 // family. This checks the USB device's id, not this head's VersionID.
                 // mobjUSBDevice must be non-null when the head is attached and active.
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(507);
                     if (res[2] == "1") {
@@ -1697,7 +1697,7 @@ namespace ZenviNex {
             }
             set {
                 mstrStandardSerialID = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(507, mstrStandardSerialID);
                 }
             }
@@ -1774,7 +1774,7 @@ namespace ZenviNex {
 
         public bool IsBusyFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(603);
                     if (res[2] == "1") {
@@ -1790,7 +1790,7 @@ namespace ZenviNex {
             }
             set {
                 mblnIsBusy = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string strBuff = "0";
                     if (mblnIsBusy == false) {
                         strBuff = "0";
@@ -1833,7 +1833,7 @@ namespace ZenviNex {
 
         public int ComModeFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(700);
                     if (res[2] == "1") {
@@ -1844,7 +1844,7 @@ namespace ZenviNex {
             }
             set {
                 mintComMode = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(700, mintComMode.ToString());
                 }
             }
@@ -1861,7 +1861,7 @@ namespace ZenviNex {
 
         public int SupportedComModesFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(701);
                     if (res[2] == "1") {
@@ -1872,7 +1872,7 @@ namespace ZenviNex {
             }
             set {
                 mintSupportedComModes = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(701, mintSupportedComModes.ToString());
                 }
             }
@@ -1889,7 +1889,7 @@ namespace ZenviNex {
 
         public int MeasureTypeFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(702);
                     if (res[2] == "1") {
@@ -1900,7 +1900,7 @@ namespace ZenviNex {
             }
             set {
                 mintMeasureType = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(702, mintMeasureType.ToString());
                 }
             }
@@ -1917,7 +1917,7 @@ namespace ZenviNex {
 
         public int StatisticModeFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(703);
                     if (res[2] == "1") {
@@ -1928,7 +1928,7 @@ namespace ZenviNex {
             }
             set {
                 mintStatisticMode = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(703, mintStatisticMode.ToString());
                 }
             }
@@ -1945,7 +1945,7 @@ namespace ZenviNex {
 
         public bool SaveModeFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(704);
                     if (res[2] == "1") {
@@ -1960,7 +1960,7 @@ namespace ZenviNex {
             }
             set {
                 mblnSaveMode = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     String strBuff = "0";
                     if (mblnSaveMode == false) {
                         strBuff = "0";
@@ -1983,7 +1983,7 @@ namespace ZenviNex {
 
         public bool EnableBuzzerFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(705);
                     if (res[2] == "1") {
@@ -1998,7 +1998,7 @@ namespace ZenviNex {
             }
             set {
                 mblnEnableBuzzer = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string strBuff = "0";
                     if (mblnEnableBuzzer == false) {
                         strBuff = "0";
@@ -2021,7 +2021,7 @@ namespace ZenviNex {
 
         public int ActivAnglesFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(706);
                     if (res[2] == "1") {
@@ -2035,9 +2035,9 @@ namespace ZenviNex {
             set {
                 mintActivAngles = value;
                 if (Attached && IsActiveHead) {
-                    if (mobjUSBDevice.VersionID == 4368) {
+                    if (mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                         ZEUtility.GlobalCommunication.SetFlash(706, mintActivAngles.ToString());
-                    } else if (mobjUSBDevice.VersionID == 4400) {
+                    } else if (mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1130) {
                         ZEUtility.GlobalCommunication.SetAutoSend(true, mintActivAngles);
                     }
                 }
@@ -2062,7 +2062,7 @@ namespace ZenviNex {
 
         public bool RFIDFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(707);
                     if (res[2] == "1") {
@@ -2077,7 +2077,7 @@ namespace ZenviNex {
             }
             set {
                 mblnRFID = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string strBuff = "0";
                     if (mblnRFID == false) {
                         strBuff = "0";
@@ -2100,7 +2100,7 @@ namespace ZenviNex {
 
         public int AutoPowerOffTimeFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(708);
                     if (res[2] == "1") {
@@ -2111,7 +2111,7 @@ namespace ZenviNex {
             }
             set {
                 mintAutoPowerOffTime = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(708, mintAutoPowerOffTime.ToString());
                 }
             }
@@ -2128,7 +2128,7 @@ namespace ZenviNex {
 
         public int MeasurementIntervalTimeFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(710);
                     if (res[2] == "1") {
@@ -2139,7 +2139,7 @@ namespace ZenviNex {
             }
             set {
                 mintMeasurementIntervalTime = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(710, mintMeasurementIntervalTime.ToString());
                 }
             }
@@ -2156,7 +2156,7 @@ namespace ZenviNex {
 
         public int NumberOfMeasurementsFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(711);
                     if (res[2] == "1") {
@@ -2167,7 +2167,7 @@ namespace ZenviNex {
             }
             set {
                 mintNumberOfMeasurements = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(711, mintNumberOfMeasurements.ToString());
                 }
             }
@@ -2184,7 +2184,7 @@ namespace ZenviNex {
 
         public double MaxCountsSinceCalFlash {
             get {
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     string[] res = new string[] { "0", "0", "0", "0" };
                     res = ZEUtility.GlobalCommunication.GetFlash(712);
                     if (res[2] == "1") {
@@ -2197,7 +2197,7 @@ namespace ZenviNex {
             }
             set {
                 mdblMaxCountsSinceCal = value;
-                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == 4368) {
+                if (Attached && IsActiveHead && mobjUSBDevice.VersionID == Codes.VersionIDs.VERSIONID_1110) {
                     ZEUtility.GlobalCommunication.SetFlash(712, mdblMaxCountsSinceCal.ToString());
                 }
             }
