@@ -934,7 +934,6 @@ namespace RaldaZa
 			string[] arRes = null;
 
 			string strRangeFactor = "";
-			string strAngle = "";
 
 			// The standard value is sent to the device in tenths of a gloss unit. Example: 92.5 GU
 			// becomes 925.
@@ -1069,38 +1068,7 @@ namespace RaldaZa
 				}
 				if(Convert.ToDouble(arCal[0]) != 0 || Convert.ToDouble(arCal[1]) != 0)
 				{
-					if (angle == 1)
-					{
-						m_cHead.A1.CopyValues(m_cBackupHead.A1);
-						strRangeFactor = m_cHead.A1.RangeFactor.ToString();
-                        strAngle = m_cHead.A1.AngleName; ;
-					}
-					else if (angle == 2)
-					{
-						m_cHead.A2.CopyValues(m_cBackupHead.A2);
-						strRangeFactor = m_cHead.A2.RangeFactor.ToString();
-                        strAngle = m_cHead.A2.AngleName; ;
-					}
-					else if (angle == 3)
-					{
-						m_cHead.A3.CopyValues(m_cBackupHead.A3);
-						strRangeFactor = m_cHead.A3.RangeFactor.ToString();
-                        strAngle = m_cHead.A3.AngleName; ;
-					}
-
-					//internal 
-					if (m_cCalMng.RestoreFlashData(angle, m_cBackupHead)[0] != "0")
-					{
-						lorsaTecException objException = new lorsaTecException(100030, 100030, 0, 100210);
-						throw objException;
-					}
-					m_cCalMng.RestoreCalFactData(angle, m_cBackupHead);
-			
-					string msg2 = m_cCulture.GetText("lbl_220007", "Factory Calibration on angle {0} failed!");
-                    msg2 = String.Format(msg2, strAngle);
-					string strMsg3 = m_cCulture.GetText("lbl_501004", " Attention!");
-					//Messagebox anzeigen
-					MessageBox.Show(msg2, strMsg3, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					AbortCalibration(angle, arCal);
 				}
                 else
                 {
@@ -1126,13 +1094,42 @@ namespace RaldaZa
 			return arCal;
 		}
 
+		/// <summary>
+		/// A failed calibration of the angle: its values in memory, then the device flash, then
+		/// the factory calibration data are restored from the backup, and the user is told.
+		/// </summary>
 		private string[] AbortCalibration(byte angle, string[] arCal)
 		{
-			m_cCalMng.RestoreFlashData(angle, m_cBackupHead);
+			string strAngle = "";
+			if (angle == 1)
+			{
+				m_cHead.A1.CopyValues(m_cBackupHead.A1);
+				strAngle = m_cHead.A1.AngleName;
+			}
+			else if (angle == 2)
+			{
+				m_cHead.A2.CopyValues(m_cBackupHead.A2);
+				strAngle = m_cHead.A2.AngleName;
+			}
+			else if (angle == 3)
+			{
+				m_cHead.A3.CopyValues(m_cBackupHead.A3);
+				strAngle = m_cHead.A3.AngleName;
+			}
+
+			//internal 
+			if (m_cCalMng.RestoreFlashData(angle, m_cBackupHead)[0] != "0")
+			{
+				lorsaTecException objException = new lorsaTecException(100030, 100030, 0, 100210);
+				throw objException;
+			}
 			m_cCalMng.RestoreCalFactData(angle, m_cBackupHead);
-			string strAngle = angle == 1 ? m_cHead.A1.AngleName : (angle == 2 ? m_cHead.A2.AngleName : m_cHead.A3.AngleName);
-			string strMsg = String.Format(m_cCulture.GetText("lbl_220007", "Factory calibration failed for angle {0}!"), strAngle);
-			MessageBox.Show(strMsg, m_cCulture.GetText("lbl_501004", " Attention!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+
+			string msg2 = m_cCulture.GetText("lbl_220007", "Factory Calibration on angle {0} failed!");
+			msg2 = String.Format(msg2, strAngle);
+			string strMsg3 = m_cCulture.GetText("lbl_501004", " Attention!");
+			//Messagebox anzeigen
+			MessageBox.Show(msg2, strMsg3, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return arCal;
 		}
 
