@@ -128,20 +128,20 @@ namespace DordaVik
                     {
                         try
                         {
-                        processes = Process.GetProcessesByName(currProcName);
+                            processes = Process.GetProcessesByName(currProcName);
 
-                        // Listing modules of another process can throw, for example when access is
-                        // denied; such a process is skipped and the scan goes on.
-                        ProcessModuleCollection sMods = processes[0].Modules;
+                            // Listing modules of another process can throw, for example when access is
+                            // denied; such a process is skipped and the scan goes on.
+                            ProcessModuleCollection sMods = processes[0].Modules;
 
-                        //Search for DordaVik.dll in all modules
-                        foreach (ProcessModule mod in sMods)
-                        {
-                            string modFile = mod.FileName;
-                            modFile = modFile.ToLower();
-                            if (modFile.IndexOf("dordavik.dll", 0, modFile.Length) >= 0)
-                                return 4;
-                        } // foreach (ProcessModule mod in sMods)
+                            //Search for DordaVik.dll in all modules
+                            foreach (ProcessModule mod in sMods)
+                            {
+                                string modFile = mod.FileName;
+                                modFile = modFile.ToLower();
+                                if (modFile.IndexOf("dordavik.dll", 0, modFile.Length) >= 0)
+                                    return 4;
+                            } // foreach (ProcessModule mod in sMods)
                         }
                         catch (Exception)
                         { }
