@@ -525,14 +525,14 @@ namespace RaldaZa
 					// Export report	
 					try
 					{
-					objDeviceReport.ExportToExcel(strReportName);
+						objDeviceReport.ExportToExcel(strReportName);
 
-					//Create the xml file containing all device information which can be used to generically display 
-					//all device information
+						//Create the xml file containing all device information which can be used to generically display 
+						//all device information
 
-					String fileName = Path.ChangeExtension(strReportName, ".xml");
+						String fileName = Path.ChangeExtension(strReportName, ".xml");
 
-					objDeviceDetails.Head.WriteXml(fileName);
+						objDeviceDetails.Head.WriteXml(fileName);
 					}
 					catch (Exception objExportException)
 					{
