@@ -168,6 +168,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void HidNativeCom_ClosesAfterAListenThatFoundTheHeadGone()
+        {
+            Environment.SetEnvironmentVariable(HidDevices.cEnvironmentVariable, cHidPath + "=" + mPty.AppPath);
+            var com = new HidNativeCom(new HidNativeInfo { DevicePath = cHidPath, Vid = 0x1775, Pid = 0x07F8, TimeoutRead = 200 });
+            Assert.True(com.Open());
+            Environment.SetEnvironmentVariable(HidDevices.cEnvironmentVariable, null);
+            Assert.Throws<InvalidOperationException>(() => com.Listen());
+            Assert.True(com.Close());
+        }
+
+        [Fact]
         public void UsbHidIoSync_ReadGivesNullWhenNoReportArrives()
         {
             Environment.SetEnvironmentVariable(HidDevices.cEnvironmentVariable, cHidPath + "=" + mPty.AppPath);

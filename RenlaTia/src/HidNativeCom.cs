@@ -158,6 +158,7 @@ namespace RenlaTia
                     {
                         h.Close();
                     }
+                    mListenEnabled = false;
                     // Raised when the handle cannot be opened or flushed.
                     throw new InvalidOperationException();
                 }
