@@ -238,6 +238,11 @@ namespace Program.Tests
 				Assert.Equal(55.5, Convert.ToDouble(rows[1]["A1Value"]), 1);
 				Assert.Equal(head.SerialID, rows[0]["SerialID"]);
 				Assert.Equal(3, db.FillSimpleReportData("Batch-7", "").MeasurementInfo.Rows.Count);
+
+				// a file whose packets do not come ends with an error instead of waiting for ever
+				var receive = System.Threading.Tasks.Task.Run(() => ZEUtility.GlobalCommunication.ReceiveFile(Path.Combine(folder, "late.csv"), 64));
+				Assert.True(receive.Wait(30000));
+				Assert.True(receive.Result);
 			}
 		}
 

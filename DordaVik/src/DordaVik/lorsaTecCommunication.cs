@@ -2791,6 +2791,7 @@ namespace DordaVik
 				else
 				{
 					writeError = true;
+					break;
 				}
 			}
 
