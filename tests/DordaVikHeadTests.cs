@@ -139,6 +139,36 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void Measure_A1130SequenceCountsTheReadingItStartsWithAsTheFirst()
+		{
+			StartCore();
+			lorsaTecDataBase db = new lorsaTecDataBase();
+			File.Copy(ZEUtility.GlobalAppSettings.Path.AppPath + "Database/Template.mdb", mDir + "/Measurements.mdb");
+			Assert.True(db.OpenConnection(mDir + "/", "Measurements.mdb", "mdb"));
+			db.FillDSFromDB("", "");
+			ZEUtility.GlobalDataBase = db;
+
+			var counters = new System.Collections.Concurrent.ConcurrentQueue<string>();
+			bool complete = false;
+			var manager = new lorsaTecMsrManager();
+			manager.MeasurementIsCompleted += (measurement, sequenceIsComplete) => { counters.Enqueue(Convert.ToString(measurement.ConsistentMeasurementData["A1Counter"])); complete = sequenceIsComplete; };
+			ActiveHead.Run.MeasureMode = lorsaTecRun.enMeasureMode.Sequence;
+			ActiveHead.Run.MeasureType = lorsaTecRun.enMeasureType.TimeCycles;
+			ActiveHead.Run.NoMeasures = 3;
+			ActiveHead.Run.dIntervall = 0.2;
+			// the reading the 1130 sent by itself: mask 1, A1 50.0 GU
+			manager.StartMeasureSequenceBelvalix1130("Panels", false, new[] { "2", " 112000017", "12", "1", "50.0", "0" });
+			for (int i = 0; i < 100 && !complete; i++)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
+
+			Assert.True(complete);
+			Assert.Equal(new[] { "1", "2", "3" }, counters.ToArray());
+			db.CloseConnection();
+		}
+
+		[Fact]
 		public void Discovery_RefusesAHeadWhoseSerialLacksTheLeadingSpace()
 		{
 			mHead.Send("set 500 112000099");

@@ -188,7 +188,8 @@ namespace DordaVik
 
 	        m_cUSBComm.AllowPolling = false;
 	        m_cHead.Run.Group = group;
-	        m_iTimerCounter = 0;
+	        // A sequence counts the supplied reading as its first.
+	        m_iTimerCounter = m_cHead.Run.MeasureMode == lorsaTecRun.enMeasureMode.Sequence ? 1 : 0;
 
             // creates the measurement result
             lorsaTecMeasurement lorsaTecMeasureResult = MakeAMeasurementBelvalix1130(res);
@@ -210,9 +211,8 @@ namespace DordaVik
             // Sequence measurement
             if (m_cHead.Run.MeasureMode == lorsaTecRun.enMeasureMode.Sequence)
             {
-                // Counts the supplied reading by hand, so the first timer tick raises the counter
-                // to 2 and the series ends after NoMeasures readings.
-                m_iTimerCounter++;
+                // The supplied reading was counted as the first, so the first timer tick raises the
+                // counter to 2 and the series ends after NoMeasures readings.
                 mobjTimer.Interval = m_cHead.Run.dIntervall*1000;
                 switch (m_cHead.Run.MeasureType)
                 {
