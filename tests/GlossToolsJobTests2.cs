@@ -216,6 +216,10 @@ namespace Program.Tests
 						ListBox result = Field<ListBox>(link, "lstResult");
 						temperature = result.Items[result.Items.Count - 1].ToString();
 
+						// a factory calibration of A1 whose count is cancelled writes nothing
+						WhenShown<Form>(count => All(count).OfType<Button>().First(b => b.Text == "Cancel").PerformClick(), "Form");
+						Click(link, "cmdFactCalA1");
+
 						// the factory calibration of A2, with the offered count and standard, resets A2's
 						// user calibration date and leaves A1's
 						Action<Form> ok = input => All(input).OfType<Button>().First(b => b.Text == "OK").PerformClick();

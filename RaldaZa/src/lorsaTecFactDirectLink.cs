@@ -1215,7 +1215,12 @@ namespace RaldaZa
 
 			// The default of 5 readings are summed and averaged. Zero or negative entries skip the
 			// loop entirely.
-			measCounter = Convert.ToInt32(Interaction.InputBox("Anzahl Messungen zur Mittelwertbestimmung?", "Eingabe", "5", 200, 200)); //Anzahl der inputs, die gebildet werden sollen
+			string strCount = Interaction.InputBox("Anzahl Messungen zur Mittelwertbestimmung?", "Eingabe", "5", 200, 200); //Anzahl der inputs, die gebildet werden sollen
+			if(strCount.Length == 0)
+			{
+				return; //abgebrochen
+			}
+			measCounter = Convert.ToInt32(strCount);
 
 			
 			int standardVal; //wert in GU, eingegeben vom Benutzer
@@ -1335,7 +1340,12 @@ namespace RaldaZa
 
 			int measCounter = 1;
 
-			measCounter = Convert.ToInt32(Interaction.InputBox("Anzahl Messungen zur Mittelwertbestimmung?", "Eingabe", "5", 200, 200)); //Anzahl der inputs, die gebildet werden sollen
+			string strCount = Interaction.InputBox("Anzahl Messungen zur Mittelwertbestimmung?", "Eingabe", "5", 200, 200); //Anzahl der inputs, die gebildet werden sollen
+			if(strCount.Length == 0)
+			{
+				return; //abgebrochen
+			}
+			measCounter = Convert.ToInt32(strCount);
 
 			
 			int standardVal; //wert in GU, eingegeben vom Benutzer
@@ -1445,7 +1455,12 @@ namespace RaldaZa
 
 			int measCounter = 1;
 
-			measCounter = Convert.ToInt32(Interaction.InputBox("Anzahl Messungen zur Mittelwertbestimmung?", "Eingabe", "5", 200, 200)); //Anzahl der inputs, die gebildet werden sollen
+			string strCount = Interaction.InputBox("Anzahl Messungen zur Mittelwertbestimmung?", "Eingabe", "5", 200, 200); //Anzahl der inputs, die gebildet werden sollen
+			if(strCount.Length == 0)
+			{
+				return; //abgebrochen
+			}
+			measCounter = Convert.ToInt32(strCount);
 
 			
 			int standardVal; //wert in GU, eingegeben vom Benutzer
