@@ -62,7 +62,8 @@ namespace Telsadex.BelvalixCore
             {
                 if (result.IsValid == false)
                 {
-                    // Non-error invalid results count as unknown rather than error.
+                    // Invalid results with no data are timeouts; other non-error ones count as
+                    // unknown rather than error.
                     if (BelvalixComResultChecker.IsError(result))
                     {
                         // Special case : the BELVALIX does not send the requested VarCode
@@ -71,6 +72,8 @@ namespace Telsadex.BelvalixCore
                         else
                             mErrors.Add(new KeyValuePair<int, int>(varCode, opCodeSet));
                     }
+                    else if (BelvalixComResultChecker.IsTimeout(result))
+                        mTimeouts.Add(new KeyValuePair<int, int>(varCode, opCodeSet));
                     else
                         mUnknowns.Add(new KeyValuePair<int, int>(varCode, opCodeSet));
                 }
@@ -99,6 +102,8 @@ namespace Telsadex.BelvalixCore
                         else
                             mErrors.Add(opCode);
                     }
+                    else if (BelvalixComResultChecker.IsTimeout(result))
+                        mTimeouts.Add(opCode);
                     else
                         mUnknowns.Add(opCode);
                 }
@@ -131,8 +136,7 @@ namespace Telsadex.BelvalixCore
         public int Errors { get { return mBelvalixComRecorderVarCode.Errors.Length + mBelvalixComRecorderOpCode.Errors.Length; } }
         public int Timeouts { get { return mBelvalixComRecorderVarCode.Timeouts.Length + mBelvalixComRecorderOpCode.Timeouts.Length; } }
         /// <summary>
-        /// Timeouts lists are never filled by the shown methods, so this depends on subclasses
-        /// adding to mTimeouts.
+        /// True when a variable-code or operation-code command timed out.
         /// </summary>
         public bool IsTimeout()
         {
