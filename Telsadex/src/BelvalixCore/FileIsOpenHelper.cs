@@ -17,8 +17,8 @@ namespace Telsadex.BelvalixCore
         #region >> Methods
 
         /// <summary>
-        /// A file counts as open when opening it for writing raises an IOException. A missing file
-        /// returns false.
+        /// A file counts as open when opening it for writing raises an IOException or is refused.
+        /// A missing file returns false.
         /// </summary>
         public bool IsFileOpen(string filePath)
         {
@@ -30,6 +30,10 @@ namespace Telsadex.BelvalixCore
                     File.OpenWrite(filePath).Close();
                 }
                 catch (IOException)
+                {
+                    res = true;
+                }
+                catch (System.UnauthorizedAccessException)
                 {
                     res = true;
                 }
