@@ -47,6 +47,17 @@ namespace Program.Tests
 			mBase.CheckDevicesAndSetHeadState();
 		}
 
+		/// <summary>Opens a fresh measurement file from the template as the project's data base.</summary>
+		private lorsaTecDataBase OpenMeasurementFile()
+		{
+			lorsaTecDataBase db = new lorsaTecDataBase();
+			File.Copy(ZEUtility.GlobalAppSettings.Path.AppPath + "Database/Template.mdb", mDir + "/Measurements.mdb");
+			Assert.True(db.OpenConnection(mDir + "/", "Measurements.mdb", "mdb"));
+			db.FillDSFromDB("", "");
+			ZEUtility.GlobalDataBase = db;
+			return db;
+		}
+
 		private lorsaTecHead ActiveHead
 		{
 			get { return ZEUtility.GlobalHeads.ActiveHead; }
@@ -106,11 +117,7 @@ namespace Program.Tests
 		public void Measure_SingleReadingWithAnOverflowedAngle()
 		{
 			StartCore();
-			lorsaTecDataBase db = new lorsaTecDataBase();
-			File.Copy(ZEUtility.GlobalAppSettings.Path.AppPath + "Database/Template.mdb", mDir + "/Measurements.mdb");
-			Assert.True(db.OpenConnection(mDir + "/", "Measurements.mdb", "mdb"));
-			db.FillDSFromDB("", "");
-			ZEUtility.GlobalDataBase = db;
+			lorsaTecDataBase db = OpenMeasurementFile();
 			mHead.Send("overflow A2");
 
 			lorsaTecMeasurement result = null;
@@ -142,11 +149,7 @@ namespace Program.Tests
 		public void Measure_A1130SequenceCountsTheReadingItStartsWithAsTheFirst()
 		{
 			StartCore();
-			lorsaTecDataBase db = new lorsaTecDataBase();
-			File.Copy(ZEUtility.GlobalAppSettings.Path.AppPath + "Database/Template.mdb", mDir + "/Measurements.mdb");
-			Assert.True(db.OpenConnection(mDir + "/", "Measurements.mdb", "mdb"));
-			db.FillDSFromDB("", "");
-			ZEUtility.GlobalDataBase = db;
+			lorsaTecDataBase db = OpenMeasurementFile();
 
 			var counters = new System.Collections.Concurrent.ConcurrentQueue<string>();
 			bool complete = false;
