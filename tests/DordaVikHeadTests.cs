@@ -161,7 +161,8 @@ namespace Program.Tests
 			ActiveHead.Run.dIntervall = 0.2;
 			// the reading the 1130 sent by itself: mask 1, A1 50.0 GU
 			manager.StartMeasureSequenceBelvalix1130("Panels", false, new[] { "2", " 112000017", "12", "1", "50.0", "0" });
-			for (int i = 0; i < 100 && !complete; i++)
+			// the run ends after its last reading by turning polling back on, which Dispose turns off
+			for (int i = 0; i < 100 && !(complete && ZEUtility.GlobalCommunication.AllowPolling); i++)
 			{
 				System.Threading.Thread.Sleep(100);
 			}
