@@ -227,6 +227,13 @@ namespace Program.Tests
             try
             {
                 Assert.Equal("0|0|0|xx", io.TransmitReceive("12| 44414853|ab|500"));
+
+                // the head's end of the line is gone (its adapter pulled): no reply either
+                mPtyPair.Dispose();
+                mPtyPair = null;
+                var unplugged = System.Threading.Tasks.Task.Run(() => io.TransmitReceive("12| 44414853|ab|500"));
+                Assert.True(unplugged.Wait(10000));
+                Assert.Equal("0|0|0|xx", unplugged.Result);
             }
             finally
             {

@@ -198,7 +198,7 @@ namespace Program.Tests
         [Fact]
         public void GetDeviceFromComPort_ReadsA1120OnRs232()
         {
-            using (StandInHead.Start("1120", "rs232"))
+            using (StandInHead head = StandInHead.Start("1120", "rs232"))
             {
                 PridaVanDevice device = PridaVanDevices.GetDeviceFromComPort(StandInHead.RsPortName, 9600);
                 Assert.NotNull(device);
@@ -207,6 +207,12 @@ namespace Program.Tests
                 try
                 {
                     Assert.True(device.Measure().IsValid);
+
+                    // the head's end of the line is gone (its adapter pulled): the measurement fails
+                    head.Dispose();
+                    var unplugged = System.Threading.Tasks.Task.Run(() => device.Measure());
+                    Assert.True(unplugged.Wait(10000));
+                    Assert.False(unplugged.Result.IsValid);
                 }
                 finally
                 {

@@ -257,8 +257,13 @@ namespace RenlaTia
 					{
 						// The read loop keeps reading until exactly 64 bytes arrive; a reply
 						// shorter than 64 bytes ends in a TimeoutException after the 1500 ms read
-						// timeout, so every valid reply is a fixed 64-byte frame.
+						// timeout, so every valid reply is a fixed 64-byte frame. A line that is
+						// gone reads 0 bytes at once and ends the same way.
 						bytesRead = mSerialPort.Read(readbuf, bytesToRead, 64 - bytesToRead);
+						if (bytesRead == 0)
+						{
+							throw new TimeoutException();
+						}
 						bytesToRead += bytesRead;
 					} while (bytesToRead < 64);
 					// Zero padding in the frame survives decoding and is stripped by

@@ -68,6 +68,9 @@ namespace Telsadex.ComRs232
 				byte[] buffer = new byte[size];
 				do {
 					bytes = mSerialPort.Read(buffer, read, size - read);
+					// A line that is gone reads 0 bytes at once: no reply, as after the timeout.
+					if (bytes == 0)
+						throw new TimeoutException();
 					read += bytes;
 				} while (read < size);
 				res = Encoding.ASCII.GetString(buffer);
